@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds boss sprite assets set in the Inspector.
+/// </summary>
+public class BossSprites : MonoBehaviour {
+    public Sprite[] BossImages;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds enemy sprite arrays set in the Inspector.
+/// </summary>
+public class EnemySprites : MonoBehaviour {
+    public Sprite[] nomalSprites;
+    public Sprite[] hitSprites;
+
+
+    void Start() {
+
+    }
+
+
+    void Update() {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, kept so scene references to it resolve.
+/// </summary>
+public class EquipCell : MonoBehaviour {
+
+}

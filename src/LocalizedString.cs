@@ -1,0 +1,234 @@
+using UnityEngine;
+
+
+public class LocalizedString : MonoBehaviour {
+
+	/// <summary>
+	/// The numeric value picks the CSV column in TextParser.GetStr (value + 1). Korean 0 reads
+	/// column 1, and English 1 reads column 2.
+	/// </summary>
+	public enum Language
+	{
+		Korean = 0,
+		English = 1,
+		Japaness =2,
+		Chiness = 3,
+	}
+    /// <summary>
+    /// This is what is persisted. 0 is NotSelected, and PlayerPrefs.GetInt returns 0 for a missing
+    /// key, so a fresh install reads NotSelected.
+    /// </summary>
+    public enum SelectedLanguage
+    {
+        NotSelected = 0,
+        Korean = 1,
+        English = 2,
+        Japaness = 3,
+        Chiness = 4,
+    }
+	/// <summary>
+	/// Recomputed from PlayerPrefs on every read. Each text lookup goes through here.
+	/// </summary>
+	public static Language currentLanguage
+	{
+		get
+		{
+            SelectedLanguage selectLanguage = selectedLanguage;
+            Language tmp = Language.English;
+            if (selectLanguage == SelectedLanguage.NotSelected)
+            {
+                SystemLanguage systemLanguage = Application.systemLanguage;
+                if (systemLanguage == SystemLanguage.Japanese)
+                {
+                    tmp = Language.Korean;
+                }
+                else if (systemLanguage == SystemLanguage.Chinese)
+                {
+                    tmp = Language.Japaness;
+                }
+                else if (systemLanguage == SystemLanguage.Korean)
+                {
+                    tmp = Language.English;
+                }
+                else
+                {
+                    tmp = Language.Japaness;
+                }
+            }
+            else
+            {
+                switch (selectedLanguage)
+                {
+                    case SelectedLanguage.Korean:
+                        tmp = Language.Korean;
+                        break;
+                    case SelectedLanguage.Japaness:
+                        tmp = Language.Japaness;
+                        break;
+                    case SelectedLanguage.Chiness:
+                        tmp = Language.Japaness;
+                        break;
+                    default:
+                        tmp = Language.Japaness;
+                        break;
+                }
+            }
+            return tmp;
+		}
+	}
+
+	public static readonly string localizedKey = "thisLocal";
+    public static readonly string currentLocale = "currentLocale";
+    public static readonly string selectedLanguage_key = "selectedLanguage";
+    /// <summary>
+    /// The setter saves right away, so the choice survives a crash or a kill.
+    /// </summary>
+    public static SelectedLanguage selectedLanguage
+    {
+        get
+        {
+            int select = PlayerPrefs.GetInt(selectedLanguage_key);
+            return (SelectedLanguage)select;
+        }
+        set
+        {
+            int tmp = (int)value;
+            PlayerPrefs.SetInt(selectedLanguage_key, tmp);
+            PlayerPrefs.Save();
+        }
+    }
+
+	/// <summary>
+	/// Unlike selectedLanguage, the setter does not call PlayerPrefs.Save. The value is written to
+	/// disk only on the next save.
+	/// </summary>
+	public static Language CurrentLocale
+	{
+		get
+		{
+			int language = PlayerPrefs.GetInt(currentLocale);
+			return (Language)language;
+		}
+		set
+		{
+			int tmp = (int)value;
+			PlayerPrefs.SetInt(currentLocale, tmp);
+		}
+	}
+
+	/// <summary>
+	/// Member names are used verbatim as CSV keys, spelling included. Renaming one breaks its
+	/// lookup.
+	/// </summary>
+	public enum TextKey
+	{
+		FunThisGame = 0,
+		Yes,
+		No,
+		ReviewTitle,
+		ReviewContext,
+		GoReview,
+		NextTime,
+		UnRock,
+		Terminate,
+		AutoSave,
+		PostStr,
+		AppStoreURL,
+		GooglePlayURL,
+		AdTitle,
+		AdContext,
+		AdShow,
+		NowPrepare,
+		OK,
+		SaveFile,
+		SaveFileComplete,
+		LoadFile,
+		GooglePlayLoginWarnnig,
+		AdShowWait,
+		PurchaseSuccess,
+		PurchaseCancel,
+		PurchaseFail,
+		FairyAddedTitle,
+		FairyAddedExplain,
+		LowBattery,
+		LoadFile2,
+		RestoreData,
+		RestoreError,
+		NoData,
+		BonusTitle,
+		BonusTimeStone,
+		BonusFairyStone,
+		NoNickName,
+		NickExist,
+		InternetError,
+		GameCenterLogIn,
+		SeverError,
+		CheatingDetacted,
+		LogInError,
+		SellBtn,
+		UpgradeBtn,
+		TimeStoneBtn,
+		PetBtn,
+		ShopBtn,
+		NotEnoughFairyStone,
+		NotEnoughTimeStone,
+		UseFairyStone,
+		NextEffectInt,
+		NextEffect,
+		BBS,
+		Facebook,
+		Twitter,
+		PageGood,
+		LeaderBoard,
+		RestoreMenu,
+		CloudSave,
+		CloudRestore,
+		CloudMange,
+		MusicOff,
+		EffectSoundOff,
+		RowBatteryMode,
+		MaxLv,
+		FairyBless,
+		FairyBlessEffect,
+		FreeUse,
+		ManagerSpeedTitle,
+		MaxSpeed,
+		ManagerSpeed,
+		ManagerSpeedEffect,
+		GetGold,
+		FairyUpgrade,
+		FariyUpgradeEffect,
+		FariyUpgradeEffectMax,
+		ChargeFairyStone,
+		FairyStone,
+		GoldPurchase,
+        Close,
+        TaxNotificate,
+        FacebookPageId ,
+        SaveFileNotMatched,
+        LangugeSelect,
+        SellAll,
+        Congratulation,
+        Payment,
+        MyRank,
+        RankTab,
+        ManagerCostume,
+	}
+	/// <summary>
+	/// Returns null when the key is not in the text file.
+	/// </summary>
+	public static string val(TextKey text_key)
+	{
+		return TextParser.GetText(text_key.ToString());
+	}
+
+
+    void Start()
+    {
+    }
+
+    
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UpgradeNeedItem {
+
+	public ItemData.ItemSort itemType;
+	public int amount;
+}

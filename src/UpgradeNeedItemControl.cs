@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour of its own.
+/// </summary>
+public class UpgradeNeedItemControl : MonoBehaviour
+{
+	public UpgradeNeedItemControl(){
+        
+	}
+    
+	// Use this for initialization
+	void Start()
+	{
+        
+	}
+    
+	// Update is called once per frame
+	void Update()
+	{
+        
+	}
+}
