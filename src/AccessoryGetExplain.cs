@@ -189,7 +189,7 @@ public class AccessoryGetExplain : MonoBehaviour {
 			}else{
 				str = LocalizedString.val(LocalizedString.TextKey.NotEnoughTimeStone);
 			}
-			PopUpControl.Show(string.Empty, str, LocalizedString.val(LocalizedString.TextKey.OK));
+			PopUpControl.Show(string.Empty, str, LocalizedString.val(LocalizedString.TextKey.OK), null);
 		}
 
 	}

@@ -153,7 +153,7 @@ public class AccessoryManager : MonoBehaviour {
 		
 		// petSkill values are also stored per pet sort, always keeping the largest rather than the
 		// sum.
-		if(sort != PetData.PetSort.no){
+		if(sort != PetData.PetSort.Nopet){
 			if(effect == AccessoryData.Ability.petSkill.ToString()){
 				int centValue = 0;
 				

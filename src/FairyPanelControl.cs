@@ -45,7 +45,7 @@ public class FairyPanelControl : MonoBehaviour
         bool show = PlayerPrefsX.GetBool(taxKey);
         if (show == false)
         {
-            if (LocalizedString.currentLanguage == LocalizedString.LanguageName.Korean)
+            if (LocalizedString.currentLanguage == LocalizedString.Language.Korean)
             {
                 if (GameControl.Instance.CurrentVersion < 1.62f)
                 {

@@ -477,7 +477,7 @@ public class GameControl : MonoBehaviour
                     ItemData.AddTimeStone(timeStone);
                 }
 
-                PopUpControl.Show(LocalizedString.val(LocalizedString.TextKey.BonusTitle), pb.ToString(), LocalizedString.val(LocalizedString.TextKey.OK));
+                PopUpControl.Show(LocalizedString.val(LocalizedString.TextKey.BonusTitle), pb.ToString(), LocalizedString.val(LocalizedString.TextKey.OK), null);
             }
         }
     }

@@ -163,7 +163,7 @@ public class SettingControl : MonoBehaviour
     }
     public void NanooBtn()
     {
-        if (LocalizedString.currentLanguage == LocalizedString.Language.KOREAN)
+        if (LocalizedString.currentLanguage == LocalizedString.Language.Korean)
         {
             Application.OpenURL("http://cafe.example/gamecommunity");
         }
@@ -216,7 +216,7 @@ public class SettingControl : MonoBehaviour
     /// </summary>
     public void NickNameValueChanged(string val)
     {
-        if (LocalizedString.currentLanguage == LocalizedString.Language.KOREAN)
+        if (LocalizedString.currentLanguage == LocalizedString.Language.Korean)
         {
             if (GameData.policyok && GameData.privacyok)
             {

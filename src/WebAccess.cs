@@ -34,6 +34,9 @@ public class WebAccess : MonoBehaviour {
 
     private string http{
         get{
+            if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") != null) {
+                return Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            }
             if (GameControl.isDevMode && GameControl.isTestServer) {
                 return "http://203.0.113.10:28879/";
             }

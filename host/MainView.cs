@@ -1,0 +1,72 @@
+// What MainView's scene file holds that the generic pass can't know: the release switches, the
+// gauges' types, tags, where things stand on the play plane, the parts that share one object.
+using UnityEngine;
+
+namespace Host
+{
+	static class MainView
+	{
+		static Transform Place(Transform t, float x, float y)
+		{
+			t.position = new Vector3(x, y, 0f);
+			return t;
+		}
+
+		static GameObject Tagged(GameObject root, string name, string tag, float x, float y)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(root.transform, false);
+			Place(go.transform, x, y);
+			go.tag = tag;
+			return go;
+		}
+
+		public static void Arrange(GameObject root)
+		{
+			Scenes.Get<GameControl>()._isDevMode = false;
+
+			HeroControl hero = Scenes.Get<HeroControl>();
+			EnemyControl enemy = Scenes.Get<EnemyControl>();
+			SlaveControl slave = Scenes.Get<SlaveControl>();
+			StageControl stage = Scenes.Get<StageControl>();
+			hero.gameObject.tag = "Hero";
+			enemy.gameObject.tag = "Enemy";
+			slave.gameObject.tag = "Slave";
+			enemy.type = GageControl.GageType.Enemy;
+			hero.gameObject.AddComponent<Animator>();
+			slave.gameObject.AddComponent<Animator>();
+
+			// The hero walks in from the left to the point before the enemy; the helper waits behind
+			// him and carries what falls between them to the bag.
+			Place(hero.transform, -3f, -1f);
+			Place(stage.EnemySpawnPoint, 2f, -1f);
+			Place(enemy.transform, 2f, -1f);
+			GameObject target = Tagged(enemy.gameObject, "Target", "Target", 0f, 0f);
+			target.transform.localPosition = new Vector3(-1.2f, 0f, 0f);
+			Place(slave.transform, -2f, -1.5f);
+			Place(slave.SlaveSide, -2f, -1.5f);
+			Place(slave.bag, -3.5f, 2f);
+			enemy.bagTransform = slave.bag;
+			Tagged(root, "StartPosition", "StartPosition", -1.5f, -2f);
+			Tagged(root, "EndPosition", "EndPosition", 1f, -1f);
+
+			// The enemy's body is the trigger that the hero's sword enters on each swing.
+			BoxCollider2D body = (BoxCollider2D)enemy.eCollider;
+			body.size = new Vector2(1f, 2f);
+			body.isTrigger = true;
+			body.gameObject.AddComponent<EnemyCollider>();
+			((BoxCollider2D)hero.swordCollder).size = new Vector2(0.3f, 0.3f);
+			hero.swordCollder.transform.localPosition = new Vector3(-5f, 0f, 0f);
+
+			// One view and one game UI, named by several controllers.
+			AccessoryManager accessory = Scenes.Get<AccessoryManager>();
+			Scenes.Get<AccessoryViewController>().AccessoryView = accessory.AccessoryView;
+			accessory.AccessoryView.SetActive(false);
+			TournamentControl tournament = Scenes.Get<TournamentControl>();
+			tournament.GameControlUI = accessory.GameUI;
+			GameControl control = Scenes.Get<GameControl>();
+			control.AccessoryBtn = tournament.AccessoryBtn;
+			control.TournamentBtn = tournament.TournamentBtn;
+		}
+	}
+}

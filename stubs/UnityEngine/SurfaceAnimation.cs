@@ -1,0 +1,26 @@
+// Stands in for Unity's Animator, AnimatorStateInfo and legacy Animation: they keep parameters and what was played; clips are art and are not here.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public partial struct AnimatorStateInfo {}
+
+	public partial class Animator : Behaviour
+	{
+		public float speed = 1f;
+		// Triggers are bool parameters that stay set (no state machine here consumes them).
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void ResetTrigger(string name) { parameters[name] = false; }
+		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+	}
+
+	public partial class Animation : Behaviour
+	{
+		// Set by Play: the clip would run from there.
+		public bool isPlaying { get; private set; }
+		public bool Play() { isPlaying = true; return true; }
+	}
+}

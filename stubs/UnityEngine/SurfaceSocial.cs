@@ -1,0 +1,51 @@
+// Stands in for UnityEngine.Social and UnityEngine.SocialPlatforms: signs in the machine's user as the local player and keeps reported best scores.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface IUserProfile { string userName { get; } string id { get; } }
+	public interface ILocalUser : IUserProfile
+	{
+		void Authenticate(Action<bool> callback);
+		bool authenticated { get; }
+	}
+
+	public partial class LocalUser : ILocalUser
+	{
+		public bool authenticated { get; private set; }
+		public string userName { get; private set; }
+		public string id { get; private set; }
+		public void Authenticate(Action<bool> callback)
+		{
+			userName = Environment.UserName;
+			id = "local:" + userName;
+			authenticated = true;
+			if (callback != null) callback(true);
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public static partial class Social
+	{
+		static LocalUser user = new LocalUser();
+		static Social() { Engine.OnReset += Reset; }
+		static readonly Dictionary<string, long> best = new Dictionary<string, long>();
+		public static ILocalUser localUser { get { return user; } }
+
+		public static void ReportScore(long score, string board, Action<bool> callback)
+		{
+			long old;
+			if (!best.TryGetValue(board, out old) || score > old) best[board] = score;
+			if (callback != null) callback(true);
+		}
+		// The best score reported to a leaderboard (0 when none): for the host and tests.
+		public static long BestScore(string board) { long s; return best.TryGetValue(board, out s) ? s : 0; }
+		public static void ShowLeaderboardUI() { Debug.Log("Social: leaderboard shown"); }
+		// Signed out with no scores, on Engine.Reset.
+		static void Reset() { user = new LocalUser(); best.Clear(); }
+	}
+}

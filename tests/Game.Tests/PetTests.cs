@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using Xunit;
+using UnityEngine;
+using Sort = PetData.PetSort;
+
+namespace Game.Tests
+{
+	public class PetTests
+	{
+		public PetTests()
+		{
+			Engine.Reset();
+			Engine.DataPath = Directory.CreateTempSubdirectory("pets").FullName;
+			UnityEngine.Random.InitState(1);
+			SaveData.data = new SimpleJSON.JSONClass();
+		}
+
+		[Fact]
+		public void EggAddsOnlyUnownedPetsAndNoPetTwice()
+		{
+			foreach (Sort s in Enum.GetValues(typeof(Sort)))
+				if (s != Sort.Nopet && s != Sort.Pig) PetData.AddPets(s);
+			PetData.AddPets(Sort.Knight);
+			PetData.AddPets(Sort.Nopet);
+			Assert.Equal(9, PetData.OwnedPets.Length);
+
+			ItemData.AddTimeStone(5000);
+			var go = new GameObject("egg");
+			go.SetActive(false);
+			var egg = go.AddComponent<NewPetControl>();
+			egg.Name = new GameObject("n").AddComponent<UnityEngine.UI.Text>();
+			egg.Cost = new GameObject("c").AddComponent<UnityEngine.UI.Text>();
+			go.SetActive(true);
+			egg.SummontNewPet();
+			Assert.Equal(Sort.Pig, PetData.OwnedPets[9]);
+			Assert.Equal(5000 - 1000, ItemData.TimeStoneAmount);
+			Assert.False(go.activeInHierarchy);
+		}
+
+		[Fact]
+		public void SummonsAreLimitedToBoughtSlots()
+		{
+			PetData.AddPets(Sort.Knight);
+			PetData.AddPets(Sort.Skiny);
+			Assert.False(PetData.EquipPet(Sort.Dragon));
+			Assert.True(PetData.EquipPet(Sort.Knight));
+			Assert.False(PetData.EquipPet(Sort.Knight));
+			Assert.False(PetData.EquipPet(Sort.Skiny));
+
+			PetData.MaxSummonCount = 9;
+			Assert.Equal(PetData.MaxEquipedPet, PetData.MaxSummonCount);
+			Assert.True(PetData.EquipPet(Sort.Skiny));
+			Assert.True(PetData.UnEquipPet(Sort.Knight));
+			Assert.False(PetData.UnEquipPet(Sort.Knight));
+			Assert.Equal(new[] { Sort.Skiny }, PetData.EquipedPets);
+		}
+
+		[Fact]
+		public void LevelsAreCappedAndCostMoreEachLevel()
+		{
+			PetData.AddPets(Sort.Ghost);
+			Assert.Equal(1, PetData.GetPetLv(Sort.Ghost));
+			int cost = PetData.UpgradeAmount(Sort.Ghost);
+			PetData.SetPetLv(Sort.Ghost, 2);
+			Assert.True(PetData.UpgradeAmount(Sort.Ghost) > cost);
+
+			PetData.SetPetLv(Sort.Ghost, PetData.petMaxLv + 5);
+			Assert.Equal(PetData.petMaxLv, PetData.GetPetLv(Sort.Ghost));
+		}
+
+		[Fact]
+		public void EffectsGrowWithLevelAsCallersApplyThem()
+		{
+			PetData.AddPets(Sort.Knight);
+			PetData.AddPets(Sort.Ghost);
+			int knight = PetData.GetPetEffect(Sort.Knight);
+			int next = PetData.GetPetNextEffect(Sort.Knight);
+			Assert.True(next > knight && knight > 0);
+			PetData.SetPetLv(Sort.Knight, 2);
+			Assert.Equal(next, PetData.GetPetEffect(Sort.Knight));
+			Assert.Equal(1 + PetData.GetPetEffect(Sort.Knight) / 100f, PetData.AcualPetEffectPercent(Sort.Knight));
+
+			// EnemyControl cuts enemy HP by the Ghost's percent: it must leave some HP at the top level.
+			PetData.SetPetLv(Sort.Ghost, PetData.petMaxLv);
+			long hp = 1000;
+			hp = (long)(hp - hp * (PetData.AcualPetEffectPercent(Sort.Ghost) - 1));
+			Assert.InRange(hp, 1, 999);
+		}
+	}
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Runs stubs/GameServer as a child process on a free port, with a bonus for the player "bonus".
+	public class ServerFixture : IDisposable
+	{
+		public string Url;
+		Process server;
+
+		public ServerFixture()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			string project = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../stubs/GameServer"));
+			server = new Process { StartInfo = new ProcessStartInfo("dotnet", "run --project \"" + project + "\" -- --port " + port + " --bonus-fairy 50 --bonus-time 10 --bonus-to bonus") { RedirectStandardOutput = true } };
+			ManualResetEventSlim up = new ManualResetEventSlim();
+			server.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) up.Set(); };
+			server.Start();
+			server.BeginOutputReadLine();
+			Assert.True(up.Wait(TimeSpan.FromMinutes(2)), "server did not start");
+			Url = "http://127.0.0.1:" + port + "/";
+		}
+
+		static string Here([CallerFilePath] string path = null) { return path; }
+
+		public string Post(string path, params string[] fields)
+		{
+			Dictionary<string, string> form = new Dictionary<string, string>();
+			for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+			using (HttpClient http = new HttpClient())
+				return http.PostAsync(Url + path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+		}
+
+		public void Dispose() { server.Kill(true); server.Dispose(); }
+	}
+
+	public class ServerTests : IClassFixture<ServerFixture>
+	{
+		ServerFixture s;
+		public ServerTests(ServerFixture fixture) { s = fixture; }
+
+		[Fact]
+		public void LoginGivesBonusOnceAndRestoreReturnsTheUpload()
+		{
+			Assert.Equal("SAVEOK", s.Post("login", "gamecenter_id", "bonus", "gamecenter_name", "B"));
+			Assert.Equal("[{\"nickName\":\"\",\"bonusFairyStone\":50,\"bonusTimeStone\":10}]", s.Post("login", "gamecenter_id", "bonus", "gamecenter_name", "B"));
+			Assert.Equal("[{\"nickName\":\"\",\"bonusFairyStone\":0,\"bonusTimeStone\":0}]", s.Post("login", "gamecenter_id", "bonus", "gamecenter_name", "B"));
+			Assert.Equal("NODATA", s.Post("restore", "gamecenter_id", "bonus", "gamecenter_name", "B"));
+			Assert.Equal("SAVEOK", s.Post("savedata", "gamecenter_id", "bonus", "gamecenter_name", "B", "save_data", "a+b/c=="));
+			Assert.Equal("[{\"save_data\":\"a+b/c==\"}]", s.Post("restore", "gamecenter_id", "bonus", "gamecenter_name", "B"));
+		}
+
+		[Fact]
+		public void NicknameIsRefusedWhenTakenAndBadRequestsGetError()
+		{
+			Assert.Equal("hero", s.Post("nickname", "gamecenter_id", "n1", "gamecenter_name", "A", "nickName", "hero"));
+			Assert.Equal("EXIST", s.Post("nickname", "gamecenter_id", "n2", "gamecenter_name", "B", "nickName", "hero"));
+			Assert.Equal("hero", s.Post("nickname", "gamecenter_id", "n1", "gamecenter_name", "A", "nickName", "hero"));
+			Assert.Equal("[{\"nickName\":\"hero\",\"bonusFairyStone\":0,\"bonusTimeStone\":0}]", s.Post("login", "gamecenter_id", "n1", "gamecenter_name", "A"));
+			Assert.Equal("ERROR", s.Post("login", "gamecenter_name", "A"));
+			Assert.Equal("ERROR", s.Post("savedata", "gamecenter_id", "n1"));
+			Assert.Equal("ERROR", s.Post("getuserscore", "nickName", "hero"));
+		}
+
+		[Fact]
+		public void RankAndLeaderboardKeepTheBestScoreFirst()
+		{
+			s.Post("getuserscore", "nickName", "low", "score", "100");
+			s.Post("getuserscore", "nickName", "top", "score", "300");
+			s.Post("getuserscore", "nickName", "low", "score", "200");
+			s.Post("getuserscore", "nickName", "low", "score", "50");
+			Assert.Equal("{\"rank\": 2}", s.Post("getuserrank", "nickName", "low"));
+			Assert.Equal("[{\"rank\":1,\"userId\":\"top\",\"score\":300},{\"rank\":2,\"userId\":\"low\",\"score\":200}]", s.Post("getLeaderboard", "nickName", "low"));
+		}
+
+		[Fact]
+		public void SignInLogsTheLocalPlayerInToTheServer()
+		{
+			UnityEngine.Engine.Reset();
+			UnityEngine.Engine.DataPath = Directory.CreateTempSubdirectory().FullName;
+			UnityEngine.Random.InitState(1);
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", s.Url);
+			GameCenterControl.SignIn();
+			for (int i = 0; i < 3; i++) UnityEngine.Engine.Frame();
+			Assert.Equal(UnityEngine.Social.localUser.id, GameData.gamecenter_id);
+			Assert.True(GameData.nowLogInFlag);
+			Assert.Equal("", BackupData.bonusData);
+			GameCenterControl.SignIn();
+			for (int i = 0; i < 3; i++) UnityEngine.Engine.Frame();
+			Assert.StartsWith("[{\"nickName\":", BackupData.bonusData);
+		}
+	}
+}
