@@ -33,8 +33,6 @@ namespace Host
 			enemy.gameObject.tag = "Enemy";
 			slave.gameObject.tag = "Slave";
 			enemy.type = GageControl.GageType.Enemy;
-			hero.gameObject.AddComponent<Animator>();
-			slave.gameObject.AddComponent<Animator>();
 
 			// The hero walks in from the left to the point before the enemy; the helper waits behind
 			// him and carries what falls between them to the bag.
@@ -57,6 +55,15 @@ namespace Host
 			body.gameObject.AddComponent<EnemyCollider>();
 			((BoxCollider2D)hero.swordCollder).size = new Vector2(0.3f, 0.3f);
 			hero.swordCollder.transform.localPosition = new Vector3(-5f, 0f, 0f);
+
+			// Pets[i] is pet i + 1, hidden until summoned; the dragon's object breathes fire while shown.
+			PetControl pets = Scenes.Get<PetControl>();
+			for (int i = 0; i < pets.Pets.Length; i++)
+			{
+				pets.Pets[i].PetType = (PetData.PetSort)(i + 1);
+				pets.Pets[i].gameObject.SetActive(false);
+			}
+			Scenes.Fill(pets.Pets[0].gameObject.AddComponent<PetDragonControl>(), 1);
 
 			// One view and one game UI, named by several controllers.
 			AccessoryManager accessory = Scenes.Get<AccessoryManager>();

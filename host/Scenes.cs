@@ -18,6 +18,7 @@ namespace Host
 		static readonly Assembly game = typeof(GameControl).Assembly;
 		static readonly Dictionary<Type, Component> single = new Dictionary<Type, Component>();
 		static GameObject prefabs;
+		static readonly int ItemSorts = Enum.GetValues(typeof(ItemData.ItemSort)).Length;
 
 		// Classes that stand many times (cells, prefabs, parts) or are only bases of others, and the
 		// classes of other scenes or of the editor: no object of their own in MainView.
@@ -31,7 +32,7 @@ namespace Host
 			"ItemThrow", "PetDragonFire", "PetEquipCell", "PetMovement", "PowerUpControl", "PowerUpgradeCell",
 			"RankCell", "SegmentItem", "SellItemCell", "ShadowText", "TalkBalloonControl", "TextControl",
 			"TimeStoneCell", "TournamentToggleItem", "Ac_ToggleItem", "ManagerCostumeCell", "AccessoryGetBtn",
-			"LayerControl", "ParticleLayerSetting", "SortingChange", "UpgradeNeedItemControl",
+			"LayerControl", "ParticleLayerSetting", "SortingChange", "UpgradeNeedItemControl", "iTween", "PetDragonControl",
 		};
 
 		// Standalone cells with a type field: one object each value, named Class.Value.
@@ -48,6 +49,12 @@ namespace Host
 			"AudioSourcePool.audioObject", "EnemyControl.Items", "ManagerCostumeScrollView.Cell",
 		};
 
+		// Components the code finds beside its own on the same object.
+		static readonly Dictionary<string, Type> companions = new Dictionary<string, Type> {
+			{ "HeroControl", typeof(Animator) }, { "SlaveControl", typeof(Animator) }, { "SegmentItem", typeof(UnityEngine.UI.Toggle) },
+			{ "Ac_ToggleItem", typeof(UnityEngine.UI.Toggle) }, { "TournamentToggleItem", typeof(UnityEngine.UI.Toggle) },
+		};
+
 		// Array lengths the code indexes (the rest get ten).
 		static readonly Dictionary<string, int> lengths = new Dictionary<string, int> {
 			{ "HeroControl.HeroSprites", 8 }, { "HeroShowControl.HeroOriginSprites", 8 }, { "HeroTypeSetting.HeroSprites", 8 },
@@ -58,14 +65,14 @@ namespace Host
 			{ "EnemyData.EnemySpriteContainer", 3 }, { "AccessoryListViewCell.StarGrades", 5 },
 			{ "AccessoryEquipControl.btns", 3 }, { "AccessoryMergeControl.cells", 3 }, { "PetControl.Btns", 3 },
 			{ "PetControl.PetPostion", 3 }, { "PetDragonControl.tagets", 3 }, { "EnemyControl.HitEffects", 3 },
-			{ "SettingControl.CloudBtns", 2 },
+			{ "SettingControl.CloudBtns", 2 }, { "ItemData.ItemImages", ItemSorts }, { "ItemData.ItemPopUpImages", ItemSorts },
 		};
 
 		// Children the code collects with GetComponentsInChildren, in the order it gives them meaning.
 		static readonly Dictionary<string, Func<int>> children = new Dictionary<string, Func<int>> {
 			{ "FairyPanelControl.CellContainer:FairyCell", () => 10 },
 			{ "TimeStoneControl:TimeStoneCell", () => 8 },
-			{ "SellItemControl.cellPanel:SellItemCell", () => Enum.GetValues(typeof(ItemData.ItemSort)).Length - 1 },
+			{ "SellItemControl.cellPanel:SellItemCell", () => ItemSorts - 1 },
 			{ "SegmentControl:SegmentItem", () => 2 },
 			{ "EquipScrollView:HeroTypeCell", () => Enum.GetValues(typeof(EquipData.EquipType)).Length },
 			{ "BackgroundScrollControl.ThemeObject:BackgroundTheme", () => 100 },
@@ -102,6 +109,7 @@ namespace Host
 					{
 						Component c = New(t, cell.Key + "." + v, root);
 						f.SetValue(c, v);
+						Fill(c, 1);
 					}
 				}
 			}
@@ -118,9 +126,7 @@ namespace Host
 
 		static void Add(GameObject root, Type t)
 		{
-			GameObject go = new GameObject(t.Name);
-			go.transform.SetParent(root.transform, false);
-			single[t] = go.AddComponent(t);
+			single[t] = New(t, t.Name, root);
 		}
 
 		public static T Get<T>() where T : Component { return (T)single[typeof(T)]; }
@@ -129,7 +135,10 @@ namespace Host
 		{
 			GameObject go = new GameObject(name);
 			go.transform.SetParent(parent.transform, false);
-			return t == typeof(Transform) ? go.transform : go.AddComponent(t);
+			if (t == typeof(Transform)) return go.transform;
+			Type with;
+			if (companions.TryGetValue(t.Name, out with)) go.AddComponent(with);
+			return go.AddComponent(t);
 		}
 
 		static IEnumerable<FieldInfo> Fields(Type t)

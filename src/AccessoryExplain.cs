@@ -62,7 +62,7 @@ public class AccessoryExplain : MonoBehaviour {
 		EquipBtn.SetActive(!isGet && !data.merged);
 		MergeBtn.SetActive(!isGet && merging && !data.merged && !data.equiped);
 
-		EquipBtnText.text = AccessoryText.GetText(data.equiped ? AccessoryText.AccessoryTextEnum.equiped : AccessoryText.AccessoryTextEnum.equip);
+		EquipBtnText.text = AccessoryText.GetText(data.equiped ? AccessoryText.AccessoryTextEnum.unEquipExplain : AccessoryText.AccessoryTextEnum.equip);
 		MergeBtnText.text = AccessoryText.GetText(AccessoryText.AccessoryTextEnum.mergeAccessory);
 		CloseBtnText.text = LocalizedString.val(LocalizedString.TextKey.Close);
 	}

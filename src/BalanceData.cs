@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Balance figures for the dev logs, from the same formulas the game uses.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Saved state of the native social logins.
 /// </summary>

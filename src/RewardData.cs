@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Saved flags of the one-time social rewards; a missing flag reads as not given.
 /// </summary>

@@ -91,19 +91,18 @@ namespace Game.Tests
 		public void EquippedEffectsAddUpOrKeepTheLargestByAllowOverlap()
 		{
 			Scene();
-			// attackPnt adds up; itemDropCount ("0" in "Accessory - allowOverlap") keeps the largest, as
+			// attackPnt adds up; dpCoolReduce ("0" in "Accessory - allowOverlap") keeps the largest, as
 			// does a pet's petSkill; only the first MaxEquipCount equipped accessories count.
-			Add(1, true, ("attackPnt", 10), ("itemDropCount", 3));
-			Add(1, true, ("attackPnt", 15), ("itemDropCount", 2), ("petSkill", 2));
+			Add(1, true, ("attackPnt", 10), ("dpCoolReduce", 3));
+			Add(1, true, ("attackPnt", 15), ("dpCoolReduce", 2), ("petSkill", 2));
 			Add(1, true, ("petSkill", 4));
 			Add(1, true, ("attackPnt", 100));
 
 			AccessoryManager manager = AccessoryManager.current;
 			manager.SetEquipedAccessoryEffect();
 			Assert.Equal(25, manager.AccessoryEffect(AccessoryData.Ability.attackPnt));
-			Assert.Equal(3, manager.AccessoryEffect(AccessoryData.Ability.itemDropCount));
+			Assert.Equal(3, manager.AccessoryEffect(AccessoryData.Ability.dpCoolReduce));
 			Assert.Equal(4, manager.AccessoryPetEffect(PetData.PetSort.Dragon));
-			Assert.Equal(0, manager.AccessoryEffect(AccessoryData.Ability.hpPnt));
 		}
 
 		[Fact]

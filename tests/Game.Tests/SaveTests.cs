@@ -12,10 +12,8 @@ namespace Game.Tests
 		public SaveTests()
 		{
 			Engine.Reset();
-			string dir = Directory.CreateTempSubdirectory("save").FullName;
-			// Android saves go beside persistentDataPath, in its parent folder.
-			Engine.DataPath = Path.Combine(dir, "data");
-			saveFile = Path.Combine(dir, FileSystem.saveDataFile + ".txt");
+			Engine.DataPath = Directory.CreateTempSubdirectory("save").FullName;
+			saveFile = FileSystem.pathForDocumentsFile(FileSystem.saveDataFile + ".txt");
 			UnityEngine.Random.InitState(1);
 			SaveData.data = null;
 		}

@@ -28,6 +28,13 @@ namespace Game.Tests
 			.Split('|').SelectMany(g => g.Substring(2).Split(' ').Select(k => new KeyValuePair<string, int>(k, g[0] - '0')))
 			.ToDictionary(p => p.Key, p => p.Value);
 
+		// AccessoryExplain formats each ability with its value ({0}), petSkill also with the pet's name; fairygold is a switch.
+		static TextTests()
+		{
+			foreach (string a in Enum.GetNames<AccessoryData.Ability>())
+				Args[a] = a == "petSkill" ? 2 : a == "fairygold" ? 0 : 1;
+		}
+
 		static void Texts<T>(Func<T, string> get) where T : struct, Enum
 		{
 			foreach (T key in Enum.GetValues<T>())
