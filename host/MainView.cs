@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Host
 {
-	static class MainView
+	static partial class MainView
 	{
 		static Transform Place(Transform t, float x, float y)
 		{
@@ -20,6 +20,12 @@ namespace Host
 			go.tag = tag;
 			return go;
 		}
+
+		// Each part's own arrangements, in MainView.<Part>.cs where a part needs any.
+		static partial void Items(GameObject root);
+		static partial void Pets(GameObject root);
+		static partial void Accessories(GameObject root);
+		static partial void Costumes(GameObject root);
 
 		public static void Arrange(GameObject root)
 		{
@@ -55,6 +61,11 @@ namespace Host
 			body.gameObject.AddComponent<EnemyCollider>();
 			((BoxCollider2D)hero.swordCollder).size = new Vector2(0.3f, 0.3f);
 			hero.swordCollder.transform.localPosition = new Vector3(-5f, 0f, 0f);
+
+			Items(root);
+			Pets(root);
+			Accessories(root);
+			Costumes(root);
 
 			// Pets[i] is pet i + 1, hidden until summoned; the dragon's object breathes fire while shown.
 			PetControl pets = Scenes.Get<PetControl>();

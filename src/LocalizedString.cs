@@ -40,19 +40,19 @@ public class LocalizedString : MonoBehaviour {
                 SystemLanguage systemLanguage = Application.systemLanguage;
                 if (systemLanguage == SystemLanguage.Japanese)
                 {
-                    tmp = Language.Korean;
+                    tmp = Language.Japaness;
                 }
                 else if (systemLanguage == SystemLanguage.Chinese)
                 {
-                    tmp = Language.Japaness;
+                    tmp = Language.Chiness;
                 }
                 else if (systemLanguage == SystemLanguage.Korean)
                 {
-                    tmp = Language.English;
+                    tmp = Language.Korean;
                 }
                 else
                 {
-                    tmp = Language.Japaness;
+                    tmp = Language.English;
                 }
             }
             else
@@ -66,10 +66,10 @@ public class LocalizedString : MonoBehaviour {
                         tmp = Language.Japaness;
                         break;
                     case SelectedLanguage.Chiness:
-                        tmp = Language.Japaness;
+                        tmp = Language.Chiness;
                         break;
                     default:
-                        tmp = Language.Japaness;
+                        tmp = Language.English;
                         break;
                 }
             }

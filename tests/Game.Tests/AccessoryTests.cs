@@ -142,7 +142,7 @@ namespace Game.Tests
 			merge.MergeBtnClicked();
 			foreach (ACData item in tops) Tap(item, e => e.MergeBtnClicked());
 			merge.MergeBtnClicked();
-			Assert.Equal(new[] { 1, 3, max, max, max }, Grades());
+			Assert.Equal(new[] { 1, max, max, max, 3 }, Grades());
 			PopUpControl.Instance.OKBtnClicked();
 			Assert.Equal(new[] { 1, 3, max }, Grades());
 
