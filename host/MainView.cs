@@ -26,6 +26,8 @@ namespace Host
 		static partial void Pets(GameObject root);
 		static partial void Accessories(GameObject root);
 		static partial void Costumes(GameObject root);
+		static partial void Online(GameObject root);
+		static partial void Texts(GameObject root);
 
 		public static void Arrange(GameObject root)
 		{
@@ -66,6 +68,8 @@ namespace Host
 			Pets(root);
 			Accessories(root);
 			Costumes(root);
+			Online(root);
+			Texts(root);
 
 			// Pets[i] is pet i + 1, hidden until summoned; the dragon's object breathes fire while shown.
 			PetControl pets = Scenes.Get<PetControl>();

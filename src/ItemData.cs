@@ -4,7 +4,8 @@ using System;
 /// <summary>
 /// Gold, fairy stones, item counts, the bag and the item locks, kept in the save tree. Item sorts
 /// are in drop order: sort i drops once ItemTier is above i. TimeStone (0) drops only on
-/// EnemyData's time stone stages; PotionLv2 never drops and takes no bag space.
+/// EnemyData's time stone stages; PotionLv2 never drops and, as in GameControl.CheckBag, is the
+/// one sort that takes no bag space.
 /// </summary>
 public class ItemData : MonoBehaviour
 {

@@ -45,7 +45,7 @@ public class ManagerCostumeControl : MonoBehaviour
 	public void setManagerCostume()
 	{
 		Sprite[] sprites = GetHeadAndBodySprites(ManagerCostumeData.currentCostume);
-		SpriteRenderer[] parts = SlaveControl.current.GetComponentsInChildren<SpriteRenderer>();
+		SpriteRenderer[] parts = SlaveControl.current.GetComponentsInChildren<SpriteRenderer>(true);
 
 		for (int i = 0; i < parts.Length; i++)
 		{

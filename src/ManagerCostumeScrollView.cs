@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ManagerCostumeScrollView : MonoBehaviour
 {
-	public ManagerCostumeCell costumeCell;
+	public ManagerCostumeCell Cell;
 	public List<ManagerCostumeCell> cells = new List<ManagerCostumeCell>();
 	public Transform ScrollViewPanel;
 
@@ -25,7 +25,7 @@ public class ManagerCostumeScrollView : MonoBehaviour
 		{
 			if (cells.Count <= i)
 			{
-				ManagerCostumeCell cell = Instantiate(costumeCell) as ManagerCostumeCell;
+				ManagerCostumeCell cell = Instantiate(Cell) as ManagerCostumeCell;
 				cell.transform.SetParent(ScrollViewPanel);
 				cell.transform.localScale = Vector3.one;
 				cells.Add(cell);

@@ -13,7 +13,7 @@ namespace Game.Tests
 			Engine.Reset();
 			Engine.DataPath = Directory.CreateTempSubdirectory("pets").FullName;
 			UnityEngine.Random.InitState(1);
-			SaveData.data = new SimpleJSON.JSONClass();
+			SaveData.data = null;
 		}
 
 		[Fact]
@@ -53,6 +53,7 @@ namespace Game.Tests
 			Assert.True(PetData.EquipPet(Sort.Skiny));
 			Assert.True(PetData.UnEquipPet(Sort.Knight));
 			Assert.False(PetData.UnEquipPet(Sort.Knight));
+			SaveData.data = null;
 			Assert.Equal(new[] { Sort.Skiny }, PetData.EquipedPets);
 		}
 

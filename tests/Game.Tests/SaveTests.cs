@@ -25,15 +25,15 @@ namespace Game.Tests
 			Assert.False(File.Exists(saveFile));
 
 			GameData.CurrentStage = 37;
-			GameData.HeroAttackLV = 12;
+			GameData.currentDealLv = 12;
 			FairyAttackData.FairyAttackLv = 4;
 			string text = File.ReadAllText(saveFile);
-			Assert.DoesNotContain("heroAttackLv", text);
-			Assert.Equal("12", JSON.Parse(text.Decrypt(AES.aesKey))["gameData"]["heroAttackLv"].Value);
+			Assert.DoesNotContain("currentDealLv", text);
+			Assert.Equal("12", JSON.Parse(text.Decrypt(AES.aesKey))["gameData"]["currentDealLv"].Value);
 
 			SaveData.data = null;
 			Assert.Equal(37, (int)GameData.CurrentStage);
-			Assert.Equal(12, GameData.HeroAttackLV);
+			Assert.Equal(12, GameData.currentDealLv);
 			Assert.Equal(4, FairyAttackData.FairyAttackLv);
 			Assert.False(Engine.QuitRequested);
 		}

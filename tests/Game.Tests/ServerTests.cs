@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Runs stubs/GameServer as a child process on a free port, with a bonus for the player "bonus".
+	// Runs stubs/GameServer as a child process (built in its own temp folder) on a free port, with a bonus for the player "bonus".
 	public class ServerFixture : IDisposable
 	{
 		public string Url;
@@ -24,7 +24,7 @@ namespace Game.Tests
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
 			string project = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../stubs/GameServer"));
-			server = new Process { StartInfo = new ProcessStartInfo("dotnet", "run --project \"" + project + "\" -- --port " + port + " --bonus-fairy 50 --bonus-time 10 --bonus-to bonus") { RedirectStandardOutput = true } };
+			server = new Process { StartInfo = new ProcessStartInfo("dotnet", "run --project \"" + project + "\" --artifacts-path \"" + Directory.CreateTempSubdirectory().FullName + "\" -- --port " + port + " --bonus-fairy 50 --bonus-time 10 --bonus-to bonus") { RedirectStandardOutput = true } };
 			ManualResetEventSlim up = new ManualResetEventSlim();
 			server.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) up.Set(); };
 			server.Start();

@@ -1,0 +1,50 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Plays the game from the start (host/) as a child process, as a player would run it.
+	public class HostTests
+	{
+		public static string Play(string save, string script, string server = "http://127.0.0.1:9/")
+		{
+			string file = Path.Combine(save, "..", Path.GetFileName(save) + ".txt");
+			Directory.CreateDirectory(save);
+			File.WriteAllText(file, script);
+			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" --save \"" + save + "\" \"" + file + "\"")
+			{ RedirectStandardOutput = true, UseShellExecute = false };
+			start.Environment["GAME_SERVER_URL"] = server;
+			using (Process p = Process.Start(start))
+			{
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output;
+			}
+		}
+
+		public const string FirstRunTalk = "wait 8\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\n";
+
+		[Fact]
+		public void FirstRunPlaysStagesAndTheNextRunGoesOnFromTheSave()
+		{
+			string save = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"));
+			string first = Play(save, FirstRunTalk + "wait 45\nquit\n");
+			string[] lines = first.Split('\n');
+			Assert.Contains("hero: Walk", first);
+			Assert.Contains("hero: Attack", first);
+			int[] hp = lines.Where(l => l.StartsWith("text HpLabel/OriginText:") && l.Contains("/ 1001"))
+				.Select(l => int.Parse(l.Split(':')[1].Split('/')[0])).ToArray();
+			Assert.True(hp.Length > 10 && hp.Contains(0) && hp[1] < hp[0], "the enemy's gauge falls to 0");
+			Assert.Contains("items on the ground: 1", first);
+			Assert.Contains("text BagControl/BagCapacityLabel2: 10/", first);
+			Assert.Contains("text StageControl/StageText3: Stage 2", first);
+
+			string second = Play(save, "wait 12\nquit\n");
+			Assert.DoesNotContain("FirstTime", second);
+			Assert.Contains("text StageControl/StageText3: Stage 2", second);
+		}
+	}
+}
