@@ -42,7 +42,6 @@ namespace Host
 		static partial void Accessories(GameObject root)
 		{
 			Transform view = Scenes.Get<AccessoryManager>().AccessoryView.transform;
-			Color[] grades = { Color.white, Color.green, Color.blue, Color.yellow, Color.red };
 
 			AccessoryControl control = Scenes.Get<AccessoryControl>();
 			control.AcSprites = Keep(control.AcSprites, 4);
@@ -51,7 +50,7 @@ namespace Host
 			// The accessory's panel: shut, holding its image, texts and buttons.
 			AccessoryExplain explain = Scenes.Get<AccessoryExplain>();
 			explain.EffectTexts = Keep(explain.EffectTexts, AccessoryData.MaxGrade);
-			explain.GradeTextColor = grades;
+			explain.GradeTextColor = new[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red };
 			Into(explain.EquipBtn, explain.EquipBtnText);
 			Into(explain.MergeBtn, explain.MergeBtnText);
 			Into(explain.ExplainPanel, new Component[] { explain.AccessoryImg, explain.NameText, explain.GradeText, explain.CloseBtnText,
