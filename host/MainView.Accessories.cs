@@ -33,23 +33,15 @@ namespace Host
 			foreach (Component p in parts) p.transform.SetParent(panel.transform, false);
 		}
 
-		static T[] Keep<T>(T[] a, int n) where T : Object
-		{
-			foreach (Component x in a.Skip(n).OfType<Component>()) Object.Destroy(x.gameObject);
-			return a.Take(n).ToArray();
-		}
-
 		static partial void Accessories(GameObject root)
 		{
 			Transform view = Scenes.Get<AccessoryManager>().AccessoryView.transform;
 
 			AccessoryControl control = Scenes.Get<AccessoryControl>();
-			control.AcSprites = Keep(control.AcSprites, 4);
 			control.AcColorType = new[] { Color.white, Color.red, Color.green, Color.blue, Color.yellow };
 
 			// The accessory's panel: shut, holding its image, texts and buttons.
 			AccessoryExplain explain = Scenes.Get<AccessoryExplain>();
-			explain.EffectTexts = Keep(explain.EffectTexts, AccessoryData.MaxGrade);
 			explain.GradeTextColor = new[] { Color.white, Color.green, Color.blue, Color.yellow, Color.red };
 			Into(explain.EquipBtn, explain.EquipBtnText);
 			Into(explain.MergeBtn, explain.MergeBtnText);

@@ -62,7 +62,7 @@ namespace Host
 				case "show":
 					GameObject shown = Scenes.Find(w[1]);
 					if (shown == null) Console.WriteLine("host: no object " + w[1]);
-					else foreach (UnityEngine.UI.Text t in shown.GetComponentsInChildren<UnityEngine.UI.Text>(true))
+					else foreach (UnityEngine.UI.Text t in shown.GetComponentsInChildren<UnityEngine.UI.Text>())
 						if (!string.IsNullOrEmpty(t.text)) Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
 					return true;
 				case "quit":

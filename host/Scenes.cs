@@ -65,7 +65,8 @@ namespace Host
 			{ "EnemyData.EnemySpriteContainer", 3 }, { "AccessoryListViewCell.StarGrades", 5 },
 			{ "AccessoryEquipControl.btns", 3 }, { "AccessoryMergeControl.cells", 3 }, { "PetControl.Btns", 3 },
 			{ "PetControl.PetPostion", 3 }, { "PetDragonControl.tagets", 3 }, { "EnemyControl.HitEffects", 3 },
-			{ "SettingControl.CloudBtns", 2 }, { "ItemData.ItemImages", ItemSorts }, { "ItemData.ItemPopUpImages", ItemSorts },
+			{ "SettingControl.CloudBtns", 2 }, { "ItemData.ItemImages", ItemSorts },
+			{ "AccessoryControl.AcSprites", 4 }, { "AccessoryExplain.EffectTexts", AccessoryData.MaxGrade }, { "ItemData.ItemPopUpImages", ItemSorts },
 		};
 
 		// Children the code collects with GetComponentsInChildren, in the order it gives them meaning.
