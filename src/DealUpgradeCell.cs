@@ -192,8 +192,7 @@ public class DealUpgradeCell : MonoBehaviour {
 			{
 				val = true;
 				
-				// Passes the positive required amount to addItem.
-				ItemData.Instance.addItem(amount, type.ToString());
+				ItemData.Instance.addItem(-amount, type.ToString());
 			}
 		}
 		

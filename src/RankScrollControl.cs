@@ -34,14 +34,14 @@ public class RankScrollControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// The displayed rank is currentRank + 1. A stored 4 shows as 5.
+    /// Shows the server's rank (1 is the top); none before a first score.
     /// </summary>
     void SetRankText()
     {
         Debug.Log("setRankText");
         if (TournamentData.currentRank > 0)
         {
-            UserRankText.text = string.Format(LocalizedString.val(LocalizedString.TextKey.MyRank), (TournamentData.currentRank + 1));
+            UserRankText.text = string.Format(LocalizedString.val(LocalizedString.TextKey.MyRank), TournamentData.currentRank);
         }
         else
         {

@@ -90,7 +90,7 @@ public class SegmentControl : MonoBehaviour {
 
     void FindEquipUpgradeData()
     {
-        // The row for the next level is equipLv + 1.
+        // The row for the next level is equipLv.
         var upgradeDataArray = CSVParser.EquipUpgradeData;
         if (equipNeedItems == null)
             equipNeedItems = new List<UpgradeNeedItem>();
@@ -100,7 +100,7 @@ public class SegmentControl : MonoBehaviour {
         // name and value is the required amount.
         if (upgradeDataArray is SimpleJSON.JSONArray)
         {
-            var thisData = upgradeDataArray[equipLv + 1];
+            var thisData = upgradeDataArray[equipLv];
             if (thisData is SimpleJSON.JSONArray)
             {
                 if (equipNeedItems.Count > 0)
@@ -148,7 +148,7 @@ public class SegmentControl : MonoBehaviour {
         {
             int upgradeNum = currentLv;
             // The deal table is indexed from currentLv - 1, unlike the equip table, which uses
-            // level + 1.
+            // level.
             int index = upgradeNum - 1;
             var upgradeDataArray = CSVParser.DealUpgradeData;
             if (upgradeDataArray is SimpleJSON.JSONArray)

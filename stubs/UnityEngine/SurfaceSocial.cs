@@ -1,4 +1,5 @@
 // Stands in for UnityEngine.Social and UnityEngine.SocialPlatforms: signs in the machine's user as the local player and keeps reported best scores.
+// The host setting SOCIAL_USER (environment variable), when set, names the signed-in account instead (a second player on one machine).
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -19,7 +20,7 @@ namespace UnityEngine.SocialPlatforms
 		public string id { get; private set; }
 		public void Authenticate(Action<bool> callback)
 		{
-			userName = Environment.UserName;
+			userName = Environment.GetEnvironmentVariable("SOCIAL_USER") ?? Environment.UserName;
 			id = "local:" + userName;
 			authenticated = true;
 			if (callback != null) callback(true);

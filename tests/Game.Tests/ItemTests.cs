@@ -107,6 +107,43 @@ namespace Game.Tests
 			Assert.Equal(new long[] { 0, 5, 20, 45 }, new[] { Sort.TimeStone, Sort.Bone, Sort.Leather, Sort.Fang }.Select(s => ItemData.Instance.getItemPrice(s.ToString())));
 		}
 
+		static T Shut<T>() where T : MonoBehaviour
+		{
+			var go = new GameObject(typeof(T).Name);
+			go.SetActive(false);
+			T c = go.AddComponent<T>();
+			foreach (var f in typeof(T).GetFields())
+				if (f.FieldType == typeof(GameObject)) f.SetValue(c, new GameObject(f.Name));
+				else if (typeof(Component).IsAssignableFrom(f.FieldType))
+				{
+					var part = new GameObject(f.Name);
+					part.SetActive(false);
+					f.SetValue(c, part.AddComponent(f.FieldType));
+				}
+			return c;
+		}
+
+		[Fact]
+		public void ADealLevelSpendsItsRowAndTheHintChecksTheRowTheGearCellCharges()
+		{
+			ItemData items = ItemData.Instance;
+			items.ItemImages = new Sprite[18];
+			items.addItem(30, "Bone");
+			DealUpgradeCell deal = Shut<DealUpgradeCell>();
+			deal.gameObject.SetActive(true);
+			deal.UpgradeBtnClicked();
+			deal.UpgradeBtnClicked();
+			Assert.Equal(2, GameData.currentDealLv);
+			Assert.Equal(12, items.getOwnedItemCount("Bone"));
+
+			// With the gear cell shut (its tab off) the hint reads tier 0's cost itself: 20 Bone.
+			GameData.currentDealLv = UpgradeData.MaxDealLv;
+			items.addItem(8, "Bone");
+			SegmentControl segment = Shut<SegmentControl>();
+			segment.gameObject.SetActive(true);
+			Assert.True(segment.newDealEnable.activeSelf);
+		}
+
 		[Fact]
 		public void TablesHaveARowForEveryStepRead()
 		{

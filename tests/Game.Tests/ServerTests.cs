@@ -85,21 +85,40 @@ namespace Game.Tests
 			Assert.Equal("[{\"rank\":1,\"userId\":\"top\",\"score\":300},{\"rank\":2,\"userId\":\"low\",\"score\":200}]", s.Post("getLeaderboard", "nickName", "low"));
 		}
 
-		[Fact]
-		public void SignInLogsTheLocalPlayerInToTheServer()
+		void SignIn(string user)
 		{
 			UnityEngine.Engine.Reset();
 			UnityEngine.Engine.DataPath = Directory.CreateTempSubdirectory().FullName;
 			UnityEngine.Random.InitState(1);
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", s.Url);
+			Environment.SetEnvironmentVariable("SOCIAL_USER", user);
 			GameCenterControl.SignIn();
+			Environment.SetEnvironmentVariable("SOCIAL_USER", null);
 			for (int i = 0; i < 3; i++) UnityEngine.Engine.Frame();
+		}
+
+		[Fact]
+		public void SignInLogsTheLocalPlayerInToTheServer()
+		{
+			SignIn(null);
 			Assert.Equal(UnityEngine.Social.localUser.id, GameData.gamecenter_id);
 			Assert.True(GameData.nowLogInFlag);
 			Assert.Equal("", BackupData.bonusData);
 			GameCenterControl.SignIn();
 			for (int i = 0; i < 3; i++) UnityEngine.Engine.Frame();
 			Assert.StartsWith("[{\"nickName\":", BackupData.bonusData);
+		}
+
+		[Fact]
+		public void QuitPromptYesUploadsTheSaveAndQuitsOnTheReply()
+		{
+			SignIn("quitter");
+			GameCenterControl.Autosave();
+			Assert.False(UnityEngine.Engine.QuitRequested);
+			UnityEngine.Engine.Frame();
+			Assert.True(UnityEngine.Engine.QuitRequested);
+			string saved = SimpleJSON.JSON.Parse(s.Post("restore", "gamecenter_id", GameData.gamecenter_id, "gamecenter_name", "x"))[0]["save_data"].Value;
+			Assert.Equal(SaveData.data.ToString(), AES.Decrypt(saved, AES.aesKey));
 		}
 	}
 }
