@@ -30,6 +30,7 @@ namespace Host
 				At(2f, () => { if (l != null) l.SendMessage("GoNextView"); });
 			}
 			HeroSwing();
+			PetTrace();
 			// A fairy shot's explosion clip ends by calling Deactive.
 			foreach (FairyAttackObject shot in UnityEngine.Object.FindObjectsOfType<FairyAttackObject>())
 				if (shot.ExplosionAnim.GetBool("Explosion"))
@@ -56,6 +57,24 @@ namespace Host
 				At(0.15f, () => { if (EnemyControl.current != null) sword.position = EnemyControl.current.eCollider.transform.position; });
 				At(0.3f, () => { sword.localPosition = new Vector3(-5f, 0f, 0f); });
 			}
+		}
+
+		// Where each pet stands (or that it is away), and the sprites the helper's body parts wear.
+		static readonly Dictionary<PetMovement, string> petAt = new Dictionary<PetMovement, string>();
+		static string look;
+		static void PetTrace()
+		{
+			if (PetControl.current == null || frame % 30 != 0) return;
+			Vector3 h = HeroControl.current.transform.position;
+			foreach (PetMovement p in PetControl.current.Pets)
+			{
+				Vector3 v = p.transform.position;
+				string at = p.gameObject.activeInHierarchy ? string.Format("at {0:0.0}, {1:0.0} (hero at {2:0.0}, {3:0.0})", v.x, v.y, h.x, h.y) : "away";
+				string old;
+				if ((petAt.TryGetValue(p, out old) || at != "away") && old != at) Console.WriteLine("pet " + p.PetType + ": " + (petAt[p] = at));
+			}
+			string l = string.Join(" ", SlaveControl.current.GetComponentsInChildren<SpriteRenderer>(true).Select(r => r.sprite != null ? r.sprite.name : "-"));
+			if (l != look) Console.WriteLine("helper wears: " + (look = l));
 		}
 
 		static void Trace()

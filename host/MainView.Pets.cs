@@ -1,7 +1,7 @@
 // The pet panel and the pets as MainView's scene file holds them: the follow points ride on the
-// hero (the dragon's above him), pets come in and leave off screen to the left, the dragon's
-// shots aim at the enemy; the egg, the hatched pet, the explain popup and the list's cells wait
-// shut until the code shows them.
+// hero's PetPostions (flipped against the hero, so +x stays behind him; the dragon's above him);
+// pets come in and leave off screen to the left; the dragon's shots aim at the enemy; the egg, the
+// hatched pet, the explain popup and the list's cells wait shut until the code shows them.
 using UnityEngine;
 
 namespace Host
@@ -23,9 +23,9 @@ namespace Host
 			for (int i = 0; i < pets.PetPostion.Length; i++)
 			{
 				pets.PetPostion[i].SetParent(hero, false);
-				pets.PetPostion[i].localPosition = new Vector3(-0.8f - 0.6f * i, i % 2 == 0 ? 0.6f : 0f, 0f);
+				pets.PetPostion[i].localPosition = new Vector3(0.8f + 0.6f * i, i % 2 == 0 ? 0.6f : 0f, 0f);
 			}
-			pets.Pets[0].FollowTransform = Point("DragonPosition", hero, -0.5f, 2f);
+			pets.Pets[0].FollowTransform = Point("DragonPosition", hero, 0.5f, 2f);
 			Place(pets.PetStartPosition, -7f, -1f);
 			Place(pets.PetEndPosition, -7f, -1f);
 			foreach (PetEquipCell cell in pets.Cells) cell.gameObject.SetActive(false);

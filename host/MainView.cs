@@ -64,13 +64,6 @@ namespace Host
 			((BoxCollider2D)hero.swordCollder).size = new Vector2(0.3f, 0.3f);
 			hero.swordCollder.transform.localPosition = new Vector3(-5f, 0f, 0f);
 
-			Items(root);
-			Pets(root);
-			Accessories(root);
-			Costumes(root);
-			Online(root);
-			Texts(root);
-
 			// Pets[i] is pet i + 1, hidden until summoned; the dragon's object breathes fire while shown.
 			PetControl pets = Scenes.Get<PetControl>();
 			for (int i = 0; i < pets.Pets.Length; i++)
@@ -89,6 +82,13 @@ namespace Host
 			GameControl control = Scenes.Get<GameControl>();
 			control.AccessoryBtn = tournament.AccessoryBtn;
 			control.TournamentBtn = tournament.TournamentBtn;
+
+			Items(root);
+			Pets(root);
+			Accessories(root);
+			Costumes(root);
+			Online(root);
+			Texts(root);
 		}
 	}
 }

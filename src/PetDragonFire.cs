@@ -39,6 +39,7 @@ public class PetDragonFire : MonoBehaviour
 
 		Fire.SetActive(false);
 		Explosion.SetActive(false);
+		gameObject.SetActive(false);
 	}
 	
 }
