@@ -25,7 +25,7 @@ namespace Game.Tests
 			}
 		}
 
-		public const string FirstRunTalk = "wait 8\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\n";
+		public const string FirstRunTalk = "wait 8\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\n";
 
 		[Fact]
 		public void FirstRunPlaysStagesAndTheNextRunGoesOnFromTheSave()
