@@ -24,12 +24,9 @@ namespace SimpleJSON
 
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 		public virtual int AsInt { get { int v; return int.TryParse(Value, NumberStyles.Integer, inv, out v) ? v : (int)AsDouble; } set { Value = value.ToString(inv); } }
-		public virtual long AsLong { get { long v; return long.TryParse(Value, NumberStyles.Integer, inv, out v) ? v : (long)AsDouble; } set { Value = value.ToString(inv); } }
 		public virtual float AsFloat { get { return (float)AsDouble; } set { Value = value.ToString(inv); } }
 		public virtual double AsDouble { get { double v; return double.TryParse(Value, NumberStyles.Float, inv, out v) ? v : 0; } set { Value = value.ToString(inv); } }
 		public virtual bool AsBool { get { bool v; return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value) && AsDouble != 0; } set { Value = value ? "true" : "false"; } }
-		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
 
 		public static implicit operator JSONNode(string s) { return new JSONData(s); }
 		public static implicit operator string(JSONNode d) { return ReferenceEquals(d, null) ? null : d.Value; }

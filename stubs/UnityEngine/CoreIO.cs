@@ -79,8 +79,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, "i"); return v == null ? defaultValue : int.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, "f"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "s") ?? defaultValue; }
-		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); }
 		public static void DeleteAll() { Prefs.Clear(); }
 		public static void Save()
 		{
@@ -154,13 +152,9 @@ namespace UnityEngine
 		public void Dispose() { }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public partial struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public enum KeyCode
@@ -176,7 +170,6 @@ namespace UnityEngine
 	{
 		internal static HashSet<KeyCode> s_now = new HashSet<KeyCode>(), s_next = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) { return s_now.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return s_now.Contains(key); }
 		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }

@@ -13,12 +13,9 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledTime { get { return (float)s_unscaledTime; } }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - Engine.s_levelLoadTime; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static int captureFramerate { get; set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
 
 	public partial class YieldInstruction { }
@@ -55,7 +52,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public static partial class Engine
@@ -83,7 +79,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		internal static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
 		internal static bool s_loading;
-		internal static float s_levelLoadTime;
 
 		public static IList<GameObject> AllObjects { get { return s_objects.Where(o => !o.m_destroyed).ToList(); } }
 		public static IList<GameObject> Roots { get { return s_objects.Where(o => !o.m_destroyed && o.transform.parent == null).ToList(); } }
@@ -94,7 +89,6 @@ namespace UnityEngine
 		public static void EndScene()
 		{
 			s_loading = false;
-			s_levelLoadTime = Time.time;
 			var todo = s_behaviours.Where(b => !b.m_awoken && b.m_go.activeInHierarchy).ToList();
 			foreach (var b in todo) if (!b.m_destroyed && !b.m_awoken && b.m_go.activeInHierarchy) { b.m_awoken = true; Messages.Call(b, "Awake"); }
 			foreach (var b in todo) if (!b.m_destroyed && b.isActiveAndEnabled) Messages.Call(b, "OnEnable");
@@ -299,7 +293,6 @@ namespace UnityEngine
 			s_objects.Clear(); s_behaviours.Clear(); s_colliders.Clear(); s_invokes.Clear(); s_coroutines.Clear(); s_destroyQueue.Clear();
 			Physics2D.s_contacts.Clear();
 			s_loading = false;
-			s_levelLoadTime = 0f;
 			Time.s_time = Time.s_unscaledTime = 0.0;
 			Time.deltaTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0;

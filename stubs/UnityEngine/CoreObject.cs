@@ -44,7 +44,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.s_destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).m_go : null);
@@ -110,7 +109,6 @@ namespace UnityEngine
 			Messages.Call(this, m_enabled ? "OnEnable" : "OnDisable");
 		}
 
-		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { Engine.s_invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, due = Time.time + time, rate = -1f }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.s_invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
@@ -144,7 +142,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.s_coroutines) if (c.owner == (object)this && c.routine == routine) c.done = true; }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopCoroutine(string methodName) { foreach (var c in Engine.s_coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true; }
-		public void StopAllCoroutines() { foreach (var c in Engine.s_coroutines) if (c.owner == (object)this) c.done = true; }
 	}
 
 	public sealed partial class GameObject : Object
@@ -271,10 +268,6 @@ namespace UnityEngine
 		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
 		public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
-		public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
-		public void SetSiblingIndex(int i) { if (m_parent == null) return; var l = m_parent.m_children; l.Remove(this); l.Insert(Math.Max(0, Math.Min(i, l.Count)), this); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == (object)p) return true; return false; }
 
 		public Transform Find(string name)
@@ -329,7 +322,6 @@ namespace UnityEngine
 		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public void Translate(Vector3 v) { localPosition += v; }
 	}
 
 	// Every GameObject here carries a RectTransform, so UI code finds one wherever it looks.

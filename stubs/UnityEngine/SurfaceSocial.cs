@@ -43,9 +43,11 @@ namespace UnityEngine
 			if (!best.TryGetValue(board, out old) || score > old) best[board] = score;
 			if (callback != null) callback(true);
 		}
-		// The best score reported to a leaderboard (0 when none): for the host and tests.
-		public static long BestScore(string board) { long s; return best.TryGetValue(board, out s) ? s : 0; }
-		public static void ShowLeaderboardUI() { Debug.Log("Social: leaderboard shown"); }
+		public static void ShowLeaderboardUI()
+		{
+			Debug.Log("Social: leaderboard shown");
+			foreach (var b in best) Debug.Log("Social: " + b.Key + " best " + b.Value);
+		}
 		// Signed out with no scores, on Engine.Reset.
 		static void Reset() { user = new LocalUser(); best.Clear(); }
 	}

@@ -1,41 +1,19 @@
-// Stands in for UnityEngine.UI's controls (Selectable, Button, Toggle, Slider, InputField, ScrollRect) kept as data; their events fire as Unity's do.
-using UnityEngine.Events;
+// Stands in for UnityEngine.UI's controls (Selectable, Toggle, Slider, InputField, ScrollRect) kept as data.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public partial class Selectable : UIBehaviour
-	{
-		public bool interactable = true;
-	}
-
-	public partial class Button : Selectable
-	{
-		public partial class ButtonClickedEvent : UnityEvent {}
-		public ButtonClickedEvent onClick = new ButtonClickedEvent();
-		// A tap on the button, as the host gives it.
-		public void Press() { if (IsActive() && interactable) onClick.Invoke(); }
-	}
+	public partial class Selectable : UIBehaviour {}
 
 	public partial class Toggle : Selectable
 	{
-		public partial class ToggleEvent : UnityEvent<bool> {}
-		public ToggleEvent onValueChanged = new ToggleEvent();
-		bool _isOn;
-		public bool isOn { get { return _isOn; } set { if (_isOn == value) return; _isOn = value; onValueChanged.Invoke(value); } }
+		public bool isOn;
 	}
 
 	public partial class Slider : Selectable
 	{
-		public partial class SliderEvent : UnityEvent<float> {}
-		public SliderEvent onValueChanged = new SliderEvent();
-		public float minValue = 0f, maxValue = 1f;
 		float _value;
-		public float value
-		{
-			get { return _value; }
-			set { float v = Mathf.Clamp(value, minValue, maxValue); if (_value == v) return; _value = v; onValueChanged.Invoke(v); }
-		}
+		public float value { get { return _value; } set { _value = Mathf.Clamp01(value); } }
 	}
 
 	public partial class InputField : Selectable
