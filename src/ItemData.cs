@@ -159,16 +159,15 @@ public class ItemData : MonoBehaviour
 	{
 		int owned = getOwnedItemCount(itemName);
 		int count = Math.Max(0, owned + delta);
-		SaveData.data[items_key][itemName] = count.ToString();
+		saveData(items_key, itemName, count.ToString());
 		if (itemName != ItemSort.PotionLv2.ToString())
 		{
-			SaveData.data[itemData_key][bagCurrentCapacity_key] = Math.Max(0, BagCurrentCapacity + count - owned).ToString();
+			BagCurrentCapacity = Math.Max(0, BagCurrentCapacity + count - owned);
 			if (BagControl.current != null)
 			{
 				BagControl.current.InputBag(count - owned);
 			}
 		}
-		SaveData.save();
 		if (ItemAdded != null)
 		{
 			ItemAdded(itemName);
@@ -229,7 +228,7 @@ public class ItemData : MonoBehaviour
 
 	public void SetBagLv(int lv)
 	{
-		SaveData.data[itemData_key][bagLv_key] = lv.ToString();
+		saveData(itemData_key, bagLv_key, lv.ToString());
 		BagMaxCapacity = UpgradeData.BagBaseCapacity + (lv - 1) * UpgradeData.BagUpgradeAmount;
 		if (bagUpgrade != null)
 		{
