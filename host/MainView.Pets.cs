@@ -8,14 +8,6 @@ namespace Host
 {
 	static partial class MainView
 	{
-		static Transform Point(string name, Transform parent, float x, float y)
-		{
-			Transform t = new GameObject(name).transform;
-			t.SetParent(parent, false);
-			t.localPosition = new Vector3(x, y, 0f);
-			return t;
-		}
-
 		static partial void Pets(GameObject root)
 		{
 			PetControl pets = Scenes.Get<PetControl>();

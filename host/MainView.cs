@@ -6,19 +6,23 @@ namespace Host
 {
 	static partial class MainView
 	{
-		static Transform Place(Transform t, float x, float y)
+		static void Place(Transform t, float x, float y)
 		{
 			t.position = new Vector3(x, y, 0f);
+		}
+
+		// A new object at (x, y) from its parent.
+		static Transform Point(string name, Transform parent, float x, float y)
+		{
+			Transform t = new GameObject(name).transform;
+			t.SetParent(parent, false);
+			t.localPosition = new Vector3(x, y, 0f);
 			return t;
 		}
 
-		static GameObject Tagged(GameObject root, string name, string tag, float x, float y)
+		static void Tagged(Transform parent, string name, string tag, float x, float y)
 		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(root.transform, false);
-			Place(go.transform, x, y);
-			go.tag = tag;
-			return go;
+			Point(name, parent, x, y).gameObject.tag = tag;
 		}
 
 		// Each part's own arrangements, in MainView.<Part>.cs where a part needs any.
@@ -47,14 +51,13 @@ namespace Host
 			Place(hero.transform, -3f, -1f);
 			Place(stage.EnemySpawnPoint, 2f, -1f);
 			Place(enemy.transform, 2f, -1f);
-			GameObject target = Tagged(enemy.gameObject, "Target", "Target", 0f, 0f);
-			target.transform.localPosition = new Vector3(-1.2f, 0f, 0f);
+			Tagged(enemy.transform, "Target", "Target", -1.2f, 0f);
 			Place(slave.transform, -2f, -1.5f);
 			Place(slave.SlaveSide, -2f, -1.5f);
 			Place(slave.bag, -3.5f, 2f);
 			enemy.bagTransform = slave.bag;
-			Tagged(root, "StartPosition", "StartPosition", -1.5f, -2f);
-			Tagged(root, "EndPosition", "EndPosition", 1f, -1f);
+			Tagged(root.transform, "StartPosition", "StartPosition", -1.5f, -2f);
+			Tagged(root.transform, "EndPosition", "EndPosition", 1f, -1f);
 
 			// The enemy's body is the trigger that the hero's sword enters on each swing.
 			BoxCollider2D body = (BoxCollider2D)enemy.eCollider;

@@ -222,9 +222,7 @@ namespace Host
 				return New(t, name, parent);
 			}
 			// Art is a blank placeholder of one unit, so widths read from its bounds are not zero.
-			ConstructorInfo ctor = t.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).OrderBy(k => k.GetParameters().Length).First();
-			Object asset = t == typeof(Sprite) ? Sprite.Create(null, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f))
-				: (Object)ctor.Invoke(ctor.GetParameters().Select(p => p.ParameterType == typeof(int) ? (object)1 : null).ToArray());
+			Object asset = t == typeof(Sprite) ? Sprite.Create(null, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f)) : (Object)Activator.CreateInstance(t);
 			asset.name = name;
 			return asset;
 		}

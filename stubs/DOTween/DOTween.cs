@@ -7,7 +7,7 @@ namespace DG.Tweening
 {
 	public delegate void TweenCallback();
 
-	public enum Ease { Linear, OutQuad, OutQuint, OutExpo }
+	public enum Ease { OutQuad, OutQuint, OutExpo }
 
 	public static partial class DOTween
 	{
@@ -42,8 +42,6 @@ namespace DG.Tweening
 
 		internal Tween() { DOTween.Add(this); }
 
-		public void Kill() { killed = true; }
-
 		internal void Step(float dt)
 		{
 			if (killed) return;
@@ -62,7 +60,6 @@ namespace DG.Tweening
 			if (t >= 1f) return 1f;
 			switch (ease)
 			{
-				case Ease.Linear: return t;
 				case Ease.OutQuint: return 1f - Mathf.Pow(1f - t, 5f);
 				case Ease.OutExpo: return 1f - Mathf.Pow(2f, -10f * t);
 				default: return 1f - (1f - t) * (1f - t);

@@ -1,6 +1,5 @@
 // Stand-in for SimpleJSON (the Unity JSON helper): a JSON node tree, parsed and printed; values are kept as strings.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -16,20 +15,15 @@ namespace SimpleJSON
 		public virtual int Count { get { return 0; } }
 		public virtual void Add(string aKey, JSONNode aItem) { }
 		public virtual void Add(JSONNode aItem) { Add("", aItem); }
-		public virtual JSONNode Remove(string aKey) { return null; }
-		public virtual JSONNode Remove(int aIndex) { return null; }
-		public virtual JSONNode Remove(JSONNode aNode) { return aNode; }
 		public virtual IEnumerable<JSONNode> Childs { get { yield break; } }
-		public IEnumerable<JSONNode> Children { get { return Childs; } }
 
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
-		public virtual int AsInt { get { int v; return int.TryParse(Value, NumberStyles.Integer, inv, out v) ? v : (int)AsDouble; } set { Value = value.ToString(inv); } }
-		public virtual float AsFloat { get { return (float)AsDouble; } set { Value = value.ToString(inv); } }
-		public virtual double AsDouble { get { double v; return double.TryParse(Value, NumberStyles.Float, inv, out v) ? v : 0; } set { Value = value.ToString(inv); } }
-		public virtual bool AsBool { get { bool v; return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value) && AsDouble != 0; } set { Value = value ? "true" : "false"; } }
+		public virtual int AsInt { get { int v; return int.TryParse(Value, NumberStyles.Integer, inv, out v) ? v : 0; } }
+		public virtual float AsFloat { get { return (float)AsDouble; } }
+		public virtual double AsDouble { get { double v; return double.TryParse(Value, NumberStyles.Float, inv, out v) ? v : 0; } }
+		public virtual bool AsBool { get { bool v; return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value); } }
 
 		public static implicit operator JSONNode(string s) { return new JSONData(s); }
-		public static implicit operator string(JSONNode d) { return ReferenceEquals(d, null) ? null : d.Value; }
 		public static bool operator ==(JSONNode a, object b)
 		{
 			if (b == null && a is JSONLazyCreator) return true;
@@ -148,7 +142,7 @@ namespace SimpleJSON
 		}
 	}
 
-	public partial class JSONArray : JSONNode, IEnumerable
+	public partial class JSONArray : JSONNode
 	{
 		List<JSONNode> m_List = new List<JSONNode>();
 		public override JSONNode this[int aIndex]
@@ -159,18 +153,11 @@ namespace SimpleJSON
 		public override JSONNode this[string aKey] { get { return new JSONLazyCreator(this); } set { m_List.Add(value); } }
 		public override int Count { get { return m_List.Count; } }
 		public override void Add(string aKey, JSONNode aItem) { m_List.Add(aItem); }
-		public override JSONNode Remove(int aIndex)
-		{
-			if (aIndex < 0 || aIndex >= m_List.Count) return null;
-			JSONNode n = m_List[aIndex]; m_List.RemoveAt(aIndex); return n;
-		}
-		public override JSONNode Remove(JSONNode aNode) { m_List.Remove(aNode); return aNode; }
 		public override IEnumerable<JSONNode> Childs { get { return m_List.ToList(); } }
-		public IEnumerator GetEnumerator() { return m_List.ToList().GetEnumerator(); }
 		public override string ToString() { return "[" + string.Join(",", m_List.Select(n => n.ToString())) + "]"; }
 	}
 
-	public partial class JSONClass : JSONNode, IEnumerable
+	public partial class JSONClass : JSONNode
 	{
 		Dictionary<string, JSONNode> m_Dict = new Dictionary<string, JSONNode>();
 		public override JSONNode this[string aKey]
@@ -189,21 +176,7 @@ namespace SimpleJSON
 			if (string.IsNullOrEmpty(aKey)) aKey = Guid.NewGuid().ToString();
 			m_Dict[aKey] = aItem;
 		}
-		public override JSONNode Remove(string aKey)
-		{
-			JSONNode n;
-			if (!m_Dict.TryGetValue(aKey, out n)) return null;
-			m_Dict.Remove(aKey); return n;
-		}
-		public override JSONNode Remove(int aIndex) { return aIndex < 0 || aIndex >= m_Dict.Count ? null : Remove(m_Dict.ElementAt(aIndex).Key); }
-		public override JSONNode Remove(JSONNode aNode)
-		{
-			foreach (var kv in m_Dict) if (ReferenceEquals(kv.Value, aNode)) { m_Dict.Remove(kv.Key); break; }
-			return aNode;
-		}
 		public override IEnumerable<JSONNode> Childs { get { return m_Dict.Values.ToList(); } }
-		/// Enumerates KeyValuePair<string, JSONNode>, as SimpleJSON does.
-		public IEnumerator GetEnumerator() { return m_Dict.ToList().GetEnumerator(); }
 		public override string ToString() { return "{" + string.Join(",", m_Dict.Select(kv => Escape(kv.Key) + ":" + kv.Value.ToString())) + "}"; }
 	}
 
@@ -211,10 +184,6 @@ namespace SimpleJSON
 	{
 		string m_Data;
 		public JSONData(string aData) { m_Data = aData ?? ""; }
-		public JSONData(float aData) { AsFloat = aData; }
-		public JSONData(double aData) { AsDouble = aData; }
-		public JSONData(bool aData) { AsBool = aData; }
-		public JSONData(int aData) { AsInt = aData; }
 		public override string Value { get { return m_Data; } set { m_Data = value ?? ""; } }
 		public override string ToString() { return Escape(m_Data); }
 	}

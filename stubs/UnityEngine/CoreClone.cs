@@ -13,17 +13,11 @@ namespace UnityEngine
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
 
-		public static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+		// The game clones components (a prefab's part): the copy is of the component's whole object.
+		public static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).m_go : null);
-			if (src == null)
-			{
-				Object copy = (Object)CopyPlain(original, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
-				copy.NewId();
-				copy.m_name = original.m_name + "(Clone)";
-				return copy;
-			}
+			GameObject src = ((Component)original).m_go;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			bool loading = Engine.s_loading;
 			Engine.s_loading = true;
@@ -32,7 +26,6 @@ namespace UnityEngine
 			root.m_name = src.m_name + "(Clone)";
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), map);
-			if (parent != null) root.transform.SetParent(parent, false);
 			if (position.HasValue) root.transform.position = position.Value;
 			if (rotation.HasValue) root.transform.rotation = rotation.Value;
 			if (!loading && root.activeInHierarchy) Engine.ActivationChanged(root, true);
@@ -109,18 +102,6 @@ namespace UnityEngine
 				map[v] = r;
 				for (int i = 0; i < a.Length; i++) r.SetValue(CopyValue(a.GetValue(i), map), i);
 				return r;
-			}
-			if (v is Delegate)
-			{
-				var d = (Delegate)v;
-				Delegate res = null;
-				foreach (Delegate one in d.GetInvocationList())
-				{
-					object target = one.Target;
-					object nt = target is Object && map.TryGetValue(target, out done) ? done : target;
-					res = Delegate.Combine(res, nt == target ? one : Delegate.CreateDelegate(t, nt, one.Method));
-				}
-				return res;
 			}
 			if (t.IsGenericType && (v is IList || v is IDictionary) && t.Namespace == "System.Collections.Generic")
 			{

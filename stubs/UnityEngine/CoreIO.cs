@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
@@ -13,17 +12,14 @@ namespace UnityEngine
 	{
 		static string Text(object m) { return m == null ? "Null" : m.ToString(); }
 		public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Out.WriteLine("Error: " + Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Console.Out.WriteLine("Exception: " + exception); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXEditor = 0, IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23 }
 
 	public static partial class Application
 	{
@@ -74,10 +70,8 @@ namespace UnityEngine
 		internal static void Unload() { s_prefs = null; }
 
 		public static void SetInt(string key, int value) { Prefs[key] = new[] { "i", value.ToString(System.Globalization.CultureInfo.InvariantCulture) }; }
-		public static void SetFloat(string key, float value) { Prefs[key] = new[] { "f", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture) }; }
 		public static void SetString(string key, string value) { Prefs[key] = new[] { "s", value ?? "" }; }
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, "i"); return v == null ? defaultValue : int.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, "f"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "s") ?? defaultValue; }
 		public static void DeleteAll() { Prefs.Clear(); }
 		public static void Save()
@@ -90,20 +84,17 @@ namespace UnityEngine
 
 	public partial class TextAsset : Object
 	{
-		public TextAsset() { }
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; private set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text ?? ""); } }
 	}
 
+	// The game's resources are its text files.
 	public static partial class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path, Type type)
+		public static Object Load(string path)
 		{
 			string file = Path.Combine(Engine.ResourcesPath, path + ".txt");
-			if (!type.IsAssignableFrom(typeof(TextAsset)) || !File.Exists(file)) return null;
+			if (!File.Exists(file)) return null;
 			return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
 		}
 	}
@@ -112,44 +103,36 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	// The request is made at once and synchronously, so the WWW is done when the constructor returns.
-	public partial class WWW : CustomYieldInstruction, IDisposable
+	// The request is made at once and synchronously, so the WWW is done when the constructor returns
+	// (a coroutine yielding it goes on next frame).
+	public partial class WWW
 	{
 		static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
-		public string url { get; private set; }
 		public string text { get; private set; }
-		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
-		public override bool keepWaiting { get { return false; } }
 
-		public WWW(string url) { this.url = url; Send(new HttpRequestMessage(HttpMethod.Get, url)); }
+		public WWW(string url) { Send(new HttpRequestMessage(HttpMethod.Get, url)); }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.fields) });
 		}
 
 		void Send(HttpRequestMessage request)
 		{
-			bytes = new byte[0];
+			text = "";
 			try
 			{
 				using (HttpResponseMessage res = s_client.Send(request))
 				{
-					bytes = res.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+					text = Encoding.UTF8.GetString(res.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult());
 					if (!res.IsSuccessStatusCode) error = (int)res.StatusCode + " " + res.ReasonPhrase;
 				}
 			}
 			catch (Exception ex) { error = ex is OperationCanceledException ? "Request timeout" : ex.Message; }
-			text = Encoding.UTF8.GetString(bytes);
 		}
-
-		public void Dispose() { }
 	}
 
 	public partial struct Touch
@@ -157,37 +140,20 @@ namespace UnityEngine
 		public Vector2 position;
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Home = 278, Menu = 319
-	}
+	public enum KeyCode { Escape = 27, UpArrow = 273 }
 
 	// Keys come from Engine.PressKey and are held for one frame; there are no touches.
 	public static partial class Input
 	{
 		internal static HashSet<KeyCode> s_now = new HashSet<KeyCode>(), s_next = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) { return s_now.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
+		// By Unity's key name; the game names only "up", the up arrow.
+		public static bool GetKey(string name)
+		{
+			if (name != "up") throw new ArgumentException("Input Key named: " + name + " is unknown");
+			return GetKey(KeyCode.UpArrow);
+		}
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-
-		static KeyCode KeyFromName(string name)
-		{
-			switch (name)
-			{
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
-				case "left": return KeyCode.LeftArrow;
-				case "right": return KeyCode.RightArrow;
-				case "enter": return KeyCode.Return;
-			}
-			KeyCode k;
-			if (Enum.TryParse(name, true, out k)) return k;
-			if (name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-			throw new ArgumentException("Input Key named: " + name + " is unknown");
-		}
 	}
 }

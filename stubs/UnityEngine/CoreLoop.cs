@@ -24,12 +24,9 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
-		internal bool done, endOfFrame;
-		internal object waitOn;
+		internal bool done;
 		internal float resumeAt;
 		internal int yieldFrame;
-		internal Coroutine waiter;
 	}
 
 	public sealed partial class WaitForSeconds : YieldInstruction
@@ -38,21 +35,8 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_seconds = seconds; }
 	}
 
-	public sealed partial class WaitForEndOfFrame : YieldInstruction { }
-
-	public abstract partial class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
-
-	public partial class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-	}
+	// The level loads when the host next looks (Engine.PendingLevel); a coroutine yielding it goes on next frame.
+	public partial class AsyncOperation : YieldInstruction { }
 
 	public static partial class Engine
 	{
@@ -60,7 +44,7 @@ namespace UnityEngine
 		public static event Action OnUpdate;
 		public static event Action OnReset;
 		public static string DataPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Save");
-		public static string ResourcesPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static string ResourcesPath { get; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static string PendingLevel { get; set; }
 		public static bool QuitRequested { get; set; }
 
@@ -94,10 +78,10 @@ namespace UnityEngine
 			foreach (var b in todo) if (!b.m_destroyed && b.isActiveAndEnabled) Messages.Call(b, "OnEnable");
 		}
 
-		// Destroys at once (OnDisable, OnDestroy) every root object not marked DontDestroyOnLoad.
+		// Destroys at once (OnDisable, OnDestroy) every root object.
 		public static void UnloadScene()
 		{
-			foreach (GameObject go in Roots) if (!go.m_keep) DestroyNow(go);
+			foreach (GameObject go in Roots) DestroyNow(go);
 		}
 
 		public static void PressKey(KeyCode key) { Input.s_next.Add(key); }
@@ -118,13 +102,11 @@ namespace UnityEngine
 				if (!b.m_destroyed && b.m_started && b.isActiveAndEnabled) Messages.Call(b, "Update");
 			RunInvokes();
 			foreach (var co in s_coroutines.ToArray())
-				if (!co.done && !co.endOfFrame && Ready(co)) Step(co);
+				if (!co.done && Ready(co)) Step(co);
 			if (OnUpdate != null) OnUpdate();
 			foreach (var b in s_behaviours.ToArray())
 				if (!b.m_destroyed && b.m_started && b.isActiveAndEnabled) Messages.Call(b, "LateUpdate");
 			Physics2D.Simulate();
-			foreach (var co in s_coroutines.ToArray())
-				if (!co.done && co.endOfFrame) Step(co);
 			s_coroutines.RemoveAll(c => c.done);
 			foreach (var d in s_destroyQueue.ToArray())
 				if (d.Value <= Time.time) { s_destroyQueue.Remove(d); DestroyNow(d.Key); }
@@ -149,45 +131,23 @@ namespace UnityEngine
 			s_invokes.RemoveAll(e => e.cancelled);
 		}
 
+		// A coroutine goes on next frame, or once its WaitForSeconds has passed.
 		static bool Ready(Coroutine co)
 		{
-			object w = co.waitOn;
-			if (co.yieldFrame >= Time.frameCount) return false;
-			if (w is WaitForSeconds) return Time.time >= co.resumeAt;
-			if (w is Coroutine) return ((Coroutine)w).done;
-			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
-			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-			return true;
+			return co.yieldFrame < Time.frameCount && Time.time >= co.resumeAt;
 		}
 
 		internal static void Step(Coroutine co)
 		{
 			if (co.done) return;
 			if (co.owner.m_destroyed) { co.done = true; return; }
-			co.endOfFrame = false;
 			bool more;
 			try { more = co.routine.MoveNext(); }
 			catch (Exception ex) { Debug.LogException(ex); more = false; }
-			if (!more)
-			{
-				co.done = true;
-				if (co.waiter != null && !co.waiter.done && co.waiter.waitOn == co) Step(co.waiter);
-				return;
-			}
-			object w = co.routine.Current;
-			co.waitOn = w;
+			if (!more) { co.done = true; return; }
+			var wait = co.routine.Current as WaitForSeconds;
 			co.yieldFrame = Time.frameCount;
-			if (w is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)w).m_seconds;
-			else if (w is WaitForEndOfFrame) co.endOfFrame = true;
-			else if (w is IEnumerator && !(w is CustomYieldInstruction))
-			{
-				var inner = new Coroutine { owner = co.owner, routine = (IEnumerator)w };
-				co.waitOn = inner;
-				inner.waiter = co;
-				s_coroutines.Add(inner);
-				Step(inner);
-			}
-			else if (w is Coroutine) ((Coroutine)w).waiter = co;
+			co.resumeAt = wait != null ? Time.time + wait.m_seconds : 0f;
 		}
 
 		internal static void Register(Component c)
@@ -297,7 +257,6 @@ namespace UnityEngine
 			Time.deltaTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
-			Time.captureFramerate = 0;
 			Input.s_next.Clear(); Input.s_now.Clear();
 			PendingLevel = null;
 			QuitRequested = false;

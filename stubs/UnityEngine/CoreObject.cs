@@ -8,7 +8,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum Space { World = 0, Self = 1 }
 
 	public partial class Object
 	{
@@ -23,7 +22,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if (c != null && c.m_go != null) c.m_go.m_name = value; else m_name = value; }
 		}
 		public int GetInstanceID() { return m_id; }
-		internal void NewId() { m_id = ++s_nextId; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_id; }
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && !this; }
@@ -36,19 +34,11 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, position, rotation); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.s_destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).m_go : null);
-			if (go != null) go.transform.root.gameObject.m_keep = true;
-		}
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -71,20 +61,10 @@ namespace UnityEngine
 		internal GameObject m_go;
 		public GameObject gameObject { get { return m_go; } }
 		public Transform transform { get { return m_go.transform; } }
-		public string tag { get { return m_go.tag; } set { m_go.tag = value; } }
-		public bool CompareTag(string t) { return m_go.tag == t; }
 		public T GetComponent<T>() { return m_go.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return m_go.GetComponent(t); }
-		public Component GetComponent(string t) { return m_go.GetComponent(t); }
-		public T[] GetComponents<T>() { return m_go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return m_go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_go.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return m_go.GetComponentInParent<T>(); }
 		public void SendMessage(string m) { m_go.SendMessage(m, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string m, object v) { m_go.SendMessage(m, v, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string m, object v, SendMessageOptions o) { m_go.SendMessage(m, v, o); }
-		public void SendMessage(string m, SendMessageOptions o) { m_go.SendMessage(m, null, o); }
 	}
 
 	public partial class Behaviour : Component
@@ -109,13 +89,9 @@ namespace UnityEngine
 			Messages.Call(this, m_enabled ? "OnEnable" : "OnDisable");
 		}
 
-
 		public void Invoke(string methodName, float time) { Engine.s_invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, due = Time.time + time, rate = -1f }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.s_invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
-		public void CancelInvoke() { foreach (var e in Engine.s_invokes) if (e.owner == (object)this) e.cancelled = true; Engine.s_invokes.RemoveAll(e => e.cancelled); }
 		public void CancelInvoke(string methodName) { foreach (var e in Engine.s_invokes) if (e.owner == (object)this && e.method == methodName) e.cancelled = true; Engine.s_invokes.RemoveAll(e => e.cancelled); }
-		public bool IsInvoking() { return Engine.s_invokes.Any(e => e.owner == (object)this && !e.cancelled); }
-		public bool IsInvoking(string methodName) { return Engine.s_invokes.Any(e => e.owner == (object)this && e.method == methodName && !e.cancelled); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -130,24 +106,18 @@ namespace UnityEngine
 			Engine.Step(co);
 			return co;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo mi = Messages.Find(GetType(), methodName);
 			if (mi == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var co = StartCoroutine((IEnumerator)mi.Invoke(this, mi.GetParameters().Length == 0 ? null : new object[] { value }));
-			if (co != null) co.methodName = methodName;
-			return co;
+			return StartCoroutine((IEnumerator)mi.Invoke(this, null));
 		}
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.s_coroutines) if (c.owner == (object)this && c.routine == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(string methodName) { foreach (var c in Engine.s_coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true; }
 	}
 
 	public sealed partial class GameObject : Object
 	{
 		internal List<Component> m_comps = new List<Component>();
-		internal bool m_active = true, m_keep;
+		internal bool m_active = true;
 		Transform m_transform;
 		string m_tag = "Untagged";
 		public int layer;
@@ -166,7 +136,6 @@ namespace UnityEngine
 		public Transform transform { get { return m_transform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return m_tag; } set { m_tag = value ?? "Untagged"; } }
-		public bool CompareTag(string t) { return m_tag == t; }
 		public bool activeSelf { get { return m_active; } }
 		public bool activeInHierarchy
 		{
@@ -198,10 +167,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { foreach (Component c in m_comps) if (c is T) return (T)(object)c; return default(T); }
-		public Component GetComponent(Type type) { foreach (Component c in m_comps) if (type.IsInstanceOfType(c)) return c; return null; }
-		public Component GetComponent(string type) { foreach (Component c in m_comps) if (c.GetType().Name == type) return c; return null; }
 		public T[] GetComponents<T>() { return m_comps.OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -215,19 +181,9 @@ namespace UnityEngine
 			res.AddRange(go.m_comps.OfType<T>());
 			foreach (Transform ch in go.m_transform.m_children) Collect(ch.m_go, res, includeInactive);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				T c = t.m_go.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		// As in Unity, inactive objects get no messages; disabled behaviours do.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -239,12 +195,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Engine.s_objects)
-				if (!go.m_destroyed && go.activeInHierarchy && go.m_name == name) return go;
-			return null;
-		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -264,22 +214,10 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
 		public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == (object)p) return true; return false; }
-
-		public Transform Find(string name)
-		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-			{
-				t = t.m_children.FirstOrDefault(c => c.m_go.m_name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -363,9 +301,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				object r = mi.Invoke(target, args);
-				IEnumerator e = r as IEnumerator;
-				if (e != null && target is MonoBehaviour) ((MonoBehaviour)target).StartCoroutine(e);
+				mi.Invoke(target, args);
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
 			catch (ArgumentException ex) { Debug.LogException(ex); }

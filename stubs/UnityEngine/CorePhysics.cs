@@ -33,13 +33,8 @@ namespace UnityEngine
 		internal override float Radius() { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); }
 	}
 
-	public partial class Collision2D
-	{
-		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-	}
+	// The game's collision handlers read nothing of it.
+	public partial class Collision2D {}
 
 	public static partial class Physics2D
 	{
@@ -101,7 +96,7 @@ namespace UnityEngine
 		static void Deliver(Collider2D self, Collider2D other, string kind, bool trigger)
 		{
 			if (!self.m_go) return;
-			object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self };
+			object arg = trigger ? (object)other : new Collision2D();
 			string msg = (trigger ? "OnTrigger" : "OnCollision") + kind + "2D";
 			foreach (Component c in self.m_go.m_comps.ToArray())
 				if (c is MonoBehaviour && !c.m_destroyed) Messages.Call(c, msg, arg);

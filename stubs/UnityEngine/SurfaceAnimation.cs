@@ -1,4 +1,4 @@
-// Stands in for Unity's Animator, AnimatorStateInfo and legacy Animation: they keep parameters and what was played; clips are art and are not here.
+// Stands in for Unity's Animator, AnimatorStateInfo and legacy Animation: the Animator keeps its parameters; clips are art and are not here, so nothing plays.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,13 +14,10 @@ namespace UnityEngine
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 	}
 
 	public partial class Animation : Behaviour
 	{
-		// Set by Play: the clip would run from there.
-		public bool isPlaying { get; private set; }
-		public bool Play() { isPlaying = true; return true; }
+		public bool Play() { return true; }
 	}
 }

@@ -3,11 +3,8 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-	public partial class Texture : Object { public int width, height; }
-	public partial class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public partial class Texture : Object {}
+	public partial class Texture2D : Texture {}
 	public partial class Material : Object {}
 	public partial class Font : Object {}
 
@@ -15,19 +12,13 @@ namespace UnityEngine
 	{
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
 	}
 
 	// A blank sprite: rect is its size in pixels, pivot its normalized pivot.
 	public partial class Sprite : Object
 	{
-		public Texture2D texture; public Rect rect; public Vector2 pivot; public float pixelsPerUnit = 100f;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
-		}
+		public Rect rect; public Vector2 pivot; public float pixelsPerUnit = 100f;
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { rect = rect, pivot = pivot }; }
 	}
 
 	public partial class Renderer : Component
@@ -40,7 +31,7 @@ namespace UnityEngine
 	}
 	public partial class SpriteRenderer : Renderer
 	{
-		public Sprite sprite; public Color color = Color.white; public bool flipX;
+		public Sprite sprite; public Color color = Color.white;
 		// The sprite's rect in world units, scaled by the object and placed by the sprite's pivot.
 		public override Bounds bounds
 		{
@@ -55,5 +46,5 @@ namespace UnityEngine
 		}
 	}
 	public partial class MeshRenderer : Renderer {}
-	public partial class TextMesh : Component { public string text; public Color color = Color.white; }
+	public partial class TextMesh : Component { public string text; }
 }

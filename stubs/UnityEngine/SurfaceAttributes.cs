@@ -1,4 +1,4 @@
-// Stands in for UnityEngine's inspector/editor attributes and UnityEngine.Serialization.FormerlySerializedAs.
+// Stands in for UnityEngine's inspector/editor attributes, and the UnityEngine.Serialization namespace that a script names.
 using System;
 
 namespace UnityEngine
@@ -8,17 +8,9 @@ namespace UnityEngine
 	public class ExecuteInEditMode : Attribute {}
 	public class AddComponentMenu : Attribute
 	{
-		public string componentMenu; public int componentOrder;
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-		public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
+		public AddComponentMenu(string menuName, int order) {}
 	}
 }
 
-namespace UnityEngine.Serialization
-{
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class FormerlySerializedAsAttribute : Attribute
-	{
-		public string oldName;
-		public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-	}
-}
+// LetterSpacing's using names it; the script uses nothing in it.
+namespace UnityEngine.Serialization {}

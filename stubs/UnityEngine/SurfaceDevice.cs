@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1 }
 
 	public static partial class Handheld
 	{
@@ -53,8 +53,7 @@ namespace UnityEngine
 	// No Java here: every native call answers its type's default, so the rooting check finds none.
 	public partial class AndroidJavaClass
 	{
-		public readonly string className;
-		public AndroidJavaClass(string className) { this.className = className; }
+		public AndroidJavaClass(string className) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
 	}
 }

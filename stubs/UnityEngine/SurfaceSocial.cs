@@ -10,19 +10,16 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser : IUserProfile
 	{
 		void Authenticate(Action<bool> callback);
-		bool authenticated { get; }
 	}
 
 	public partial class LocalUser : ILocalUser
 	{
-		public bool authenticated { get; private set; }
 		public string userName { get; private set; }
 		public string id { get; private set; }
 		public void Authenticate(Action<bool> callback)
 		{
 			userName = Environment.GetEnvironmentVariable("SOCIAL_USER") ?? Environment.UserName;
 			id = "local:" + userName;
-			authenticated = true;
 			if (callback != null) callback(true);
 		}
 	}

@@ -61,7 +61,7 @@ public partial class iTween : MonoBehaviour
 
 	Vector3 Target(Vector3 start, string key)
 	{
-		Vector3 v = args.Contains(key) ? (args[key] is Transform ? ((Transform)args[key]).position : (Vector3)args[key]) : start;
+		Vector3 v = args.Contains(key) ? (Vector3)args[key] : start;
 		if (args.Contains("x")) v.x = Convert.ToSingle(args["x"]);
 		if (args.Contains("y")) v.y = Convert.ToSingle(args["y"]);
 		if (args.Contains("z")) v.z = Convert.ToSingle(args["z"]);
@@ -145,15 +145,14 @@ public partial class iTween : MonoBehaviour
 				break;
 			case "value":
 				float v = e == 1f ? toValue : fromValue + (toValue - fromValue) * e;
-				if (args.Contains("onupdate")) Receiver("onupdatetarget").SendMessage((string)args["onupdate"], v, SendMessageOptions.DontRequireReceiver);
-				return;
+				if (args.Contains("onupdate")) gameObject.SendMessage((string)args["onupdate"], v, SendMessageOptions.DontRequireReceiver);
+				break;
 			case "shake":
 				float left = 1f - percent;
 				Vector3 s = from + new Vector3(UnityEngine.Random.Range(-to.x, to.x) * left, UnityEngine.Random.Range(-to.y, to.y) * left, UnityEngine.Random.Range(-to.z, to.z) * left);
 				if (isLocal) tr.localPosition = s; else tr.position = s;
 				break;
 		}
-		if (args.Contains("onupdate")) Receiver("onupdatetarget").SendMessage((string)args["onupdate"], args["onupdateparams"], SendMessageOptions.DontRequireReceiver);
 	}
 
 	static Vector3 Lerp(Vector3 a, Vector3 b, float e) { return e == 1f ? b : a + (b - a) * e; }
@@ -165,16 +164,13 @@ public partial class iTween : MonoBehaviour
 		return path[i] + (path[i + 1] - path[i]) * (f - i);
 	}
 
-	GameObject Receiver(string key) { return args[key] as GameObject ?? gameObject; }
-
-	/// Ends the tween: at its end value (and oncomplete) when it ran out, else where it stands; a shake returns to its origin.
+	/// Ends the tween: at its end value when it ran out (a shake back at its origin), else where it stands.
 	void Finish(bool complete)
 	{
 		if (stopped) return;
 		stopped = true;
 		if (complete) Apply(1f);
 		Destroy(this);
-		if (complete && args.Contains("oncomplete")) Receiver("oncompletetarget").SendMessage((string)args["oncomplete"], args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
 	}
 
 	static float Ease(EaseType type, float t)

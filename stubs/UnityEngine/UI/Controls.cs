@@ -12,8 +12,7 @@ namespace UnityEngine.UI
 
 	public partial class Slider : Selectable
 	{
-		float _value;
-		public float value { get { return _value; } set { _value = Mathf.Clamp01(value); } }
+		public float value;
 	}
 
 	public partial class InputField : Selectable
