@@ -1,9 +1,9 @@
 // The scenes Logo and MainView, built the way a scene load works (the scene files are Unity's and
 // are not here): every object made while nothing wakes, inspector fields set, then Awake and
-// OnEnable run on all of them. Each component class that MainView's code uses gets one object named after the class;
-// a field that names another such class points at it; an engine-type field gets a child object of
-// that type; art is blank placeholders; prefabs wait under an inactive root; the table below sets
-// what the generic pass can't know (cell counts, array lengths, tags, positions, switches).
+// OnEnable run on all of them. Each component class that MainView's code uses gets one object
+// named after the class; a field that names another such class points at it; an engine-type field
+// gets a child object of that type; art is blank placeholders; prefabs wait under an inactive
+// root; the tables below and MainView set what the generic pass can't know.
 using System;
 using System.Collections.Generic;
 using System.Linq;
