@@ -70,14 +70,14 @@ namespace Host
 		};
 
 		// Children the code collects with GetComponentsInChildren, in the order it gives them meaning.
-		static readonly Dictionary<string, Func<int>> children = new Dictionary<string, Func<int>> {
-			{ "FairyPanelControl.CellContainer:FairyCell", () => 10 },
-			{ "TimeStoneControl:TimeStoneCell", () => 8 },
-			{ "SellItemControl.cellPanel:SellItemCell", () => ItemSorts - 1 },
-			{ "SegmentControl:SegmentItem", () => 2 },
-			{ "EquipScrollView:HeroTypeCell", () => Enum.GetValues(typeof(EquipData.EquipType)).Length },
-			{ "BackgroundScrollControl.ThemeObject:BackgroundTheme", () => 100 },
-			{ "BackgroundScrollControl.FloorObject:SpriteRenderer", () => 3 },
+		static readonly Dictionary<string, int> children = new Dictionary<string, int> {
+			{ "FairyPanelControl.CellContainer:FairyCell", 10 },
+			{ "TimeStoneControl:TimeStoneCell", 8 },
+			{ "SellItemControl.cellPanel:SellItemCell", ItemSorts - 1 },
+			{ "SegmentControl:SegmentItem", 2 },
+			{ "EquipScrollView:HeroTypeCell", Enum.GetValues(typeof(EquipData.EquipType)).Length },
+			{ "BackgroundScrollControl.ThemeObject:BackgroundTheme", 100 },
+			{ "BackgroundScrollControl.FloorObject:SpriteRenderer", 3 },
 		};
 
 		public static GameObject Find(string name)
@@ -158,7 +158,7 @@ namespace Host
 			foreach (var kid in children)
 			{
 				string[] key = kid.Key.Split(':');
-				if (!key[0].Contains(".") && IsA(type, key[0])) AddChildren(c.gameObject, key[1], kid.Value());
+				if (!key[0].Contains(".") && IsA(type, key[0])) AddChildren(c.gameObject, key[1], kid.Value);
 			}
 			foreach (FieldInfo f in Fields(type))
 			{
@@ -179,7 +179,7 @@ namespace Host
 					f.SetValue(c, made);
 					foreach (var kid in children)
 						if (kid.Key.StartsWith(type.Name + "." + f.Name + ":") || kid.Key.StartsWith(key + ":"))
-							AddChildren((GameObject)made, kid.Key.Split(':')[1], kid.Value());
+							AddChildren((GameObject)made, kid.Key.Split(':')[1], kid.Value);
 				}
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
 					f.SetValue(c, Activator.CreateInstance(ft));
