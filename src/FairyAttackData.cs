@@ -52,6 +52,11 @@ public class FairyAttackData : MonoBehaviour
             string jsonData = AES.Encrypt(value.ToString(), AES.aesKey);
             SaveData.data[FairyDataKey][FairyAttackLv_key] = jsonData;
             SaveData.save();
+
+            if (FairyAddedAttackLvChangeEvent != null)
+            {
+                FairyAddedAttackLvChangeEvent();
+            }
         }
 
     }

@@ -259,7 +259,7 @@ public class ItemData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reads with the MiniManager pet's bonus; a set stores the bag's own capacity.
+	/// Reads with the MiniManager pet's bonus, a percent of the bag's own capacity; a set stores the bag's own capacity.
 	/// </summary>
 	public static int BagMaxCapacity
 	{
@@ -268,7 +268,7 @@ public class ItemData : MonoBehaviour
 			int val = BagOriginMaxCapacity;
 			if (PetData.CheckEquipedPet(PetData.PetSort.MiniManager))
 			{
-				val += PetData.GetPetEffect(PetData.PetSort.MiniManager);
+				val += val * PetData.GetPetEffect(PetData.PetSort.MiniManager) / 100;
 			}
 			return val;
 		}

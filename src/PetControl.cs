@@ -159,6 +159,9 @@ public class PetControl : MonoBehaviour
 				pet.gameObject.SetActive(true);
 				pet.transform.position = PetStartPosition.position;
 			}
+			// A pet summoned again while it is still leaving stops leaving.
+			pet.CancelInvoke("Deactive");
+			iTween.Stop(pet.gameObject);
 			pet.FollowStart = true;
 			// The dragon gets no follow point here and does not use a PetPostion slot, so the
 			// followPet index counts only the other pets.

@@ -38,8 +38,8 @@ public class PetData : MonoBehaviour
 	public static readonly int petMaxLv = 10;
 
 	/// <summary>
-	/// Effect gained per level, by PetSort: percents, except Knight (attack), Skiny (HP) and
-	/// MiniManager (bag capacity), which are flat.
+	/// Effect gained per level, by PetSort: percents, except Knight (attack) and Skiny (HP),
+	/// which are flat.
 	/// </summary>
 	static readonly int[] effectPerLv = { 0, 10, 10, 10, 3, 20, 20, 10, 10, 5, 50 };
 	static readonly int upgradeAmountPerLv = 50;

@@ -142,6 +142,7 @@ public class PowerUpgradeCell : MonoBehaviour
 
 		if (upgradeType == UpgradeType.craft)
 		{
+			UpgradeCost = GameData.CraftUpgradeCost;
 		}
 
 		if (upgradeType == UpgradeType.hp)

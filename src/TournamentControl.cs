@@ -36,6 +36,7 @@ public class TournamentControl : MonoBehaviour
     public static TournamentControl current = null;
 
     private bool pauseGame;
+    private int startStage;
 
     void Awake()
     {
@@ -82,6 +83,7 @@ public class TournamentControl : MonoBehaviour
             CancelInvoke("TournamentStartOKBtnClicked");
             CoverObject.SetActive(false);
             TournamentData.NowTournament = true;
+            startStage = TournamentData.TournamentStage;
             // The item reset runs one second after the start.
             Invoke("ResetData",1.0f);
             StageControl.startTournament();
@@ -178,9 +180,8 @@ public class TournamentControl : MonoBehaviour
             }
             NowTournamentEnd = true;
             int currentStage = StageControl.current.currentStage;
-            // The record check runs before submission, so the flag reflects the local best prior
-            // to this score.
-            bool isNewRecord = TournamentData.setScoreAndCheckMaxScore(currentStage);
+            // TournamentStage rises with every kill, so a run that ends past its start is a new record.
+            bool isNewRecord = currentStage > startStage;
             Debug.Log("is New Record : " + isNewRecord);
             // The results panel appears only after the score send calls back.
             TournamentWebData.current.SendScoreData(StageControl.current.currentStage, () =>

@@ -41,8 +41,7 @@ public class TournamentTimer : MonoBehaviour {
 		displaySeconds = 0;
 		displayMinutes = 0;
 
-		// NowCountDown is set by the coroutine and never cleared, so after the first run a later
-		// StartTimer only resets restSec. A timer that already hit zero is not restarted.
+		// While a countdown runs (NowCountDown), a later StartTimer only resets restSec.
 		if (!NowCountDown){
 			StartCoroutine (CountDown ());
 		}
@@ -69,6 +68,7 @@ public class TournamentTimer : MonoBehaviour {
 			}
 			yield return new WaitForSeconds (1.0f);
 		}
+		NowCountDown = false;
 
 		// Reached both when time runs out and when ShowTimerText(false) cleared restSec.
 		if (restSec <= 0){

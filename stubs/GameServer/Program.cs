@@ -1,7 +1,7 @@
 // Stands in for the game's HTTP server (login, cloud saves, nicknames, tournament scores).
 // Usage: dotnet run --project stubs/GameServer -- [--port 28879] [--bonus-fairy N] [--bonus-time N] [--bonus-to GAMECENTER_ID]
-// Players, saves and scores are kept in memory. A given bonus goes once to the next known player's login
-// (or to the named gamecenter_id's next login).
+// Players, saves and scores are kept in memory. A given bonus goes with every known player's login while
+// the server runs (or with the named gamecenter_id's logins alone).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,7 +71,6 @@ static class Program
 			int fairy = 0, time = 0;
 			if (bonusTo == null || bonusTo == id) {
 				fairy = bonusFairy; time = bonusTime;
-				bonusFairy = bonusTime = 0;
 			}
 			return JsonSerializer.Serialize(new[] { new { nickName = p.Nick, bonusFairyStone = fairy, bonusTimeStone = time } }, json);
 		case "savedata":

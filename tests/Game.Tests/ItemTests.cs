@@ -84,7 +84,8 @@ namespace Game.Tests
 
 			PetData.AddPets(PetData.PetSort.MiniManager);
 			PetData.EquipPet(PetData.PetSort.MiniManager);
-			Assert.Equal(ItemData.BagOriginMaxCapacity + PetData.GetPetEffect(PetData.PetSort.MiniManager), ItemData.BagMaxCapacity);
+			// The Mini Manager adds its percent (10 at level 1) to the bag's own 200 kg.
+			Assert.Equal(220, ItemData.BagMaxCapacity);
 		}
 
 		[Fact]

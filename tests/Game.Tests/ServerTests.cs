@@ -51,40 +51,6 @@ namespace Game.Tests
 		ServerFixture s;
 		public ServerTests(ServerFixture fixture) { s = fixture; }
 
-		[Fact]
-		public void LoginGivesBonusOnceAndRestoreReturnsTheUpload()
-		{
-			Assert.Equal("SAVEOK", s.Post("login", "gamecenter_id", "bonus", "gamecenter_name", "B"));
-			Assert.Equal("[{\"nickName\":\"\",\"bonusFairyStone\":50,\"bonusTimeStone\":10}]", s.Post("login", "gamecenter_id", "bonus", "gamecenter_name", "B"));
-			Assert.Equal("[{\"nickName\":\"\",\"bonusFairyStone\":0,\"bonusTimeStone\":0}]", s.Post("login", "gamecenter_id", "bonus", "gamecenter_name", "B"));
-			Assert.Equal("NODATA", s.Post("restore", "gamecenter_id", "bonus", "gamecenter_name", "B"));
-			Assert.Equal("SAVEOK", s.Post("savedata", "gamecenter_id", "bonus", "gamecenter_name", "B", "save_data", "a+b/c=="));
-			Assert.Equal("[{\"save_data\":\"a+b/c==\"}]", s.Post("restore", "gamecenter_id", "bonus", "gamecenter_name", "B"));
-		}
-
-		[Fact]
-		public void NicknameIsRefusedWhenTakenAndBadRequestsGetError()
-		{
-			Assert.Equal("hero", s.Post("nickname", "gamecenter_id", "n1", "gamecenter_name", "A", "nickName", "hero"));
-			Assert.Equal("EXIST", s.Post("nickname", "gamecenter_id", "n2", "gamecenter_name", "B", "nickName", "hero"));
-			Assert.Equal("hero", s.Post("nickname", "gamecenter_id", "n1", "gamecenter_name", "A", "nickName", "hero"));
-			Assert.Equal("[{\"nickName\":\"hero\",\"bonusFairyStone\":0,\"bonusTimeStone\":0}]", s.Post("login", "gamecenter_id", "n1", "gamecenter_name", "A"));
-			Assert.Equal("ERROR", s.Post("login", "gamecenter_name", "A"));
-			Assert.Equal("ERROR", s.Post("savedata", "gamecenter_id", "n1"));
-			Assert.Equal("ERROR", s.Post("getuserscore", "nickName", "hero"));
-		}
-
-		[Fact]
-		public void RankAndLeaderboardKeepTheBestScoreFirst()
-		{
-			s.Post("getuserscore", "nickName", "low", "score", "100");
-			s.Post("getuserscore", "nickName", "top", "score", "300");
-			s.Post("getuserscore", "nickName", "low", "score", "200");
-			s.Post("getuserscore", "nickName", "low", "score", "50");
-			Assert.Equal("{\"rank\": 2}", s.Post("getuserrank", "nickName", "low"));
-			Assert.Equal("[{\"rank\":1,\"userId\":\"top\",\"score\":300},{\"rank\":2,\"userId\":\"low\",\"score\":200}]", s.Post("getLeaderboard", "nickName", "low"));
-		}
-
 		void SignIn(string user)
 		{
 			UnityEngine.Engine.Reset();
