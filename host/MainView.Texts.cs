@@ -2,9 +2,8 @@
 // shows it, holding the portraits and the line; the balloons shut; the pop-up shut, holding its
 // title, text and buttons; the news line in its notification; the setting view holding the
 // menu's captions, the sound toggles and the language picker (its panel shut until its button
-// opens it); time travel's sheet shut, holding its texts; the menu's panels in the game UI; the
+// opens it); time travel's sheet shut, holding its texts; the menu's tab bar in the game UI; the
 // dev labels in the dev UI.
-using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -46,12 +45,9 @@ namespace Host
 			travel.TimeTravelUI.transform.localScale = Vector3.zero;
 			travel.TimeTravelUI.SetActive(false);
 
-			// The menu's panels and tab captions are the game UI that the accessory view and a tournament
-			// hide; shown again, each panel writes its texts anew.
-			foreach (Component panel in new Component[] { captions, Scenes.Get<SellItemControl>(), Scenes.Get<UpgradeControl>(),
-				Scenes.Get<SegmentControl>(), Scenes.Get<BagUpgradeCell>(), Scenes.Get<BerserkUpgradeCell>(), Scenes.Get<DealUpgradeCell>(),
-				Scenes.Get<TimeStoneControl>(), travel, Scenes.Get<FairyPanelControl>() }.Concat(root.GetComponentsInChildren<PowerUpgradeCell>(true)))
-				panel.transform.SetParent(Scenes.Get<AccessoryManager>().GameUI.transform, false);
+			// The menu's tab bar (the panels on its tabs) and tab captions are the game UI that the accessory
+			// view and a tournament hide; shown again, each panel writes its texts anew.
+			Into(Scenes.Get<AccessoryManager>().GameUI, captions, Scenes.Get<SegmentControl>());
 
 			DevLog dev = Scenes.Get<DevLog>();
 			Into(Scenes.Get<GameControl>().devUI, dev.LogLabel, dev.LogLabel2);

@@ -74,7 +74,7 @@ namespace Host
 			{ "FairyPanelControl.CellContainer:FairyCell", 10 },
 			{ "TimeStoneControl:TimeStoneCell", 8 },
 			{ "SellItemControl.cellPanel:SellItemCell", ItemSorts - 1 },
-			{ "SegmentControl:SegmentItem", 2 },
+			{ "SegmentControl:SegmentItem", 5 },
 			{ "EquipScrollView:HeroTypeCell", Enum.GetValues(typeof(EquipData.EquipType)).Length },
 			{ "BackgroundScrollControl.ThemeObject:BackgroundTheme", 100 },
 			{ "BackgroundScrollControl.FloorObject:SpriteRenderer", 3 },
