@@ -1,9 +1,9 @@
 // The talk and text parts as MainView's scene file holds them: the talk panel shut until a talk
-// shows it, holding the portraits and the line; the balloons shut; the pop-up shut, holding its
-// title, text and buttons; the news line in its notification; the setting view holding the
-// menu's captions, the sound toggles and the language picker (its panel shut until its button
-// opens it); time travel's sheet shut, holding its texts; the menu's tab bar in the game UI; the
-// dev labels in the dev UI.
+// shows it, holding the portraits and the line (a tap on it calls NextTalk); the balloons shut; the
+// pop-up shut, holding its title, text and buttons (OK and Cancel call their methods); the news
+// line in its notification; the setting view holding the menu's captions, the sound toggles and the
+// language picker (its panel shut until its button opens it); time travel's sheet shut, holding its
+// texts; the menu's tab bar in the game UI; the dev labels in the dev UI.
 using UnityEngine;
 
 namespace Host
@@ -17,6 +17,7 @@ namespace Host
 			talk.ComPanel.SetActive(false);
 			talk.HeroTalkBalloon.gameObject.SetActive(false);
 			talk.SlaveTalkBalloon.gameObject.SetActive(false);
+			Buttons["CommunicationControl NextTalk"] = talk.ComPanel;
 
 			PopUpControl pop = Scenes.Get<PopUpControl>();
 			Into(pop.OKBtn.gameObject, pop.OKBtnLabel);
@@ -25,6 +26,8 @@ namespace Host
 			Into(pop.PopUpPanel, pop.PopUpObject.transform);
 			pop.PopUpObject.transform.localScale = Vector3.zero;
 			pop.PopUpPanel.SetActive(false);
+			Buttons["PopUpControl OKBtnClicked"] = pop.OKBtn.gameObject;
+			Buttons["PopUpControl CancelBtnClicked"] = pop.CancelBtn.gameObject;
 
 			NewsControl news = Scenes.Get<NewsControl>();
 			Into(news.Notification, news.Shadow, news.Dailynews);

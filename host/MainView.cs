@@ -1,11 +1,16 @@
 // What MainView's scene file holds that the generic pass can't know: the release switches, the
-// gauges' types, tags, where things stand on the play plane, the parts that share one object.
+// gauges' types, tags, where things stand on the play plane, the parts that share one object, the
+// buttons that call a method of a controller whose own object always shows.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Host
 {
 	static partial class MainView
 	{
+		// "Class Method" to the button that calls it: a tap reaches the method only while that button shows.
+		public static readonly Dictionary<string, GameObject> Buttons = new Dictionary<string, GameObject>();
+
 		static void Place(Transform t, float x, float y)
 		{
 			t.position = new Vector3(x, y, 0f);

@@ -49,8 +49,9 @@ namespace Host
 					for (int i = 0; i < frames && !Engine.QuitRequested; i++) Frame();
 					return true;
 				case "tap":
-					GameObject go = Scenes.Find(w[1]);
-					if (go == null || !go.activeInHierarchy) { Console.WriteLine("host: no visible object " + w[1]); return true; }
+					GameObject go = Scenes.Find(w[1]), button;
+					if (go == null || !go.activeInHierarchy || MainView.Buttons.TryGetValue(w[1] + " " + w[2], out button) && !button.activeInHierarchy)
+					{ Console.WriteLine("host: no visible object " + w[1]); return true; }
 					if (w.Length > 3) go.SendMessage(w[2], Arg(w[3]));
 					else go.SendMessage(w[2]);
 					Frame();
