@@ -1,7 +1,8 @@
 // The online parts as MainView's scene file holds them: the loading covers shut; the setting view
 // shut until its button opens it, holding the nickname input (its placeholder inside), the
-// nickname text, the cloud buttons and the battery toggle; the tournament's cover, play UI,
-// timer and results shut until a run shows them; the ranking tab on, showing the rank list.
+// nickname text, the cloud buttons and the battery toggle; the consent panel shut until the code
+// shows it, holding its two toggles; the tournament's cover, play UI, timer and results shut
+// until a run shows them; the ranking tab on, showing the rank list.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,6 +20,11 @@ namespace Host
 			setting.Loading.SetActive(false);
 			Scenes.Get<BackupData>().LoadingObject.SetActive(false);
 			Scenes.Get<InAppControl>().Cover.SetActive(false);
+			PolicyControl policy = Scenes.Get<PolicyControl>();
+			Into(policy.PolicyObject, policy.PolicyOK, policy.PrivacyOK);
+			policy.PolicyObject.SetActive(false);
+			Buttons["PolicyControl policy"] = policy.PolicyOK.gameObject;
+			Buttons["PolicyControl privacy"] = policy.PrivacyOK.gameObject;
 
 			TournamentControl tournament = Scenes.Get<TournamentControl>();
 			Into(tournament.TournamentUI, tournament.BattleEndBtnText);

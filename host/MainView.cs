@@ -81,13 +81,15 @@ namespace Host
 			}
 			Scenes.Fill(pets.Pets[0].gameObject.AddComponent<PetDragonControl>(), 1);
 
-			// One view and one game UI, named by several controllers.
+			// One view, one game UI and one accessory and tournament button each, named by several controllers.
 			AccessoryManager accessory = Scenes.Get<AccessoryManager>();
 			Scenes.Get<AccessoryViewController>().AccessoryView = accessory.AccessoryView;
 			accessory.AccessoryView.SetActive(false);
 			TournamentControl tournament = Scenes.Get<TournamentControl>();
 			tournament.GameControlUI = accessory.GameUI;
 			GameControl control = Scenes.Get<GameControl>();
+			Object.Destroy(control.AccessoryBtn);
+			Object.Destroy(control.TournamentBtn);
 			control.AccessoryBtn = tournament.AccessoryBtn;
 			control.TournamentBtn = tournament.TournamentBtn;
 
