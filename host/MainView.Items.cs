@@ -2,9 +2,9 @@
 // Time Stone, Pet, Shop), each showing its panel (the sell list; the upgrade cells with the gear
 // and deal cells; the time-stone cells with time travel; the pet cells, egg and slot; the
 // fairy-stone shop), toggles of one group with the first on; the upgrade panel shows the gear
-// cell or the craft cell; the segment's second cell makes deal levels (the first makes gear); the
-// hero carries the new-gear show that saves a made tier; the gear gallery waits shut (open, each
-// of its cells would play the show too).
+// cell or the craft cell, and the fairy attack cell once a fairy is caught; the segment's second
+// cell makes deal levels (the first makes gear); the hero carries the new-gear show that saves a
+// made tier; the gear gallery waits shut (open, each of its cells would play the show too).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,6 +40,8 @@ namespace Host
 			Object.Destroy(upgrade.CraftCell);
 			upgrade.EquipCell = bar.equipCell.gameObject;
 			upgrade.CraftCell = cells.First(c => c.upgradeType == PowerUpgradeCell.UpgradeType.craft).gameObject;
+			Object.Destroy(Scenes.Get<FariyRewardControl>().FairyAttackUpgradeCell);
+			Scenes.Get<FariyRewardControl>().FairyAttackUpgradeCell = cells.First(c => c.upgradeType == PowerUpgradeCell.UpgradeType.fairyAttack).gameObject;
 			PetControl pets = Scenes.Get<PetControl>();
 			Component[][] panels = {
 				new Component[] { Scenes.Get<SellItemControl>() },

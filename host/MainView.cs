@@ -92,6 +92,8 @@ namespace Host
 			Object.Destroy(control.TournamentBtn);
 			control.AccessoryBtn = tournament.AccessoryBtn;
 			control.TournamentBtn = tournament.TournamentBtn;
+			Buttons["AccessoryManager GoAccessoryView"] = tournament.AccessoryBtn;
+			Buttons["TournamentControl TournamentStart"] = tournament.TournamentBtn;
 
 			Items(root);
 			Pets(root);

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -23,6 +24,26 @@ namespace Game.Tests
 				p.WaitForExit();
 				return output;
 			}
+		}
+
+		// A save as earlier play leaves it (the first-run talk behind it), made through the game's own data classes.
+		public static string Save(Action setup = null)
+		{
+			string save = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"));
+			Open(save);
+			TutorialChat.FirstTimeLoaded = false;
+			if (setup != null) setup();
+			Engine.Quit();
+			return save;
+		}
+
+		// Opens a save that a run left, to read it through the game's own data classes.
+		public static void Open(string save)
+		{
+			Engine.Reset();
+			Engine.DataPath = save;
+			Directory.CreateDirectory(save);
+			SaveData.data = null;
 		}
 
 		public const string FirstRunTalk = "wait 8\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\n";
