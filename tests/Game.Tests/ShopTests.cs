@@ -1,0 +1,42 @@
+using System;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The shop, time-stone and pet panels, tapped through host/ on saves made by the game's data classes.
+	public class ShopTests
+	{
+		// Plays a script from the main view's first frames (it shows 6 s into a run), then reopens the save.
+		static string Play(Action setup, string script)
+		{
+			string save = HostTests.Save(setup);
+			string output = HostTests.Play(save, "wait 6\n" + script + "quit\n");
+			HostTests.Open(save);
+			return output;
+		}
+
+		[Fact]
+		public void TheGoldPackSpendsFairyStonesAndIsRefusedWithoutEnough()
+		{
+			string output = Play(() => ItemData.AddFairyStone(150), "tap SegmentItem4 SetOn true\n"
+				+ "tap FairyCell1 UseBtnClicked\ntap PopUpControl OKBtnClicked\nwait 0.5\n"
+				+ "tap FairyCell1 UseBtnClicked\nwait 0.5\n");
+			Assert.Contains("text FairyCell1/ExplainLabel: 200,000 Gold", output);
+			Assert.Contains("text PopUpObject/ContextLabel: Not enough fairy stones", output);
+			Assert.Equal(50, ItemData.CurrentFairyStone);
+			Assert.Equal(200000, ItemData.CurrentGold);
+		}
+
+		[Fact]
+		public void AStonePackBoughtWithMoneyEndsCancelledAndGivesNoStones()
+		{
+			string output = Play(() => ItemData.AddFairyStone(7), "tap SegmentItem4 SetOn true\n"
+				+ "tap FairyCell5 UseBtnClicked\nwait 0.5\ntap PopUpControl CancelBtnClicked\nwait 1\n");
+			Assert.Contains("Store: purchase of fairystone_tier cancelled", output);
+			// The purchase pauses the game behind a cover; the cancellation lets it play on.
+			string after = output.Substring(output.IndexOf("text PopUpObject/ContextLabel: Purchase cancelled"));
+			Assert.Contains("hero: Walk", after);
+			Assert.Equal(7, ItemData.CurrentFairyStone);
+		}
+	}
+}
