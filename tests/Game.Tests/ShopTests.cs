@@ -38,5 +38,28 @@ namespace Game.Tests
 			Assert.Contains("hero: Walk", after);
 			Assert.Equal(7, ItemData.CurrentFairyStone);
 		}
+
+		[Fact]
+		public void ATimeStoneUpgradeRaisesTheHerosHpAndIsRefusedWithoutEnoughStones()
+		{
+			string output = Play(() => ItemData.AddTimeStone(10), "tap SegmentItem2 SetOn true\n"
+				+ "tap TimeStoneCell2 UpgradeBtnClicked\ntap TimeStoneCell2 UpgradeBtnClicked\n");
+			Assert.Contains("text HpLabel/OriginText: 90 / 99", output);
+			Assert.Contains("text TimeStoneCell2/Explin: HP up 10% → 20%", output);
+			Assert.Equal(1, TimeStoneData.HpUpSkillPer_lv);
+			Assert.Equal(5, ItemData.TimeStoneAmount);
+		}
+
+		[Fact]
+		public void TimeTravelPastStage100GivesTimeStonesAndResetsStageAndGold()
+		{
+			string output = Play(() => { GameData.CurrentStage = 150; ItemData.AddGold(5000); ItemData.AddTimeStone(3); },
+				"tap SegmentItem2 SetOn true\ntap TimeTravel BtnClicked\nwait 0.5\ntap TimeTravel GoBtn\nwait 2.5\ntap TimeTravel BtnClicked\n");
+			Assert.Contains("text TimeTravelUI/Total: Total: 82 time stones", output);
+			Assert.Contains("text PopUpObject/ContextLabel: Time travel opens after stage 100", output);
+			Assert.Equal(1, (int)GameData.CurrentStage);
+			Assert.Equal(0, ItemData.CurrentGold);
+			Assert.Equal(3 + 82, ItemData.TimeStoneAmount);
+		}
 	}
 }
