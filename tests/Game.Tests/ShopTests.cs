@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using Xunit;
+using Sort = PetData.PetSort;
 
 namespace Game.Tests
 {
@@ -60,6 +62,25 @@ namespace Game.Tests
 			Assert.Equal(1, (int)GameData.CurrentStage);
 			Assert.Equal(0, ItemData.CurrentGold);
 			Assert.Equal(3 + 82, ItemData.TimeStoneAmount);
+		}
+
+		// The egg hatches a second pet; the Knight's info opens its view to level it; a re-summon within
+		// the 3 s of its leaving keeps it following. (The save has the old saves' pet compensation behind it.)
+		[Fact]
+		public void PetsHatchLevelUpAndAPetSummonedAgainWhileLeavingStays()
+		{
+			string output = Play(() => { PetData.AddPets(Sort.Knight); GameData.BugReward = true; ItemData.AddTimeStone(300); }, "tap SegmentItem3 SetOn true\n"
+				+ "tap NewPetControl GetNewPetBtn\ntap PopUpControl OKBtnClicked\nwait 7.5\ntap PetExplainView Close\n"
+				+ "tap PetEquipCell0 InfoBtn\ntap PetExplainView UpgradeBtn\ntap PopUpControl OKBtnClicked\nwait 0.5\n"
+				+ "tap PetExplainView UpgradeBtn\nwait 0.5\ntap PopUpControl CancelBtnClicked\ntap PetExplainView Close\n"
+				+ "tap PetEquipCell0 SummonBtn\nwait 1\ntap EquipedPetBtn0 BtnClicked\nwait 1\ntap PetEquipCell0 SummonBtn\nwait 3\n");
+			Assert.Contains("text PopUpObject/ContextLabel: Not enough time stones", output);
+			Assert.Equal(2, PetData.OwnedPets.Length);
+			Assert.Equal(new[] { 2, 1 }, PetData.OwnedPets.Select(PetData.GetPetLv));
+			Assert.Equal(300 - 200 - 50, ItemData.TimeStoneAmount);
+			Assert.Equal(new[] { Sort.Knight }, PetData.EquipedPets);
+			// Summoned again while it was leaving (at -2.5), it ends beside the hero (at 0.7), not away.
+			Assert.StartsWith("pet Knight: at -0.", output.Split('\n').Last(l => l.StartsWith("pet Knight:")));
 		}
 	}
 }
