@@ -74,7 +74,6 @@ namespace Game.Tests
 		public void EffectsGrowWithLevelAsCallersApplyThem()
 		{
 			PetData.AddPets(Sort.Knight);
-			PetData.AddPets(Sort.Ghost);
 			int knight = PetData.GetPetEffect(Sort.Knight);
 			int next = PetData.GetPetNextEffect(Sort.Knight);
 			Assert.True(next > knight && knight > 0);
@@ -82,11 +81,9 @@ namespace Game.Tests
 			Assert.Equal(next, PetData.GetPetEffect(Sort.Knight));
 			Assert.Equal(1 + PetData.GetPetEffect(Sort.Knight) / 100f, PetData.AcualPetEffectPercent(Sort.Knight));
 
-			// EnemyControl cuts enemy HP by the Ghost's percent: it must leave some HP at the top level.
-			PetData.SetPetLv(Sort.Ghost, PetData.petMaxLv);
-			long hp = 1000;
-			hp = (long)(hp - hp * (PetData.AcualPetEffectPercent(Sort.Ghost) - 1));
-			Assert.InRange(hp, 1, 999);
+			// A summoned Ghost at the top level cuts the enemy's HP by its 30%: stage 1's 1001 becomes 700.
+			string save = HostTests.Save(() => { PetData.AddPets(Sort.Ghost); PetData.SetPetLv(Sort.Ghost, PetData.petMaxLv); PetData.EquipPet(Sort.Ghost); });
+			Assert.Contains("text HpLabel/OriginText: 700 / 700", HostTests.Play(save, "wait 7\nquit\n"));
 		}
 
 		[Fact]
