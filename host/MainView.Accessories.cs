@@ -48,11 +48,15 @@ namespace Host
 			Into(explain.ExplainPanel, new Component[] { explain.AccessoryImg, explain.NameText, explain.GradeText, explain.CloseBtnText,
 				explain.EquipBtn.transform, explain.MergeBtn.transform }.Concat(explain.EffectTexts).ToArray());
 			explain.ExplainPanel.SetActive(false);
+			Buttons["AccessoryExplain CloseBtn"] = explain.ExplainPanel;
+			Buttons["AccessoryExplain EquipBtnClicked"] = explain.EquipBtn;
+			Buttons["AccessoryExplain MergeBtnClicked"] = explain.MergeBtn;
 
 			// The draw pop-up: shut, holding its text and buttons.
 			AccessoryGetExplain get = Scenes.Get<AccessoryGetExplain>();
 			Into(get.ExplainView, get.ExplainText, get.CancelBtnText, get.OKBtnText);
 			get.ExplainView.SetActive(false);
+			foreach (string button in new[] { "OKBtnClicked", "CancelBtn", "PlusBtn", "MinusBtn" }) Buttons["AccessoryGetExplain " + button] = get.ExplainView;
 
 			// The merge tab: its explanation, the picked cells and the merge button.
 			AccessoryMergeControl merge = Scenes.Get<AccessoryMergeControl>();

@@ -39,6 +39,7 @@ namespace Host
 			Into(explain.ExplainObject, explain.PetImage, explain.PetNameText, explain.PetExplainText, explain.PetEffectText,
 				explain.CloseText, explain.MaxLvText, explain.BtnContext.transform);
 			explain.ExplainObject.SetActive(false);
+			Buttons["PetExplainView UpgradeBtn"] = Buttons["PetExplainView Close"] = explain.ExplainObject;
 		}
 	}
 }

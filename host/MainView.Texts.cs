@@ -47,6 +47,7 @@ namespace Host
 				travel.Bonus5, travel.Total, travel.TimeTravelGoBtn, travel.TimeTravelExplainGoBtnText, travel.TImeTravelExplainStopBtnText);
 			travel.TimeTravelUI.transform.localScale = Vector3.zero;
 			travel.TimeTravelUI.SetActive(false);
+			Buttons["TimeTravel GoBtn"] = Buttons["TimeTravel CancelBtn"] = travel.TimeTravelUI;
 
 			// The menu's tab bar (the panels on its tabs) and tab captions are the game UI that the accessory
 			// view and a tournament hide; shown again, each panel writes its texts anew.

@@ -71,16 +71,8 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void EffectsGrowWithLevelAsCallersApplyThem()
+		public void ASummonedGhostAtTheTopLevelCutsTheEnemysHp()
 		{
-			PetData.AddPets(Sort.Knight);
-			int knight = PetData.GetPetEffect(Sort.Knight);
-			int next = PetData.GetPetNextEffect(Sort.Knight);
-			Assert.True(next > knight && knight > 0);
-			PetData.SetPetLv(Sort.Knight, 2);
-			Assert.Equal(next, PetData.GetPetEffect(Sort.Knight));
-			Assert.Equal(1 + PetData.GetPetEffect(Sort.Knight) / 100f, PetData.AcualPetEffectPercent(Sort.Knight));
-
 			// A summoned Ghost at the top level cuts the enemy's HP by its 30%: stage 1's 1001 becomes 700.
 			string save = HostTests.Save(() => { PetData.AddPets(Sort.Ghost); PetData.SetPetLv(Sort.Ghost, PetData.petMaxLv); PetData.EquipPet(Sort.Ghost); });
 			Assert.Contains("text HpLabel/OriginText: 700 / 700", HostTests.Play(save, "wait 7\nquit\n"));

@@ -70,7 +70,7 @@ namespace Game.Tests
 		public void PetsHatchLevelUpAndAPetSummonedAgainWhileLeavingStays()
 		{
 			string output = Play(() => { PetData.AddPets(Sort.Knight); GameData.BugReward = true; ItemData.AddTimeStone(300); }, "tap SegmentItem3 SetOn true\n"
-				+ "tap NewPetControl GetNewPetBtn\ntap PopUpControl OKBtnClicked\nwait 7.5\ntap PetExplainView Close\n"
+				+ "tap NewPetControl GetNewPetBtn\ntap PopUpControl OKBtnClicked\nwait 7.5\ntap PetExplainView Close\nwait 0.5\n"
 				+ "tap PetEquipCell0 InfoBtn\ntap PetExplainView UpgradeBtn\ntap PopUpControl OKBtnClicked\nwait 0.5\n"
 				+ "tap PetExplainView UpgradeBtn\nwait 0.5\ntap PopUpControl CancelBtnClicked\ntap PetExplainView Close\n"
 				+ "tap PetEquipCell0 SummonBtn\nwait 1\ntap EquipedPetBtn0 BtnClicked\nwait 1\ntap PetEquipCell0 SummonBtn\nwait 3\n");
