@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The player's jobs played through host/ on a prepared save, read from the host's output and the save.
+	public class PlayTests
+	{
+		// Plays the commands once the main view shows (8 s after the start), then quits.
+		static string Run(string save, params string[] commands)
+		{
+			return HostTests.Play(save, "wait 8\n" + string.Join("\n", commands) + "\nquit\n");
+		}
+
+		// What the host printed for one command: from its echo to the next command's.
+		static string Step(string output, string command, int nth = 1)
+		{
+			int at = -1;
+			for (int i = 0; i < nth; i++) at = output.IndexOf("> " + command + "\n", at + 1);
+			Assert.True(at >= 0, command + " not played");
+			int end = output.IndexOf("\n> ", at + 1);
+			return output.Substring(at, (end < 0 ? output.Length : end) - at);
+		}
+
+		// Changes a save between runs through the game's data classes.
+		static void Change(string save, Action setup)
+		{
+			HostTests.Open(save);
+			setup();
+			Engine.Quit();
+		}
+
+		[Fact]
+		public void AHeroKilledOnABossStageRestartsAtTheFirstStageOfItsBlock()
+		{
+			string save = HostTests.Save(() => GameData.CurrentStage = 110);
+			string output = Run(save, "wait 14");
+			string died = output.Substring(output.IndexOf("hero: Die"));
+			Assert.Contains("back : 101", died);
+			Assert.Contains("text StageControl/StageText3: Stage 101", died);
+			HostTests.Open(save);
+			Assert.Equal(101, (int)GameData.CurrentStage);
+		}
+
+		[Fact]
+		public void TheHelperCatchesTheBossFairyWhoseGoldIsCollected()
+		{
+			string save = HostTests.Save(() => { GameData.CurrentStage = 10; GameData.HeroAttackLV = 200; GameData.SlaveSpeedLv = 10; });
+			// The boss falls, the helper brings its drops in, and the tutorial talk shows the fairy: tapping on lets the helper run to it.
+			string output = Run(save, "wait 24", "tap CommunicationControl NextTalk", "wait 8", "tap FariyRewardControl GetRewardAmount", "wait 3");
+			string caught = Step(output, "wait 8", 2);
+			Assert.Contains("GetFairyEnd", caught);
+			Assert.Contains("text FariyRewardControl/FairyCountText1: 1 x", caught);
+			Assert.Contains("text StageControl/StageText3: Stage 11", caught);
+			// One fairy brings 2 gold a second; the 12 shown are collected into gold.
+			Assert.Contains("text FariyRewardControl/RewardGoldAmount: 12", caught);
+			Assert.Contains("text FariyRewardControl/RewardGoldAmount: 0", Step(output, "tap FariyRewardControl GetRewardAmount"));
+			HostTests.Open(save);
+			Assert.Equal(1, (int)GameData.FairyCount);
+			Assert.Equal(12, ItemData.CurrentGold);
+		}
+
+		[Fact]
+		public void TheFairyShotHitsWithTheAttackBoughtForIt()
+		{
+			string save = HostTests.Save(() => { GameData.FairyCount = 1; ItemData.AddGold(200); });
+			string output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap FairyAttackControl FairyAttack");
+			Assert.Contains("text PowerUpgradeCell.fairyAttack/EffectLabel: Attack / 21", Step(output, "tap PowerUpgradeCell.fairyAttack UpgradeBtn", 2));
+			// The enemy of stage 1 (1001 HP) loses the shot's 21, before the hero reaches it.
+			Assert.Contains("text HpLabel/OriginText: 980 / 1001", Step(output, "tap FairyAttackControl FairyAttack"));
+		}
+	}
+}
