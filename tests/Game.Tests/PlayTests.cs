@@ -23,14 +23,6 @@ namespace Game.Tests
 			return output.Substring(at, (end < 0 ? output.Length : end) - at);
 		}
 
-		// Changes a save between runs through the game's data classes.
-		static void Change(string save, Action setup)
-		{
-			HostTests.Open(save);
-			setup();
-			Engine.Quit();
-		}
-
 		[Fact]
 		public void AHeroKilledOnABossStageRestartsAtTheFirstStageOfItsBlock()
 		{
@@ -69,6 +61,33 @@ namespace Game.Tests
 			Assert.Contains("text PowerUpgradeCell.fairyAttack/EffectLabel: Attack / 21", Step(output, "tap PowerUpgradeCell.fairyAttack UpgradeBtn", 2));
 			// The enemy of stage 1 (1001 HP) loses the shot's 21, before the hero reaches it.
 			Assert.Contains("text HpLabel/OriginText: 980 / 1001", Step(output, "tap FairyAttackControl FairyAttack"));
+		}
+
+		[Fact]
+		public void AttackHpAndCraftLevelsAreBoughtWithGoldAndRefusedWithoutIt()
+		{
+			// Basic clothes up to the rabbit are all that craft level 1 makes: the Upgrade tab shows the craft cell.
+			string save = HostTests.Save(() => { EquipData.Instance.SetCurrentEquip(EquipData.EquipType.rabbit); ItemData.AddGold(99); });
+			string output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.power UpgradeBtn", "tap PowerUpgradeCell.craft UpgradeBtn");
+			Assert.Contains("text PowerUpgradeCell.craft/AmountLabel: 1,000", output);
+			HostTests.Open(save);
+			Assert.Equal(99, ItemData.CurrentGold);
+			Assert.Equal(1, GameData.HeroAttackLV);
+			Assert.Equal(1, GameData.currentCraftLv);
+
+			ItemData.AddGold(1101);
+			Engine.Quit();
+			output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.power UpgradeBtn", "tap PowerUpgradeCell.hp UpgradeBtn", "tap PowerUpgradeCell.craft UpgradeBtn");
+			// Attack 15 at level 2, times 13.8 in the rabbit gear.
+			Assert.Contains("text HeroControl/HeroDamageLabel: ATK 207 ", Step(output, "tap PowerUpgradeCell.power UpgradeBtn"));
+			Assert.Contains("text HpLabel/OriginText: 90 / 101", Step(output, "tap PowerUpgradeCell.hp UpgradeBtn"));
+			// Craft level 2 makes gear again: the gear cell shows in the craft cell's place.
+			Assert.Contains("text equipCell/UpgradeBtnLabel: Make gear", Step(output, "tap PowerUpgradeCell.craft UpgradeBtn"));
+			HostTests.Open(save);
+			Assert.Equal(0, ItemData.CurrentGold);
+			Assert.Equal(2, GameData.HeroAttackLV);
+			Assert.Equal(2, GameData.HeroHpLv);
+			Assert.Equal(2, GameData.currentCraftLv);
 		}
 	}
 }
