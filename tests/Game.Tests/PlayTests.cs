@@ -89,5 +89,21 @@ namespace Game.Tests
 			Assert.Equal(2, GameData.HeroHpLv);
 			Assert.Equal(2, GameData.currentCraftLv);
 		}
+
+		[Fact]
+		public void PotionsHealAndDoubleTheAttackOnceACooldown()
+		{
+			string save = HostTests.Save(() => GameData.CurrentStage = 15);
+			string output = Run(save, "tap BerserkBtn.Berserk BtnClicked", "wait 29", "tap BerserkBtn.HpPotion1 BtnClicked", "tap BerserkBtn.Berserk BtnClicked", "wait 6", "tap BerserkBtn.HpPotion1 BtnClicked");
+			// The dragon potion doubles the attack for 20 s; the enemy of stage 15 hits for 43 of 90 HP; a potion heals 70%.
+			Assert.Contains("text HeroControl/HeroDamageLabel: ATK 84 ", Step(output, "tap BerserkBtn.Berserk BtnClicked"));
+			Assert.Contains("text HeroControl/HeroDamageLabel: ATK 42 ", Step(output, "wait 29"));
+			Assert.Contains("text HpLabel/OriginText: 47 / 90", Step(output, "wait 29"));
+			Assert.Contains("text HpLabel/OriginText: 90 / 90", Step(output, "tap BerserkBtn.HpPotion1 BtnClicked"));
+			// Both wait out their cooldowns (5 min and 30 s): a second tap does nothing.
+			Assert.DoesNotContain("ATK", Step(output, "tap BerserkBtn.Berserk BtnClicked", 2));
+			Assert.Contains("text HpLabel/OriginText: 47 / 90", Step(output, "wait 6"));
+			Assert.DoesNotContain("text HpLabel", Step(output, "tap BerserkBtn.HpPotion1 BtnClicked", 2));
+		}
 	}
 }
