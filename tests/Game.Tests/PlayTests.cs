@@ -105,5 +105,27 @@ namespace Game.Tests
 			Assert.Contains("text HpLabel/OriginText: 47 / 90", Step(output, "wait 6"));
 			Assert.DoesNotContain("text HpLabel", Step(output, "tap BerserkBtn.HpPotion1 BtnClicked", 2));
 		}
+
+		[Fact]
+		public void TheNextGearIsMadeWithItemsAndRefusedWithoutAllOfThem()
+		{
+			string save = HostTests.Save(() =>
+			{
+				GameData.currentCraftLv = 2;
+				EquipData.Instance.SetCurrentEquip(EquipData.EquipType.rabbit);
+				ItemData.Instance.addItem(65, "Leather");
+				ItemData.Instance.addItem(100, "Bone");
+			});
+			string output = Run(save, "tap SegmentItem1 SetOn true", "tap equipCell UpgradeBtnClicked", "wait 9", "tap equipCell UpgradeBtnClicked", "wait 9");
+			// Rabbit to Robin Hood takes 65 Leather and 40 Bone out of the 165 in the bag; the forge ends 8 s later.
+			Assert.Contains("text BagControl/BagCapacityLabel2: 60/100", Step(output, "tap equipCell UpgradeBtnClicked"));
+			Assert.Contains("text equipCell/CurrentEquipLabel: Gear: Robin Hood", Step(output, "wait 9"));
+			Assert.Contains("text HeroControl/HeroDamageLabel: ATK 170 ", Step(output, "wait 9"));
+			// The next needs 80 Leather and 50 Bone: with no Leather left, not even the Bone is taken.
+			Assert.DoesNotContain("BagCapacityLabel2", Step(output, "tap equipCell UpgradeBtnClicked", 2));
+			HostTests.Open(save);
+			Assert.Equal(EquipData.EquipType.robinHood, EquipData.Instance.getCurrentEquip());
+			Assert.Equal(0, ItemData.Instance.getOwnedItemCount("Leather"));
+		}
 	}
 }
