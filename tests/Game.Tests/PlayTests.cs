@@ -127,5 +127,21 @@ namespace Game.Tests
 			Assert.Equal(EquipData.EquipType.robinHood, EquipData.Instance.getCurrentEquip());
 			Assert.Equal(0, ItemData.Instance.getOwnedItemCount("Leather"));
 		}
+
+		[Fact]
+		public void ItemsSellForGoldButALockedKindIsKept()
+		{
+			// From stage 51 Leather drops too: the Sell tab lists Bone and Leather.
+			string save = HostTests.Save(() => { GameData.CurrentStage = 51; ItemData.Instance.addItem(10, "Bone"); ItemData.Instance.addItem(5, "Leather"); });
+			string output = Run(save, "tap SellItemCell1 RockBtnClicked", "tap SellItemCell1 SellBtnClicked", "tap SellItemCell0 SellBtnClicked");
+			Assert.DoesNotContain("text", Step(output, "tap SellItemCell1 SellBtnClicked"));
+			Assert.Contains("text BagControl/BagCapacityLabel2: 5/100", Step(output, "tap SellItemCell0 SellBtnClicked"));
+			HostTests.Open(save);
+			// 10 Bone at 5 gold each; the 5 Leather stay locked.
+			Assert.Equal(50, ItemData.CurrentGold);
+			Assert.Equal(0, ItemData.Instance.getOwnedItemCount("Bone"));
+			Assert.Equal(5, ItemData.Instance.getOwnedItemCount("Leather"));
+			Assert.True(ItemData.Rocked("Leather"));
+		}
 	}
 }
