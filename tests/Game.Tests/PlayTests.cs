@@ -39,7 +39,7 @@ namespace Game.Tests
 		public void TheHelperCatchesTheBossFairyWhoseGoldIsCollected()
 		{
 			string save = HostTests.Save(() => { GameData.CurrentStage = 10; GameData.HeroAttackLV = 200; GameData.SlaveSpeedLv = 10; });
-			// The boss falls, the helper brings its drops in, and the tutorial talk shows the fairy: tapping on lets the helper run to it.
+			// The boss falls, the helper brings its drops in, then the talk shows the fairy: past it the helper runs to her.
 			string output = Run(save, "wait 24", "tap CommunicationControl NextTalk", "wait 8", "tap FariyRewardControl GetRewardAmount", "wait 3");
 			string caught = Step(output, "wait 8", 2);
 			Assert.Contains("GetFairyEnd", caught);
@@ -116,7 +116,7 @@ namespace Game.Tests
 				ItemData.Instance.addItem(65, "Leather");
 				ItemData.Instance.addItem(100, "Bone");
 			});
-			string output = Run(save, "tap SegmentItem1 SetOn true", "tap equipCell UpgradeBtnClicked", "wait 9", "tap equipCell UpgradeBtnClicked", "wait 9");
+			string output = Run(save, "tap SegmentItem1 SetOn true", "tap equipCell UpgradeBtnClicked", "wait 9", "tap equipCell UpgradeBtnClicked");
 			// Rabbit to Robin Hood takes 65 Leather and 40 Bone out of the 165 in the bag; the forge ends 8 s later.
 			Assert.Contains("text BagControl/BagCapacityLabel2: 60/100", Step(output, "tap equipCell UpgradeBtnClicked"));
 			Assert.Contains("text equipCell/CurrentEquipLabel: Gear: Robin Hood", Step(output, "wait 9"));
