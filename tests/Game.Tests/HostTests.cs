@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -37,9 +38,16 @@ namespace Game.Tests
 			return save;
 		}
 
-		// Opens a save that a run left, to read it through the game's own data classes.
+		// Opens a save that a run left, to read it through the game's own data classes. The handlers that earlier
+		// tests left on the static events of the game's classes (src/, no namespace) are dropped: their objects are gone.
 		public static void Open(string save)
 		{
+			foreach (Type t in typeof(GameData).Assembly.GetTypes())
+				foreach (EventInfo e in t.GetEvents(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					FieldInfo f = t.GetField(e.Name, BindingFlags.Static | BindingFlags.NonPublic);
+					if (t.Namespace == null && f != null) f.SetValue(null, null);
+				}
 			Engine.Reset();
 			Engine.DataPath = save;
 			Directory.CreateDirectory(save);

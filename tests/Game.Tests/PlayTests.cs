@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,19 +7,6 @@ namespace Game.Tests
 	// The player's jobs played through host/ on a prepared save, read from the host's output and the save.
 	public class PlayTests
 	{
-		// HostTests.Save, once the handlers that earlier tests in this process left on the static events of the game's
-		// classes (src/, no namespace) are dropped: their objects are gone, and the setters below would call them.
-		static string Save(Action setup)
-		{
-			foreach (Type t in typeof(GameData).Assembly.GetTypes())
-				foreach (EventInfo e in t.GetEvents(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					FieldInfo f = t.GetField(e.Name, BindingFlags.Static | BindingFlags.NonPublic);
-					if (t.Namespace == null && f != null) f.SetValue(null, null);
-				}
-			return HostTests.Save(setup);
-		}
-
 		// Plays the commands once the main view shows (8 s after the start), then quits.
 		static string Run(string save, params string[] commands)
 		{
@@ -40,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void AHeroKilledOnABossStageRestartsAtTheFirstStageOfItsBlock()
 		{
-			string save = Save(() => GameData.CurrentStage = 110);
+			string save = HostTests.Save(() => GameData.CurrentStage = 110);
 			string output = Run(save, "wait 14");
 			string died = output.Substring(output.IndexOf("hero: Die"));
 			Assert.Contains("back : 101", died);
@@ -52,7 +38,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheHelperCatchesTheBossFairyWhoseGoldIsCollected()
 		{
-			string save = Save(() => { GameData.CurrentStage = 10; GameData.HeroAttackLV = 200; GameData.SlaveSpeedLv = 10; });
+			string save = HostTests.Save(() => { GameData.CurrentStage = 10; GameData.HeroAttackLV = 200; GameData.SlaveSpeedLv = 10; });
 			// The boss falls, the helper brings its drops in, then the talk shows the fairy: past it the helper runs to her.
 			string output = Run(save, "wait 24", "tap CommunicationControl NextTalk", "wait 8", "tap FariyRewardControl GetRewardAmount", "wait 3");
 			string caught = Step(output, "wait 8", 2);
@@ -70,7 +56,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFairyShotHitsWithTheAttackBoughtForIt()
 		{
-			string save = Save(() => { GameData.FairyCount = 1; ItemData.AddGold(200); });
+			string save = HostTests.Save(() => { GameData.FairyCount = 1; ItemData.AddGold(200); });
 			string output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap FairyAttackControl FairyAttack");
 			Assert.Contains("text PowerUpgradeCell.fairyAttack/EffectLabel: Attack / 21", Step(output, "tap PowerUpgradeCell.fairyAttack UpgradeBtn", 2));
 			// The enemy of stage 1 (1001 HP) loses the shot's 21, before the hero reaches it.
@@ -81,7 +67,7 @@ namespace Game.Tests
 		public void AttackHpAndCraftLevelsAreBoughtWithGoldAndRefusedWithoutIt()
 		{
 			// Basic clothes up to the rabbit are all that craft level 1 makes: the Upgrade tab shows the craft cell.
-			string save = Save(() => { EquipData.Instance.SetCurrentEquip(EquipData.EquipType.rabbit); ItemData.AddGold(99); });
+			string save = HostTests.Save(() => { EquipData.Instance.SetCurrentEquip(EquipData.EquipType.rabbit); ItemData.AddGold(99); });
 			string output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.power UpgradeBtn", "tap PowerUpgradeCell.craft UpgradeBtn");
 			Assert.Contains("text PowerUpgradeCell.craft/AmountLabel: 1,000", output);
 			HostTests.Open(save);
@@ -107,7 +93,7 @@ namespace Game.Tests
 		[Fact]
 		public void PotionsHealAndDoubleTheAttackOnceACooldown()
 		{
-			string save = Save(() => GameData.CurrentStage = 15);
+			string save = HostTests.Save(() => GameData.CurrentStage = 15);
 			string output = Run(save, "tap BerserkBtn.Berserk BtnClicked", "wait 29", "tap BerserkBtn.HpPotion1 BtnClicked", "tap BerserkBtn.Berserk BtnClicked", "wait 6", "tap BerserkBtn.HpPotion1 BtnClicked");
 			// The dragon potion doubles the attack for 20 s; the enemy of stage 15 hits for 43 of 90 HP; a potion heals 70%.
 			Assert.Contains("text HeroControl/HeroDamageLabel: ATK 84 ", Step(output, "tap BerserkBtn.Berserk BtnClicked"));
@@ -123,7 +109,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheNextGearIsMadeWithItemsAndRefusedWithoutAllOfThem()
 		{
-			string save = Save(() =>
+			string save = HostTests.Save(() =>
 			{
 				GameData.currentCraftLv = 2;
 				EquipData.Instance.SetCurrentEquip(EquipData.EquipType.rabbit);
@@ -146,7 +132,7 @@ namespace Game.Tests
 		public void ItemsSellForGoldButALockedKindIsKept()
 		{
 			// From stage 51 Leather drops too: the Sell tab lists Bone and Leather.
-			string save = Save(() => { GameData.CurrentStage = 51; ItemData.Instance.addItem(10, "Bone"); ItemData.Instance.addItem(5, "Leather"); });
+			string save = HostTests.Save(() => { GameData.CurrentStage = 51; ItemData.Instance.addItem(10, "Bone"); ItemData.Instance.addItem(5, "Leather"); });
 			string output = Run(save, "tap SellItemCell1 RockBtnClicked", "tap SellItemCell1 SellBtnClicked", "tap SellItemCell0 SellBtnClicked");
 			Assert.DoesNotContain("text", Step(output, "tap SellItemCell1 SellBtnClicked"));
 			Assert.Contains("text BagControl/BagCapacityLabel2: 5/100", Step(output, "tap SellItemCell0 SellBtnClicked"));
