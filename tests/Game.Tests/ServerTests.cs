@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Runs stubs/GameServer as a child process (built in its own temp folder) on a free port, with a bonus for the player "bonus".
+	// Runs stubs/GameServer as a child process (built in its own temp folder) on a free port, with a login bonus for the account "bonus" alone.
 	public class ServerFixture : IDisposable
 	{
 		public string Url;
@@ -24,7 +24,7 @@ namespace Game.Tests
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
 			string project = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Here()), "../../stubs/GameServer"));
-			server = new Process { StartInfo = new ProcessStartInfo("dotnet", "run --project \"" + project + "\" --artifacts-path \"" + Directory.CreateTempSubdirectory().FullName + "\" -- --port " + port + " --bonus-fairy 50 --bonus-time 10 --bonus-to bonus") { RedirectStandardOutput = true } };
+			server = new Process { StartInfo = new ProcessStartInfo("dotnet", "run --project \"" + project + "\" --artifacts-path \"" + Directory.CreateTempSubdirectory().FullName + "\" -- --port " + port + " --bonus-fairy 50 --bonus-time 10 --bonus-to local:bonus") { RedirectStandardOutput = true } };
 			ManualResetEventSlim up = new ManualResetEventSlim();
 			server.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) up.Set(); };
 			server.Start();
@@ -46,45 +46,50 @@ namespace Game.Tests
 		public void Dispose() { server.Kill(true); server.Dispose(); }
 	}
 
+	// The online jobs, played through host/ against the server stand-in, each player signed in as its own account.
 	public class ServerTests : IClassFixture<ServerFixture>
 	{
 		ServerFixture s;
 		public ServerTests(ServerFixture fixture) { s = fixture; }
 
-		void SignIn(string user)
+		// HostTests.Play with the server's address and the signed-in account (SOCIAL_USER).
+		string Play(string save, string user, string script)
 		{
-			UnityEngine.Engine.Reset();
-			UnityEngine.Engine.DataPath = Directory.CreateTempSubdirectory().FullName;
-			UnityEngine.Random.InitState(1);
-			Environment.SetEnvironmentVariable("GAME_SERVER_URL", s.Url);
-			Environment.SetEnvironmentVariable("SOCIAL_USER", user);
-			GameCenterControl.SignIn();
-			Environment.SetEnvironmentVariable("SOCIAL_USER", null);
-			for (int i = 0; i < 3; i++) UnityEngine.Engine.Frame();
+			string file = save + ".txt";
+			Directory.CreateDirectory(save);
+			File.WriteAllText(file, script);
+			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" --save \"" + save + "\" \"" + file + "\"")
+			{ RedirectStandardOutput = true, UseShellExecute = false };
+			start.Environment["GAME_SERVER_URL"] = s.Url;
+			start.Environment["SOCIAL_USER"] = user;
+			using (Process p = Process.Start(start))
+			{
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output;
+			}
 		}
 
 		[Fact]
-		public void SignInLogsTheLocalPlayerInToTheServer()
+		public void TournamentPostsItsScoreShowsTheRanksAndASecondRunHasItsTimerAndNewRecord()
 		{
-			SignIn(null);
-			Assert.Equal(UnityEngine.Social.localUser.id, GameData.gamecenter_id);
-			Assert.True(GameData.nowLogInFlag);
-			Assert.Equal("", BackupData.bonusData);
-			GameCenterControl.SignIn();
-			for (int i = 0; i < 3; i++) UnityEngine.Engine.Frame();
-			Assert.StartsWith("[{\"nickName\":", BackupData.bonusData);
-		}
-
-		[Fact]
-		public void QuitPromptYesUploadsTheSaveAndQuitsOnTheReply()
-		{
-			SignIn("quitter");
-			GameCenterControl.Autosave();
-			Assert.False(UnityEngine.Engine.QuitRequested);
-			UnityEngine.Engine.Frame();
-			Assert.True(UnityEngine.Engine.QuitRequested);
-			string saved = SimpleJSON.JSON.Parse(s.Post("restore", "gamecenter_id", GameData.gamecenter_id, "gamecenter_name", "x"))[0]["save_data"].Value;
-			Assert.Equal(SaveData.data.ToString(), AES.Decrypt(saved, AES.aesKey));
+			string save = HostTests.Save(() => { GameData.HeroAttackLV = 300; GameData.HeroHpLv = 300; });
+			s.Post("nickname", "gamecenter_id", "local:champ", "gamecenter_name", "champ", "nickName", "champ");
+			const string start = "tap TournamentControl TournamentStart\ntap PopUpControl OKBtnClicked\n";
+			const string giveUp = "tap TournamentControl EndBattleBtnClicked\ntap PopUpControl OKBtnClicked\nwait 1\n";
+			string output = Play(save, "champ", "wait 7\n" + start + "wait 5\n" + giveUp + "tap TournamentControl EndBtn\nwait 5\n" + start + "wait 12\n" + giveUp + "quit\n");
+			int cut = output.LastIndexOf("> tap TournamentControl TournamentStart");
+			string first = output.Substring(0, cut), second = output.Substring(cut);
+			Assert.Contains("text StageControl/StageText: Boss 1", first);
+			Assert.Contains("is New Record : False", first);
+			Assert.Contains("text TournamentResults/ResultsTitleText: Results", first);
+			Assert.Contains("text RankScrollControl/UserRankText: My rank: 1", second);
+			Assert.Contains("text rankCell(Clone)/RankAndNameText: 1. champ", second);
+			Assert.Contains("text TimerObject/TimerText1: 01:00", second);
+			Assert.Contains("text StageControl/StageText: Boss 2", second);
+			Assert.Contains("is New Record : True", second);
+			Assert.Contains("text NewRecordObject/NewRecordText: New record!", second);
+			Assert.Contains("text TournamentResults/CurrentRankText: Rank 1", second);
 		}
 	}
 }
