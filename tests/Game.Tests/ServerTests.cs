@@ -91,5 +91,65 @@ namespace Game.Tests
 			Assert.Contains("text NewRecordObject/NewRecordText: New record!", second);
 			Assert.Contains("text TournamentResults/CurrentRankText: Rank 1", second);
 		}
+
+		[Fact]
+		public void LoginBonusIsCreditedOnEveryLoginOfAKnownPlayer()
+		{
+			string save = HostTests.Save();
+			Play(save, "bonus", "wait 7\nquit\n");
+			string output = Play(save, "bonus", "wait 7\nquit\n");
+			Assert.Contains("text PopUpObject/ContextLabel: 50 fairy stones / 10 time stones", output);
+			HostTests.Open(save);
+			Assert.Equal(100, ItemData.CurrentFairyStone);
+			Assert.Equal(20, ItemData.TimeStoneAmount);
+		}
+
+		[Fact]
+		public void RestoreBringsTheCloudSaveIntoAFreshSave()
+		{
+			HostTests.Save(() =>
+			{
+				GameData.CurrentStage = 15;
+				ItemData.AddGold(1234);
+				string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+				Environment.SetEnvironmentVariable("GAME_SERVER_URL", s.Url);
+				BackupData.Instance.LogInToBSServer("local:restorer", "restorer");
+				BackupData.SavedataToBSServer();
+				Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+			});
+			string fresh = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"));
+			string output = Play(fresh, "restorer", "wait 7\ntap SettingControl SettingBtn\nwait 1\ntap SettingControl RestoreData\ntap PopUpControl OKBtnClicked\nwait 1\nquit\n");
+			Assert.DoesNotContain("> quit", output);
+			HostTests.Open(fresh);
+			Assert.Equal(15, (int)GameData.CurrentStage);
+			Assert.Equal(1234, ItemData.CurrentGold);
+		}
+
+		[Fact]
+		public void NicknameIsAcceptedThenRefusedAsTakenForASecondPlayer()
+		{
+			string script = "wait 7\ntap SettingControl SettingBtn\nwait 1\ntap SettingControl NickNameValueEditEnd Hero\nwait 1\nquit\n";
+			string first = HostTests.Save(), second = HostTests.Save();
+			Assert.Contains("text SettingView/NickNameText: Hero", Play(first, "nickA", script));
+			string refused = Play(second, "nickB", script);
+			Assert.Contains("text PopUpObject/ContextLabel: That nickname is taken", refused);
+			Assert.DoesNotContain("NickNameText: Hero", refused);
+			HostTests.Open(first);
+			Assert.Equal("Hero", GameData.nickName);
+			HostTests.Open(second);
+			Assert.Equal("", GameData.nickName);
+		}
+
+		[Fact]
+		public void BackThenYesSavesUploadsAndQuitsOnTheReply()
+		{
+			string save = HostTests.Save(() => GameData.CurrentStage = 15);
+			string output = Play(save, "quitter", "wait 7\nkey Escape\ntap PopUpControl OKBtnClicked\nwait 1\nquit\n");
+			Assert.EndsWith("WWW Ok! : SAVEOK\nhost: quit\n", output);
+			string cloud = SimpleJSON.JSON.Parse(s.Post("restore", "gamecenter_id", "local:quitter"))[0]["save_data"].Value;
+			HostTests.Open(save);
+			Assert.Equal(SaveData.data.ToString(), AES.Decrypt(cloud, AES.aesKey));
+			Assert.Equal(15, (int)GameData.CurrentStage);
+		}
 	}
 }
