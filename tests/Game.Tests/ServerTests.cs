@@ -6,7 +6,9 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Xunit;
 
 namespace Game.Tests
@@ -150,6 +152,42 @@ namespace Game.Tests
 			HostTests.Open(save);
 			Assert.Equal(SaveData.data.ToString(), AES.Decrypt(cloud, AES.aesKey));
 			Assert.Equal(15, (int)GameData.CurrentStage);
+		}
+
+		[Fact]
+		public void TamperedCheatFlagHidesTheAccessoryAndTournamentButtons()
+		{
+			string save = HostTests.Save(() => ObscuredPrefs.SetBool("cheating", false));
+			string prefs = Path.Combine(save, "PlayerPrefs.json");
+			// The stored flag edited by hand: it no longer matches its checksum.
+			File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("[\"s\",\"", "[\"s\",\"x"));
+			const string hidden = "tap AccessoryManager GoAccessoryView\ntap TournamentControl TournamentStart\nquit\n";
+			string output = Play(save, "cheater", "wait 7\ntap SegmentItem4 SetOn true\ntap FairyCell5 UseBtnClicked\ntap PopUpControl CancelBtnClicked\nwait 1\n" + hidden);
+			Assert.Contains("text PopUpObject/ContextLabel: Cheating detected", output);
+			Assert.EndsWith("host: no visible object AccessoryManager\n> tap TournamentControl TournamentStart\nhost: no visible object TournamentControl\n> quit\nhost: quit\n", output);
+			Assert.EndsWith("host: no visible object TournamentControl\n> quit\nhost: quit\n", Play(save, "cheater", "wait 7\n" + hidden));
+		}
+
+		[Fact]
+		public void PolicyConsentShowsOnAKoreanNicknameEditClosesOnBothTogglesAndIsKept()
+		{
+			string save = HostTests.Save(() => LocalizedString.selectedLanguage = LocalizedString.SelectedLanguage.Korean);
+			string edit = "wait 7\ntap SettingControl SettingBtn\nwait 1\ntap SettingControl NickNameValueChanged a\n";
+			string shown = Play(save, "korean", edit + "tap PolicyControl policy true\ntap PolicyControl privacy true\ntap PolicyControl policy true\nquit\n");
+			// Only the last tap misses: both toggles took, and the second closed the panel.
+			Assert.Single(Regex.Matches(shown, "no visible object"));
+			Assert.EndsWith("host: no visible object PolicyControl\n> quit\nhost: quit\n", shown);
+			Assert.EndsWith("host: no visible object PolicyControl\n> quit\nhost: quit\n", Play(save, "korean", edit + "tap PolicyControl policy true\nquit\n"));
+		}
+
+		[Fact]
+		public void SocialRewardsAreGivenOnceEach()
+		{
+			string save = HostTests.Save();
+			string taps = "tap SettingControl FacebookBtn\ntap SettingControl TweeterBtn\ntap SettingControl LikeFacebookPage\n";
+			Play(save, "social", "wait 7\ntap SettingControl SettingBtn\nwait 1\n" + taps + taps + "quit\n");
+			HostTests.Open(save);
+			Assert.Equal(150, ItemData.CurrentFairyStone);
 		}
 	}
 }
