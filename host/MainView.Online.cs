@@ -32,6 +32,8 @@ namespace Host
 			tournament.TournamentUI.SetActive(false);
 			tournament.TournamentResultsTransform.localScale = Vector3.zero;
 			tournament.TournamentResultsTransform.gameObject.SetActive(false);
+			Buttons["TournamentControl EndBattleBtnClicked"] = tournament.TournamentUI;
+			Buttons["TournamentControl EndBtn"] = tournament.TournamentResultsTransform.gameObject;
 			TournamentResults results = Scenes.Get<TournamentResults>();
 			Into(results.NewRecordObject, results.NewRecordText);
 			Into(tournament.TournamentResultsTransform.gameObject, results);

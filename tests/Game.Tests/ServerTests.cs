@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -76,9 +75,6 @@ namespace Game.Tests
 		[Fact]
 		public void TournamentPostsItsScoreShowsTheRanksAndASecondRunHasItsTimerAndNewRecord()
 		{
-			// A hero that AccessoryTests leave and Engine.Reset orphans (no OnDisable) still hears these events.
-			foreach (string e in new[] { "heroAttackUpEvent", "heroHpUpEvent" })
-				typeof(GameData).GetField(e, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			string save = HostTests.Save(() => { GameData.HeroAttackLV = 300; GameData.HeroHpLv = 300; });
 			s.Post("nickname", "gamecenter_id", "local:champ", "gamecenter_name", "champ", "nickName", "champ");
 			const string start = "tap TournamentControl TournamentStart\ntap PopUpControl OKBtnClicked\n";
