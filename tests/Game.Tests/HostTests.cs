@@ -11,7 +11,8 @@ namespace Game.Tests
 	// Plays the game from the start (host/) as a child process, as a player would run it.
 	public class HostTests
 	{
-		public static string Play(string save, string script, string server = "http://127.0.0.1:9/")
+		// user, where given, is the account the sign-in stand-in signs in (SOCIAL_USER).
+		public static string Play(string save, string script, string server = "http://127.0.0.1:9/", string user = null)
 		{
 			string file = Path.Combine(save, "..", Path.GetFileName(save) + ".txt");
 			Directory.CreateDirectory(save);
@@ -19,6 +20,7 @@ namespace Game.Tests
 			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" --save \"" + save + "\" \"" + file + "\"")
 			{ RedirectStandardOutput = true, UseShellExecute = false };
 			start.Environment["GAME_SERVER_URL"] = server;
+			if (user != null) start.Environment["SOCIAL_USER"] = user;
 			using (Process p = Process.Start(start))
 			{
 				string output = p.StandardOutput.ReadToEnd();

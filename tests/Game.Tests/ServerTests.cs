@@ -57,19 +57,7 @@ namespace Game.Tests
 		// HostTests.Play with the server's address and the signed-in account (SOCIAL_USER).
 		string Play(string save, string user, string script)
 		{
-			string file = save + ".txt";
-			Directory.CreateDirectory(save);
-			File.WriteAllText(file, script);
-			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" --save \"" + save + "\" \"" + file + "\"")
-			{ RedirectStandardOutput = true, UseShellExecute = false };
-			start.Environment["GAME_SERVER_URL"] = s.Url;
-			start.Environment["SOCIAL_USER"] = user;
-			using (Process p = Process.Start(start))
-			{
-				string output = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return output;
-			}
+			return HostTests.Play(save, script, s.Url, user);
 		}
 
 		[Fact]
