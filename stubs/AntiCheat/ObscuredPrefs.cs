@@ -32,8 +32,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			PlayerPrefs.SetString(PrefsKey(key), Convert.ToBase64String(Encoding.UTF8.GetBytes(Xor(value + "|" + Checksum(value)))));
 		}
 
-		/// Null when the key is missing or its stored value was altered (then onAlterationDetected is raised).
-		static string GetString(string key)
+		/// Null when the key is missing or its stored value was altered (then onAlterationDetected is raised once,
+		/// and the value that its handler stored is the answer, if it checks out).
+		static string GetString(string key, bool again = false)
 		{
 			string stored = PlayerPrefs.GetString(PrefsKey(key), null);
 			if (string.IsNullOrEmpty(stored)) return null;
@@ -44,8 +45,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 				if (cut >= 0 && plain.Substring(cut + 1) == Checksum(plain.Substring(0, cut))) return plain.Substring(0, cut);
 			}
 			catch (FormatException) { }
-			if (onAlterationDetected != null) onAlterationDetected();
-			return null;
+			if (again || onAlterationDetected == null) return null;
+			onAlterationDetected();
+			return GetString(key, true);
 		}
 
 		public static void SetBool(string key, bool value) { SetString(key, value ? "1" : "0"); }

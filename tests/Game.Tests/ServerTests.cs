@@ -143,7 +143,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TamperedCheatFlagHidesTheAccessoryAndTournamentButtons()
+		public void TamperedCheatFlagRefusesThePurchaseThatFindsItAndHidesTheAccessoryAndTournamentButtons()
 		{
 			string save = HostTests.Save(() => ObscuredPrefs.SetBool("cheating", false));
 			string prefs = Path.Combine(save, "PlayerPrefs.json");
@@ -152,6 +152,8 @@ namespace Game.Tests
 			const string hidden = "tap AccessoryManager GoAccessoryView\ntap TournamentControl TournamentStart\nquit\n";
 			string output = Play(save, "cheater", "wait 7\ntap SegmentItem4 SetOn true\ntap FairyCell5 UseBtnClicked\ntap PopUpControl CancelBtnClicked\nwait 1\n" + hidden);
 			Assert.Contains("text PopUpObject/ContextLabel: Cheating detected", output);
+			// The tap whose read finds the flag already refuses: no store purchase starts.
+			Assert.DoesNotContain("Store: purchase", output);
 			Assert.EndsWith("host: no visible object AccessoryManager\n> tap TournamentControl TournamentStart\nhost: no visible object TournamentControl\n> quit\nhost: quit\n", output);
 			Assert.EndsWith("host: no visible object TournamentControl\n> quit\nhost: quit\n", Play(save, "cheater", "wait 7\n" + hidden));
 		}
