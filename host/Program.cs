@@ -1,6 +1,6 @@
 // The start: what Unity does for the game here. Builds the scenes, plays the player loop and
 // takes a player's commands, one a line, from a file or standard input:
-//   wait <seconds> | tap <object> <method> [arg] | key <KeyCode> | show <object> | quit
+//   wait <seconds> | tap <object> <method> [arg] | key <KeyCode> | show <object> (its texts and toggles) | quit
 using System;
 using System.IO;
 using UnityEngine;
@@ -63,8 +63,13 @@ namespace Host
 				case "show":
 					GameObject shown = Scenes.Find(w[1]);
 					if (shown == null) Console.WriteLine("host: no object " + w[1]);
-					else foreach (UnityEngine.UI.Text t in shown.GetComponentsInChildren<UnityEngine.UI.Text>())
-						if (!string.IsNullOrEmpty(t.text)) Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
+					else
+					{
+						foreach (UnityEngine.UI.Text t in shown.GetComponentsInChildren<UnityEngine.UI.Text>())
+							if (!string.IsNullOrEmpty(t.text)) Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
+						foreach (UnityEngine.UI.Toggle t in shown.GetComponentsInChildren<UnityEngine.UI.Toggle>())
+							Console.WriteLine("  " + t.name + ": " + (t.isOn ? "on" : "off"));
+					}
 					return true;
 				case "quit":
 					return false;

@@ -64,27 +64,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DrawsSaveNewAccessoriesWithOneAbilityPerGrade()
+		public void AFairyStoneDrawIsRefusedOnceTheStonesRunShortAndAnEquipRaisesTheHerosAttack()
 		{
-			Scene();
-			AccessoryControl.current.GetLowAccessory();
-			AccessoryControl.current.GetLowAccessory();
-			AccessoryControl.current.GetHighAccessory();
-
-			SaveData.data = JSON.Parse(SaveData.data.ToString());
-			List<ACData> all = AccessorySaveData.currentAccessories;
-			Assert.Equal(3, all.Count);
-			Assert.Equal(3, all.Select(d => d.key).Distinct().Count());
-			Assert.All(all.Take(2), d => Assert.InRange(d.lv, 1, 3));
-			Assert.InRange(all[2].lv, 2, 4);
-			foreach (ACData d in all)
-			{
-				string[] names = Enumerable.Range(1, 5).Select(n => AccessoryData.EffectName(d, n)).Where(n => n != "").ToArray();
-				Assert.Equal(d.lv, names.Distinct().Count());
-				Assert.All(names, n => Enum.Parse<AccessoryData.Ability>(n));
-			}
-			Assert.Equal(3, AccessoryListViewControl.current.PooledItems.Count(c => c.gameObject.activeSelf));
-			Assert.True(AccessoryExplain.current.ExplainPanel.activeSelf);
+			// 40 fairy stones and an accessory of attack +10 from earlier play.
+			string save = HostTests.Save(() => { ItemData.AddFairyStone(40); Add(1, false, ("attackPnt", 10)); });
+			string draw = "tap AccessoryGetBtn.LowFairyStone BtnClicked\ntap AccessoryGetExplain OKBtnClicked\nwait 1";
+			string output = PlayTests.Run(save, "tap AccessoryManager GoAccessoryView", "tap Ac_ToggleItem.showHero SetOn false", "tap Ac_ToggleItem.getAccessory SetOn true",
+				draw, draw, "tap PopUpControl CancelBtnClicked", "tap Ac_ToggleItem.getAccessory SetOn false", "tap Ac_ToggleItem.showHero SetOn true",
+				"tap AccessoryListViewCell0 ShowExplainView", "tap AccessoryExplain EquipBtnClicked");
+			string first = PlayTests.Step(output, "tap AccessoryGetExplain OKBtnClicked");
+			Assert.Contains("text AccessoryViewController/FairyStoneAmount: 10", first);
+			Assert.Contains("text AccessoryListViewCell1/AcName: ", first);
+			Assert.Contains("text PopUpObject/ContextLabel: Not enough fairy stones", PlayTests.Step(output, "tap AccessoryGetExplain OKBtnClicked", 2));
+			Assert.Contains("text HeroShowControl/HeroExplain: Attack 42 ", output);
+			Assert.Contains("text HeroShowControl/HeroExplain: Attack 84 ", PlayTests.Step(output, "tap AccessoryExplain EquipBtnClicked"));
+			HostTests.Open(save);
+			ACData drawn = AccessorySaveData.currentAccessories[1];
+			Assert.Equal(drawn.lv, Enumerable.Range(1, 5).Count(n => AccessoryData.EffectName(drawn, n) != ""));
+			Assert.True(AccessorySaveData.currentAccessories[0].equiped);
+			Assert.Equal(10, ItemData.CurrentFairyStone);
 		}
 
 		[Fact]

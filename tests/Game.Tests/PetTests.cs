@@ -79,35 +79,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CostumeCellsShowWornBoughtOrPriceAndTheSavedCostumeDressesTheHelper()
+		public void TheCostumeTabShowsEachCostumeWornBoughtOrPricedAndTheSavedOneDressesTheHelper()
 		{
-			ManagerCostumeData.currentCostume = ManagerCostumeData.ManagerCostume.santa;
-			SaveData.data = null;
-			var look = new GameObject("look").AddComponent<ManagerCostumeControl>();
-			look.nomalSprites = look.butlerSprites = new Sprite[5];
-			look.santaSprites = new Sprite[5];
-			for (int i = 0; i < 5; i++) look.santaSprites[i] = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
-			var slave = new GameObject("slave");
-			slave.SetActive(false);
-			slave.AddComponent<SlaveControl>();
-			for (int i = 0; i < 6; i++) new GameObject("part").AddComponent<SpriteRenderer>().transform.SetParent(slave.transform);
-			slave.SetActive(true);
-			look.setManagerCostume();
-			Assert.Equal(look.santaSprites[4], slave.GetComponentsInChildren<SpriteRenderer>()[5].sprite);
-
-			var cell = new GameObject("cell").AddComponent<ManagerCostumeCell>();
-			cell.Head = cell.Body = cell.RightArm = cell.LeftArm = cell.Leg1 = cell.Leg2 = new GameObject("r").AddComponent<SpriteRenderer>();
-			cell.CostumeName = new GameObject("n").AddComponent<UnityEngine.UI.Text>();
-			cell.BtnText = new GameObject("b").AddComponent<UnityEngine.UI.Text>();
-			cell.CostText = new GameObject("c").AddComponent<UnityEngine.UI.Text>();
-			cell.CostObject = new GameObject("o");
-			cell.SetCell(ManagerCostumeData.ManagerCostume.santa, false);
-			Assert.Equal(ManagerCostumeText.getStr(ManagerCostumeText.MCText.nowEquip), cell.BtnText.text);
-			cell.SetCell(ManagerCostumeData.ManagerCostume.nomal, false);
-			Assert.Equal(ManagerCostumeText.getStr(ManagerCostumeText.MCText.equip), cell.BtnText.text);
-			cell.SetCell(ManagerCostumeData.ManagerCostume.butler, false);
-			Assert.True(cell.CostObject.activeSelf && !cell.BtnText.gameObject.activeSelf);
-			Assert.Equal(ManagerCostumeData.GetCostumePrice(ManagerCostumeData.ManagerCostume.butler).ToString(), cell.CostText.text);
+			string save = HostTests.Save(() => ManagerCostumeData.currentCostume = ManagerCostumeData.ManagerCostume.santa);
+			string output = PlayTests.Run(save, "tap TournamentToggleItem.costume SetOn true", "show ManagerCostumeScrollView");
+			Assert.Contains("helper wears: santa.head santa.body santa.rightArm santa.leftArm santa.leg santa.leg", output);
+			Assert.Contains("  CostumeName: Basic\n  BtnText: Wear\n  CostumeName: Butler\n  CostText: 300\n  CostumeName: Santa\n  BtnText: Wearing\n", output);
 		}
 	}
 }

@@ -8,13 +8,13 @@ namespace Game.Tests
 	public class PlayTests
 	{
 		// Plays the commands once the main view shows (8 s after the start), then quits.
-		static string Run(string save, params string[] commands)
+		internal static string Run(string save, params string[] commands)
 		{
 			return HostTests.Play(save, "wait 8\n" + string.Join("\n", commands) + "\nquit\n");
 		}
 
 		// What the host printed for one command: from its echo to the next command's.
-		static string Step(string output, string command, int nth = 1)
+		internal static string Step(string output, string command, int nth = 1)
 		{
 			int at = -1;
 			for (int i = 0; i < nth; i++) at = output.IndexOf("> " + command + "\n", at + 1);
@@ -142,6 +142,24 @@ namespace Game.Tests
 			Assert.Equal(0, ItemData.Instance.getOwnedItemCount("Bone"));
 			Assert.Equal(5, ItemData.Instance.getOwnedItemCount("Leather"));
 			Assert.True(ItemData.Rocked("Leather"));
+		}
+
+		[Fact]
+		public void SettingsKeepSoundOffLowBatteryModeAndTheChosenLanguage()
+		{
+			string save = HostTests.Save(() => GameData.CurrentStage = 110);
+			// Music and sound off, Japanese chosen; the hero dies on the boss stage; low battery mode asks, and Yes quits.
+			string output = Run(save, "tap SettingControl SettingBtn", "wait 1", "tap SoundControl BGM_on true", "tap SoundControl EFFECT_on true",
+				"tap LanguageSelect LanquageSelectBtnClicked", "tap LanguageSelect JapaneseBtnClicked", "tap SettingControl CloseBtn", "wait 14",
+				"tap SettingControl SettingBtn", "wait 1", "tap SettingControl RowBatteryMode true", "tap PopUpControl OKBtnClicked");
+			Assert.Contains("text SettingView/MusicOff: 音楽オフ", Step(output, "tap LanguageSelect JapaneseBtnClicked"));
+			Assert.Contains("text SlaveTalkBalloon/Talk: ご主人様! 大丈夫?", Step(output, "wait 14"));
+			Assert.EndsWith("> tap PopUpControl OKBtnClicked\nhost: quit\n", output);
+			// The next start shows the three settings on and runs at 30 frames a second.
+			Assert.Contains("  BatteryModeToggle: on\n  BgmOnBtn: on\n  EffectOnBtn: on\n", Run(save, "tap SettingControl SettingBtn", "wait 1", "show SettingControl"));
+			HostTests.Open(save);
+			new GameObject("Logo").AddComponent<Logo>();
+			Assert.Equal(30, Application.targetFrameRate);
 		}
 	}
 }

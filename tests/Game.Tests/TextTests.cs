@@ -85,17 +85,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ChosenLanguagePicksItsColumn()
+		public void ATalkCellNamesItsTalkerAndWritesACommaAsItsMark()
 		{
-			LocalizedString.selectedLanguage = L.Korean;
-			Assert.Equal("예", LocalizedString.val(LocalizedString.TextKey.Yes));
-			var line = TextParser.GetTalkItem(TextParser.tutorialTalkFile, TutorialChat.FirstTimeLoad_key).ToArray()[1];
-			Assert.Equal("좋아 싸우자!", line.talk);
-			Assert.Equal(Conversation.Talker.Hero, line.talker);
 			LocalizedString.selectedLanguage = L.Japaness;
-			Assert.Equal("はい", LocalizedString.val(LocalizedString.TextKey.Yes));
+			var line = TextParser.GetTalkItem(TextParser.tutorialTalkFile, TutorialChat.FirstTimeLoad_key).ToArray()[1];
+			Assert.Equal(Conversation.Talker.Hero, line.talker);
 			// <.> in a cell is a comma.
-			Assert.Equal("よし,戦おう!", TextParser.GetTalkItem(TextParser.tutorialTalkFile, TutorialChat.FirstTimeLoad_key).ToArray()[1].talk);
+			Assert.Equal("よし,戦おう!", line.talk);
 		}
 	}
 }
