@@ -47,6 +47,10 @@ public class Ac_ToggleItem : MonoBehaviour {
 		LanguageSelect.languageChangeEvent += LanguageChange;
 	}
 
+	void OnDestroy(){
+		LanguageSelect.languageChangeEvent -= LanguageChange;
+	}
+
 	void LanguageChange(){
 		switch(sort){
 		case ToggleSort.getAccessory:

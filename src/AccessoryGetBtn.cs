@@ -23,6 +23,10 @@ public class AccessoryGetBtn : MonoBehaviour {
 		LanguageSelect.languageChangeEvent += SetText;
 	}
 
+	void OnDestroy(){
+		LanguageSelect.languageChangeEvent -= SetText;
+	}
+
 	void SetText(){
 		bool isHigh = sort == BtnSort.HighFairyStone || sort == BtnSort.HighTimeStone;
 		NameText.text = AccessoryText.GetText(isHigh ? AccessoryText.AccessoryTextEnum.highGrade : AccessoryText.AccessoryTextEnum.lowGrade);

@@ -44,6 +44,10 @@ public class AccessoryGetExplain : MonoBehaviour {
 		LanguageSelect.languageChangeEvent += LanguageChange;
 	}
 
+	void OnDestroy(){
+		LanguageSelect.languageChangeEvent -= LanguageChange;
+	}
+
 	void LanguageChange(){
 		OKBtnText.text = LocalizedString.val(LocalizedString.TextKey.OK);
 		CancelBtnText.text = LocalizedString.val(LocalizedString.TextKey.Close);

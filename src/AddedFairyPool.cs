@@ -34,6 +34,11 @@ public class AddedFairyPool : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        GameData.addedFairyEvent -= AddedFariyEvent;
+    }
+
     void AddedFariyEvent()
     {
         addedFairyCount = UpgradeData.AddedFairyAmount;

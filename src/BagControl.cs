@@ -47,11 +47,16 @@ public class BagControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// These handlers are never removed in this class.
+	/// These handlers are removed again in OnDisable.
 	/// </summary>
 	void OnEnable (){
 		ItemData.bagUpgrade += setBag;
 		PetControl.petEquiped += setBag;
+	}
+
+	void OnDisable (){
+		ItemData.bagUpgrade -= setBag;
+		PetControl.petEquiped -= setBag;
 	}
 
 	public void setBag () {

@@ -32,6 +32,11 @@ public class FairyAttackControl : MonoBehaviour {
         PetControl.petEquiped += ChangeFairyAttackDmg;
     }
 
+    void OnDisable() {
+        FairyAttackData.FairyAddedAttackLvChangeEvent -= ChangeFairyAttackDmg;
+        PetControl.petEquiped -= ChangeFairyAttackDmg;
+    }
+
     void ChangeFairyAttackDmg() {
         FairyAttackDamage = FairyAttackData.FairyAttackPoint;
     }

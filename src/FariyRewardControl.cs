@@ -44,6 +44,14 @@ public class FariyRewardControl : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy () {
+		GameData.fairyCountChanged -= FairyCountChanged;
+		GameData.fairyRewardAmountGoldChanged -= FairyAmountChanged;
+		GameData.fairyRewardLvChanged -= FairyLvChanged;
+		GameData.addedFairyEvent -= FairyCountChanged;
+		FairyAttackControl.fairyAttackEvent -= FairyCountChanged;
+	}
+
 	void StartFariyAction () {
 		iTween.MoveTo (FairyImage, iTween.Hash ("y", 20f, "time", 2f, "easetype", iTween.EaseType.easeInOutQuad, "looptype", iTween.LoopType.pingPong, "islocal", true));
 		FairyLvChanged ();

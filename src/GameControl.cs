@@ -267,6 +267,12 @@ public class GameControl : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        BackupData.loginCompleteEvent -= new BackupData.BackUpDataDelegate(GetBonus);
+        SecureControl.cheatingDetactionEvent -= SetCheating;
+    }
+
 
 
     /// <summary>

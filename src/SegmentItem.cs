@@ -28,6 +28,11 @@ public class SegmentItem : MonoBehaviour {
         LanguageSelect.languageChangeEvent += LanguageChanged;
     }
 
+    void OnDestroy()
+    {
+        LanguageSelect.languageChangeEvent -= LanguageChanged;
+    }
+
     /// <summary>
     /// Toggling the selected marker off and on again re-runs its OnEnable logic after a language
     /// change.

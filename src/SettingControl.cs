@@ -102,6 +102,11 @@ public class SettingControl : MonoBehaviour
         LanguageSelect.languageChangeEvent += languageChange;
     }
 
+    void OnDestroy()
+    {
+        LanguageSelect.languageChangeEvent -= languageChange;
+    }
+
     /// <summary>
     /// This toggles open or closed. An open or close request while Loading is active is ignored.
     /// </summary>

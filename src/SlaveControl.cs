@@ -350,6 +350,11 @@ public class SlaveControl : MoveControl {
 		BagControl.bagIsFullEvent += ItemFullEventGo;
 	}
 
+	void OnDisable()
+	{
+		BagControl.bagIsFullEvent -= ItemFullEventGo;
+	}
+
 	public void ItemFullEventGo() {
 		NomalTalk.BackIsFull();
 

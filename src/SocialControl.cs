@@ -42,6 +42,11 @@ public class SocialControl : MonoBehaviour
         ProfileEvents.OnSocialActionFinished += SocialActionFinish;
     }
 
+    void OnDestroy()
+    {
+        ProfileEvents.OnSocialActionFinished -= SocialActionFinish;
+    }
+
     // Update is called once per frame
     void Update () {
 	

@@ -28,6 +28,11 @@ public class TimeTravel : MonoBehaviour
         LanguageSelect.languageChangeEvent += SetBtnText;
     }
 
+    void OnDestroy()
+    {
+        LanguageSelect.languageChangeEvent -= SetBtnText;
+    }
+
     void SetBtnText()
     {
         Debug.Log("setBtnText");

@@ -77,5 +77,33 @@ namespace Game.Tests
 			Assert.DoesNotContain("FirstTime", second);
 			Assert.Contains("text StageControl/StageText3: Stage 2", second);
 		}
+
+		[Fact]
+		public void AReloadedMainViewLeavesNoHandlerOfTheOldOneOnTheStaticEvents()
+		{
+			Open(Save());
+			Host.Scenes.Load("MainView");
+			for (int i = 0; i < 300; i++) Engine.Frame();
+			// The Time Stone tab and the accessory view's draw tab shown, so that their objects have started.
+			Host.Scenes.Find("SegmentItem2").SendMessage("SetOn", true);
+			Engine.Frame();
+			Host.Scenes.Find("AccessoryManager").SendMessage("GoAccessoryView");
+			Engine.Frame();
+			Host.Scenes.Find("Ac_ToggleItem.showHero").SendMessage("SetOn", false);
+			Host.Scenes.Find("Ac_ToggleItem.getAccessory").SendMessage("SetOn", true);
+			Engine.Frame();
+			// Loaded again, as ReloadMainView does: the first view's objects are destroyed.
+			Host.Scenes.Load("MainView");
+			Engine.Frame();
+			// The store's purchase events stay as they are.
+			var stale = from t in typeof(GameData).Assembly.GetTypes() where t != typeof(Soomla.Store.StoreEvents)
+				from f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+				let d = f.GetValue(null) as Delegate where d != null
+				from h in d.GetInvocationList()
+				let o = h.Target as UnityEngine.Object where !ReferenceEquals(o, null) && o == null
+				select t.Name + "." + f.Name + ": " + h.Method.DeclaringType.Name + "." + h.Method.Name;
+			Assert.False(stale.Any(), string.Join("\n", stale.Distinct()));
+			Engine.Quit();
+		}
 	}
 }
