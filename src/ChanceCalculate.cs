@@ -24,12 +24,12 @@ public class ChanceCalculate : MonoBehaviour {
 			count += chance;
 		}
 
-		// Random.Range with int bounds excludes the upper one, so the roll is 1..count-1. Weights
+		// Random.Range with int bounds excludes the upper one, so the roll is 0..count-1. Weights
 		// are then taken off the total one by one, and the first key that brings the remainder to
 		// the roll or below wins. For example, a=5 and b=5 give count 10: a roll of 5..9 returns
-		// a, and 1..4 returns b. Hashtable order is not defined, so which key owns which range can
+		// a, and 0..4 returns b. Hashtable order is not defined, so which key owns which range can
 		// differ.
-		int random = Random.Range(1, count);
+		int random = Random.Range(0, count);
 		string key = string.Empty;
 		
 		// check

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -104,6 +105,9 @@ namespace Game.Tests
 			EnemyPack pack = enemyData.getCurrentEnemyPack(121);
 			Assert.Equal(4, ItemData.ItemTier);
 			Assert.Equal(new[] { Sort.Bone, Sort.Leather, Sort.Fang }, pack.items.Distinct().OrderBy(s => s));
+			// Two kinds of equal weight both drop, however small the weights.
+			var even = new Hashtable { { "0", 1 }, { "1", 1 } };
+			Assert.Equal(2, Enumerable.Range(0, 20).Select(_ => ChanceCalculate.Chance(even)).Distinct().Count());
 
 			Assert.Equal(new long[] { 0, 5, 20, 45 }, new[] { Sort.TimeStone, Sort.Bone, Sort.Leather, Sort.Fang }.Select(s => ItemData.Instance.getItemPrice(s.ToString())));
 		}
