@@ -49,10 +49,10 @@ public class ChanceCalculate : MonoBehaviour {
 	public static bool Chance(float percent) {
 		bool b = false;
 		// The percent keeps one decimal place, then is truncated. For example, 12.57 becomes 125,
-		// and it is compared against 1001 equally likely rolls from 0 to 1000.
+		// and it is compared against 1000 equally likely rolls from 0 to 999.
 		percent = (int)(percent*10);
 
-		int random = Random.Range(0, 1001);
+		int random = Random.Range(0, 1000);
 		if(random < percent)
 			b = true;
 
