@@ -83,7 +83,7 @@ public class TimeStoneData : MonoBehaviour
 			int val = getData(SpeedUpgradeAmountTimeStone_key);
 			if(val == 0)
 			{
-				val = UpgradeData.TimeStoneHpUpAmountBase;
+				val = UpgradeData.TimeStoneSpeedUpAmountBase;
 			}
 			return val;
 		}
