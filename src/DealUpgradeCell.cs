@@ -53,7 +53,7 @@ public class DealUpgradeCell : MonoBehaviour {
 	{
 		currentLv = GameData.currentDealLv;
 		
-		// At the cap the cell is left as last drawn and needItems is not refreshed.
+		// At the cap the cell is left as last drawn and needItems is emptied, so the upgrade is refused.
 		if(currentLv < MaxDealLv)
 		{
 			
@@ -141,6 +141,10 @@ public class DealUpgradeCell : MonoBehaviour {
 			{
 				Debug.LogWarning("DealData Must Array");
 			}
+		}
+		else
+		{
+			needItems.Clear();
 		}
 
 	}

@@ -140,6 +140,14 @@ namespace Game.Tests
 			deal.UpgradeBtnClicked();
 			Assert.Equal(2, GameData.currentDealLv);
 			Assert.Equal(12, items.getOwnedItemCount("Bone"));
+			// The cell's cap is level 30: a tap there takes nothing more.
+			GameData.currentDealLv = 29;
+			deal.settingCell();
+			items.addItem(500, "Horn");
+			items.addItem(500, "Feather");
+			deal.UpgradeBtnClicked();
+			deal.UpgradeBtnClicked();
+			Assert.Equal(30, GameData.currentDealLv);
 
 			// With the gear cell shut (its tab off) the hint reads tier 0's cost itself: 20 Bone.
 			GameData.currentDealLv = UpgradeData.MaxDealLv;
