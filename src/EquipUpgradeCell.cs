@@ -276,7 +276,7 @@ public class EquipUpgradeCell : MonoBehaviour
 		EffectLabel.text = currentEffectText;
 
 		int nowPower = (int)(UpgradeData.DealRate * 100);
-		string upgradeExplainTxt = string.Format(UpgradeText.GetUpgradeText(UpgradeText.UpgradeTextSort.LvUp) + "\n" + UpgradeText.GetUpgradeText(UpgradeText.UpgradeTextSort.DealEffect), power.ToString());
+		string upgradeExplainTxt = string.Format(UpgradeText.GetUpgradeText(UpgradeText.UpgradeTextSort.LvUp) + "\n" + UpgradeText.GetUpgradeText(UpgradeText.UpgradeTextSort.DealEffect), nowPower.ToString());
 
 		 UpgradeBtnLabel.text = upgradeExplainTxt;
 
