@@ -288,11 +288,11 @@ public class TimeStoneCell : MonoBehaviour
         if (upgradeSort == TimeStoneControl.TimeStoneUpgradeSort.fairyAttack)
         {
             int lv = FairyAttackData.FairyAddedAttackLv;
-            // Truncated with a cast instead of rounded. A stored 1.149 shows as 14, not 15.
-            int effect = (int)(((FairyAttackData.FairyAddedAttack) - 1) * 100);
+            // Rounded like the other rows, so a float just under a step (1.1499999) shows as 15.
+            int effect = Mathf.RoundToInt(((FairyAttackData.FairyAddedAttack) - 1) * 100);
             // The step is a fraction, for example 0.05, which is scaled to percentage points (5)
             // before it is added.
-            int nextEffect = effect + (int)(FairyAttackData.baseAddedAttack * 100);
+            int nextEffect = effect + Mathf.RoundToInt(FairyAttackData.baseAddedAttack * 100);
             string title = UpgradeText.GetUpgradeText(UpgradeText.UpgradeTextSort.FairyAttack);
             Title.text = title;
             upgradeAmount = FairyAttackData.FairyAddedAttackTimeStoneAmount;
