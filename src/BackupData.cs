@@ -202,6 +202,7 @@ public class BackupData : WebAccess {
 			dic.Add(gamecenter_id, gc_id);
 			dic.Add(gamecenter_name, gc_name);
 			RequestEnd = RestoreStart;
+			RequestError = RestoreError;
 			response = POST(restoreUrl, dic);
 		
 		} else {
@@ -247,6 +248,10 @@ public class BackupData : WebAccess {
 		}
 	}
 
+	private void RestoreError() {
+		PopUpControl.Show(string.Empty, LocalizedString.val(LocalizedString.TextKey.RestoreError), LocalizedString.val(LocalizedString.TextKey.OK), stopIndicator);
+	}
+
 	private void stopIndicator() {
 		Handheld.StopActivityIndicator();
 	}
@@ -264,6 +269,7 @@ public class BackupData : WebAccess {
 			dic.Add(gamecenter_name, gc_name);
 			dic.Add(nick_name, nickName);
 			RequestEnd = inputNickNameEnd;
+			RequestError = null;
 			response = Instance.POST(nickNameUrl, dic);
 			
 		} else {
