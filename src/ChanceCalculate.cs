@@ -24,12 +24,12 @@ public class ChanceCalculate : MonoBehaviour {
 			count += chance;
 		}
 
-		// Random.Range with int bounds excludes the upper one, so the roll is 1..count-1. Weights
+		// Random.Range with int bounds excludes the upper one, so the roll is 0..count-1. Weights
 		// are then taken off the total one by one, and the first key that brings the remainder to
 		// the roll or below wins. For example, a=5 and b=5 give count 10: a roll of 5..9 returns
-		// a, and 1..4 returns b. Hashtable order is not defined, so which key owns which range can
+		// a, and 0..4 returns b. Hashtable order is not defined, so which key owns which range can
 		// differ.
-		int random = Random.Range(1, count);
+		int random = Random.Range(0, count);
 		string key = string.Empty;
 		
 		// check
@@ -49,10 +49,10 @@ public class ChanceCalculate : MonoBehaviour {
 	public static bool Chance(float percent) {
 		bool b = false;
 		// The percent keeps one decimal place, then is truncated. For example, 12.57 becomes 125,
-		// and it is compared against 1001 equally likely rolls from 0 to 1000.
+		// and it is compared against 1000 equally likely rolls from 0 to 999.
 		percent = (int)(percent*10);
 
-		int random = Random.Range(0, 1001);
+		int random = Random.Range(0, 1000);
 		if(random < percent)
 			b = true;
 
