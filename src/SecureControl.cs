@@ -35,6 +35,7 @@ public class SecureControl : MonoBehaviour {
 		AndroidJavaClass nativeClass = new AndroidJavaClass("com.telvino.norvera.CheckRooting");
 		
 		bool result = nativeClass.CallStatic<bool>("checkRooting");
+		nativeClass.Dispose();
 		
 		DevLog.Log2 = result.ToString();
 		

@@ -51,9 +51,10 @@ namespace UnityEngine
 	}
 
 	// No Java here: every native call answers its type's default, so the rooting check finds none.
-	public partial class AndroidJavaClass
+	public partial class AndroidJavaClass : System.IDisposable
 	{
 		public AndroidJavaClass(string className) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public void Dispose() { }
 	}
 }
