@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -92,6 +93,7 @@ namespace Game.Tests
 			Host.Scenes.Find("Ac_ToggleItem.showHero").SendMessage("SetOn", false);
 			Host.Scenes.Find("Ac_ToggleItem.getAccessory").SendMessage("SetOn", true);
 			Engine.Frame();
+			var first = new HashSet<object>(Engine.AllObjects.SelectMany(o => o.GetComponents<Component>()));
 			// Loaded again, as ReloadMainView does: the first view's objects are destroyed.
 			Host.Scenes.Load("MainView");
 			Engine.Frame();
@@ -100,7 +102,7 @@ namespace Game.Tests
 				from f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 				let d = f.GetValue(null) as Delegate where d != null
 				from h in d.GetInvocationList()
-				let o = h.Target as UnityEngine.Object where !ReferenceEquals(o, null) && o == null
+				where h.Target != null && first.Contains(h.Target)
 				select t.Name + "." + f.Name + ": " + h.Method.DeclaringType.Name + "." + h.Method.Name;
 			Assert.False(stale.Any(), string.Join("\n", stale.Distinct()));
 			Engine.Quit();
