@@ -261,7 +261,7 @@ public class EnemyControl : EnemyAttackControl {
 
 
 
-    public void HitByFairy(int attackPoint) {
+    public void HitByFairy(long attackPoint) {
         // Fairy hits are ignored unless the enemy is attacking and alive.
         if (NowAttack && !nowDie && !Shake) {
             currentHp -= attackPoint;

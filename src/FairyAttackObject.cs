@@ -69,8 +69,8 @@ public class FairyAttackObject : MonoBehaviour {
     void FireAnim() {
         Fire = false;
         if (enemyControl.gameObject.activeInHierarchy) {
-            // Damage is truncated to int.
-            enemyControl.HitByFairy((int)FairyAttackControl.current.FairyAttackDamage);
+            // The long damage is passed on whole.
+            enemyControl.HitByFairy(FairyAttackControl.current.FairyAttackDamage);
         }
         ExplosionAnim.SetTrigger("Explosion"); //폭발 애니메이션
         SoundControl.FairyAttackExplosion();

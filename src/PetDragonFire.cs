@@ -27,8 +27,8 @@ public class PetDragonFire : MonoBehaviour
 	void ExplisionStart()
 	{
 
-		// The long damage is cast down to int here.
-		enemyControl.HitByFairy((int)Damage);
+		// The long damage is passed on whole.
+		enemyControl.HitByFairy(Damage);
 
 		Fire.SetActive(false);
 		Explosion.SetActive(true);
