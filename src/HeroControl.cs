@@ -221,11 +221,12 @@ public class HeroControl : HeroHitControl
 				
 				long damagePoint = AttackPoint;
 
-				// Above about 2,000,000,000 the damage is scaled down by 10^7 before rolling,
-				// because Random.Range takes int and the raw value would overflow it. Example:
+				// Once 1.2 times the attack (about 1,790,000,000 and up) passes the int range, the
+				// damage is scaled down by 10^7 before rolling, because Random.Range takes int and
+				// the raw value would overflow it. Example:
 				// 5,000,000,000 becomes 500, rolls in [400, 600), then is multiplied back, so
 				// damage moves in steps of 10,000,000.
-				if(AttackPoint >2000000000)
+				if(AttackPoint * 1.2 > int.MaxValue)
 				{
 					var multiply = 0.0000001f;
 					var tempNum = (int) (damagePoint*multiply);
