@@ -48,6 +48,7 @@ public class FariyRewardControl : MonoBehaviour {
 		iTween.MoveTo (FairyImage, iTween.Hash ("y", 20f, "time", 2f, "easetype", iTween.EaseType.easeInOutQuad, "looptype", iTween.LoopType.pingPong, "islocal", true));
 		FairyLvChanged ();
 		FairyAmountChanged ();
+		StopCoroutine ("addCoin");
 		StartCoroutine ("addCoin");
 	}
 

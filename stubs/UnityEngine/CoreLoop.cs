@@ -24,6 +24,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string method;
 		internal bool done;
 		internal float resumeAt;
 		internal int yieldFrame;

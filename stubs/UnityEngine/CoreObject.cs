@@ -110,8 +110,11 @@ namespace UnityEngine
 		{
 			MethodInfo mi = Messages.Find(GetType(), methodName);
 			if (mi == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return StartCoroutine((IEnumerator)mi.Invoke(this, null));
+			Coroutine co = StartCoroutine((IEnumerator)mi.Invoke(this, null));
+			if (co != null) co.method = methodName;
+			return co;
 		}
+		public void StopCoroutine(string methodName) { foreach (var co in Engine.s_coroutines) if (co.owner == (object)this && co.method == methodName) co.done = true; }
 	}
 
 	public sealed partial class GameObject : Object

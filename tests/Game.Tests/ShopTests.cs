@@ -55,13 +55,18 @@ namespace Game.Tests
 		[Fact]
 		public void TimeTravelPastStage100GivesTimeStonesAndResetsStageAndGold()
 		{
-			string output = Play(() => { GameData.CurrentStage = 150; ItemData.AddGold(5000); ItemData.AddTimeStone(3); },
-				"tap SegmentItem2 SetOn true\ntap TimeTravel BtnClicked\nwait 0.5\ntap TimeTravel GoBtn\nwait 2.5\ntap TimeTravel BtnClicked\n");
+			string output = Play(() => { GameData.CurrentStage = 150; GameData.FairyCount = 1; ItemData.AddGold(5000); ItemData.AddTimeStone(3); ItemData.AddFairyStone(100); },
+				"tap SegmentItem2 SetOn true\ntap TimeTravel BtnClicked\nwait 0.5\ntap TimeTravel GoBtn\nwait 2.5\ntap TimeTravel BtnClicked\n"
+				+ "tap PopUpControl CancelBtnClicked\nwait 0.5\ntap SegmentItem4 SetOn true\ntap FairyCell4 UseBtnClicked\ntap PopUpControl OKBtnClicked\nwait 2.5\n");
 			Assert.Contains("text TimeTravelUI/Total: Total: 82 time stones", output);
 			Assert.Contains("text PopUpObject/ContextLabel: Time travel opens after stage 100", output);
 			Assert.Equal(1, (int)GameData.CurrentStage);
 			Assert.Equal(0, ItemData.CurrentGold);
 			Assert.Equal(3 + 82, ItemData.TimeStoneAmount);
+			// The travel takes the fairy away; 5 bought after it bring 10 gold a second, counted once.
+			string bought = PlayTests.Step(output, "wait 2.5", 2);
+			Assert.Contains("text FariyRewardControl/RewardGoldAmount: 20", bought);
+			Assert.DoesNotContain("RewardGoldAmount: 30", bought);
 		}
 
 		// The egg hatches a second pet; the Knight's info opens its view to level it; a re-summon within
