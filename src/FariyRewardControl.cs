@@ -114,7 +114,7 @@ public class FariyRewardControl : MonoBehaviour {
 	private int coinObjectAmount;
 	private long fairyamount;
 	private float effectTime;
-	private int addedGold;
+	private long addedGold;
 	public void GetRewardAmount () {
 		// Blocks repeat collection for 3 s and reports the busy state through getFairyGoldEvent.
 		if (earnFairyReward == false){
@@ -138,7 +138,7 @@ public class FariyRewardControl : MonoBehaviour {
 				effectTime = 0.05f * (coinObjectAmount);
 				// Per-tick payout that spreads the gold across the coin animation. 100 gold gives
 				// 20 coins over 1 s, so 100 / 1 × 0.05 = 5 per tick.
-				addedGold = (int)((fairyamount / effectTime) * 0.05f);
+				addedGold = (long)((fairyamount / effectTime) * 0.05f);
 
 				StartCoroutine (coinEffect ());
 				StartCoroutine (AddGold ());

@@ -56,11 +56,15 @@ namespace Game.Tests
 		[Fact]
 		public void TheFairyShotHitsWithTheAttackBoughtForIt()
 		{
-			string save = HostTests.Save(() => { GameData.FairyCount = 1; ItemData.AddGold(200); });
-			string output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap FairyAttackControl FairyAttack");
+			string save = HostTests.Save(() => { GameData.FairyCount = 1; ItemData.AddGold(200); GameData.FairyRewardAmount = 1000000000000; });
+			string output = Run(save, "tap SegmentItem1 SetOn true", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap PowerUpgradeCell.fairyAttack UpgradeBtn", "tap FairyAttackControl FairyAttack",
+				"tap FariyRewardControl GetRewardAmount", "wait 3");
 			Assert.Contains("text PowerUpgradeCell.fairyAttack/EffectLabel: Attack / 21", Step(output, "tap PowerUpgradeCell.fairyAttack UpgradeBtn", 2));
 			// The enemy of stage 1 (1001 HP) loses the shot's 21, before the hero reaches it.
 			Assert.Contains("text HpLabel/OriginText: 980 / 1001", Step(output, "tap FairyAttackControl FairyAttack"));
+			// The two levels took the 200 gold; the fairy's trillion (and its 2 a second) is paid within the coins' 3 s.
+			HostTests.Open(save);
+			Assert.InRange(ItemData.CurrentGold, 1000000000000, 1000000000100);
 		}
 
 		[Fact]
