@@ -362,9 +362,10 @@ public class EnemyControl : EnemyAttackControl {
 
     void makeItemThrowPath() {
         int CurrentItems = items.Count;
-        // The per-enemy throw cap stops drops once the upgrade maximum is reached.
+        // The cap counts thrown items not yet collected (ItemThrow lowers it as each reaches the bag);
+        // at the upgrade maximum drops wait for the helper. Items put straight in the bag aren't counted.
         if (CurrentItems > 0 && ThrowItemCount < UpgradeData.ItemDropMaxValue) { //아이템 있으면,
-            if (!GameControl.balanceMode) {
+            if (!GameControl.balanceMode && !GameControl.isAutoItemGet) {
                 ThrowItemCount++;
             }
             ItemData.ItemSort type = items.Dequeue(); //타입 가져오기
