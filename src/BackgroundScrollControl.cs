@@ -151,8 +151,8 @@ public class BackgroundScrollControl : MonoBehaviour {
 			WallScroll.SetEnable(false);
 		}else
 		{
-			WallScroll.SetEnable(true);
 			WallScroll.ChangeWall(theme.Walls, lightColor);
+			WallScroll.SetEnable(true);
 		}
 		
 		if(theme.noFence)
@@ -160,8 +160,8 @@ public class BackgroundScrollControl : MonoBehaviour {
 			FenceScroll.SetEnable(false);
 		}else
 		{
-			FenceScroll.SetEnable(true);
 			FenceScroll.ChangeWall(theme.Fences, lightColor);
+			FenceScroll.SetEnable(true);
 		}
 		LandScroll.ChangeWall(theme.LandScape, lightColor);
 		
