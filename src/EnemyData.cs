@@ -173,8 +173,8 @@ public class EnemyData : MonoBehaviour
 
 				if(lv < 1001){
 
-				// Level 10 maps to index 0, and the order wraps once past the array length.
-				int bossOrder = lv / 10 - 1;
+				// Level 10 maps to index 0 (level 0 too), and the order wraps once past the array length.
+				int bossOrder = Mathf.Max(lv / 10 - 1, 0);
 				int bossSpriteCount = bossSprites.BossImages.Length;
 
 				if(bossOrder >= bossSpriteCount){
