@@ -30,6 +30,10 @@ public class FairyAttackControl : MonoBehaviour {
         Invoke("ChangeFairyAttackDmg", 1f);
         FairyAttackData.FairyAddedAttackLvChangeEvent += ChangeFairyAttackDmg;
         PetControl.petEquiped += ChangeFairyAttackDmg;
+        // A disable or a scene load stops the recharge loop; fairies still out recharge again.
+        if (FairyAttackData.FiredFairyCount > 0) {
+            StartCoroutine(RepairFairy());
+        }
     }
 
     void ChangeFairyAttackDmg() {
