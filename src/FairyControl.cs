@@ -29,17 +29,21 @@ public class FairyControl : MonoBehaviour {
     }
 
     public void MoveToHero() {
+        CancelInvoke("changeDirection");
         transform.localPosition = FlyFrom.localPosition;
         iTween.MoveTo(gameObject, iTween.Hash("position", Hero.localPosition, "time", 1.5f, "islocal", true, "easetype", iTween.EaseType.easeInOutCubic));
     }
 
     public void MoveToOut() {
+        CancelInvoke("changeDirection");
         iTween.MoveTo(gameObject, iTween.Hash("position", FlyTo.localPosition, "time", 1.5f, "islocal", true, "easetype", iTween.EaseType.easeInOutCubic));
     }
 
     public void FlyWithRandom() {
+        CancelInvoke("changeDirection");
+        left = false;
         GenerateRandomPath();
-        // Ping-pongs a 5 s path, so facing flips every 5 s to match.
+        // Ping-pongs a 5 s path, so facing flips every 5 s to match, starting to the right.
         iTween.MoveTo(gameObject, iTween.Hash("path", path, "time", 5, "easetype", iTween.EaseType.easeInOutCubic, "looptype", iTween.LoopType.pingPong));
 
         InvokeRepeating("changeDirection", 0f, 5f);
