@@ -75,7 +75,7 @@ public class FairyControl : MonoBehaviour {
             float randomY = rootPosition.y + Random.Range(-pointDeviation, pointDeviation);
             float randomX = rootPosition.x + (spacing * i);
 
-            Vector3 tempPosition = new Vector3(randomX, randomY, 0);
+            Vector3 tempPosition = new Vector3(randomX, randomY, rootPosition.z);
             path[i] = tempPosition;
         }
     }
