@@ -22,9 +22,9 @@ public class LayerControl : MonoBehaviour {
 		Debug.Log(layer);
 		foreach(SpriteRenderer sprite in spriteParts)
 		{
-			// The computed number is written as a sorting layer ID, not as an order within a
-			// layer.
-			sprite.sortingLayerID = (int)layer;
+			// The computed number is the order within the sprite's sorting layer, not a sorting
+			// layer ID.
+			sprite.sortingOrder = (int)layer;
 		}
 	}
 }
