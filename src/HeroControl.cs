@@ -765,7 +765,7 @@ public class HeroControl : HeroHitControl
 	
 	void SetCriticalRate()
 	{
-		CriticalRate = GameData.HeroCriticalRate;
+		SetHeroStatus();
 	}
 	
 	void HeroDie()
