@@ -408,7 +408,7 @@ public class HeroControl : HeroHitControl
 	{
 		float speedPnt = GameData.HeroAttackSpeed;
 		AttackSpeed = speedPnt * TimeStoneData.AddedSpeed;
-		speed = TimeStoneData.AddedSpeed;
+		speed = GameControl.balanceMode ? 15 : TimeStoneData.AddedSpeed;
 
 		if(GameControl.balanceMode)
 			AttackSpeed *= 3f;
