@@ -124,7 +124,7 @@ public class BerserkBtn : MonoBehaviour {
 		if (nowCooltime) {
 			// Remaining time comes from the time stamped at the click, so the label follows
 			// Time.time.
-			displayRestSec = (int)(restSec - (Time.time - startTime));
+			displayRestSec = Mathf.CeilToInt(restSec - (Time.time - startTime));
 			roundedRestSeconds = Mathf.CeilToInt(displayRestSec);
 			displaySeconds = roundedRestSeconds % 60;
 			displayMinutes = roundedRestSeconds / 60;
