@@ -182,9 +182,7 @@ public class SlaveControl : MoveControl {
 					// collection.
 					if(enemyControl.gameObject.activeInHierarchy == false) {
 						AllItemGet();
-					}
-
-					if(heroControl.Die == true) {
+					} else if(heroControl.Die == true) {
 						AllItemGet();
 					}
 					
