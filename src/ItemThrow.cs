@@ -94,11 +94,11 @@ public class ItemThrow : MonoBehaviour {
 			ItemTransform.position = Vector3.Slerp(startRelCenter, endRelCenter, fracComplete);
 			ItemTransform.position += center;
 
-			// Landing is detected when both coordinates match in tenths; if a frame skips past
-			// that cell the slerp keeps going beyond the target and the indicator never appears.
-			if (((int) (ItemTransform.position.x * 10)) == ((int) (randingPosion.x * 10)))
+			// Landing is detected when both coordinates match in tenths, or at the arc's end, where
+			// float error can leave the slerp's end a hair across a tenth from the target.
+			if (fracComplete >= 1f || ((int) (ItemTransform.position.x * 10)) == ((int) (randingPosion.x * 10)))
 			{
-				if (((int) (ItemTransform.position.y * 10)) == ((int) (randingPosion.y * 10)))
+				if (fracComplete >= 1f || ((int) (ItemTransform.position.y * 10)) == ((int) (randingPosion.y * 10)))
 				{
 					fireItem = false;
 
