@@ -36,9 +36,10 @@ public class AddedFairyPool : MonoBehaviour {
 
     void AddedFariyEvent()
     {
-        addedFairyCount = UpgradeData.AddedFairyAmount;
+        addedFairyCount += UpgradeData.AddedFairyAmount;
 
-        StartCoroutine(FairyGo());
+        StopCoroutine("FairyGo");
+        StartCoroutine("FairyGo");
     }
 
     IEnumerator FairyGo() {
