@@ -57,12 +57,13 @@ public class AccessoryViewController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saves before leaving and restores the time scale that GoAccessoryView set to 0.
+	/// Saves before leaving and leaves as BackToGameView does: the game UI that GoAccessoryView hid
+	/// shows again, refreshed, and the time scale it set to 0 is 1 again.
 	/// </summary>
 	public void BackBtn(){
 		//save
 		SaveData.SaveActucal();
-		AccessoryView.SetActive(false);
+		AccessoryManager.current.BackToGameView();
 
 		Time.timeScale = 1f;
 	}

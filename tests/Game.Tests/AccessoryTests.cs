@@ -71,13 +71,15 @@ namespace Game.Tests
 			string draw = "tap AccessoryGetBtn.LowFairyStone BtnClicked\ntap AccessoryGetExplain OKBtnClicked\nwait 1";
 			string output = PlayTests.Run(save, "tap AccessoryManager GoAccessoryView", "tap Ac_ToggleItem.showHero SetOn false", "tap Ac_ToggleItem.getAccessory SetOn true",
 				draw, draw, "tap PopUpControl CancelBtnClicked", "tap Ac_ToggleItem.getAccessory SetOn false", "tap Ac_ToggleItem.showHero SetOn true",
-				"tap AccessoryListViewCell0 ShowExplainView", "tap AccessoryExplain EquipBtnClicked");
+				"tap AccessoryListViewCell0 ShowExplainView", "tap AccessoryExplain EquipBtnClicked", "tap AccessoryViewController BackBtn", "tap SegmentItem1 SetOn true");
 			string first = PlayTests.Step(output, "tap AccessoryGetExplain OKBtnClicked");
 			Assert.Contains("text AccessoryViewController/FairyStoneAmount: 10", first);
 			Assert.Contains("text AccessoryListViewCell1/AcName: ", first);
 			Assert.Contains("text PopUpObject/ContextLabel: Not enough fairy stones", PlayTests.Step(output, "tap AccessoryGetExplain OKBtnClicked", 2));
 			Assert.Contains("text HeroShowControl/HeroExplain: Attack 42 ", output);
 			Assert.Contains("text HeroShowControl/HeroExplain: Attack 84 ", PlayTests.Step(output, "tap AccessoryExplain EquipBtnClicked"));
+			// The view's back button brings the game UI back: its tabs answer.
+			Assert.Contains("text PowerUpgradeCell.power/CurrentLabel: Attack Lv.1", PlayTests.Step(output, "tap SegmentItem1 SetOn true"));
 			HostTests.Open(save);
 			ACData drawn = AccessorySaveData.currentAccessories[1];
 			Assert.Equal(drawn.lv, Enumerable.Range(1, 5).Count(n => AccessoryData.EffectName(drawn, n) != ""));
