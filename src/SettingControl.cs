@@ -114,7 +114,9 @@ public class SettingControl : MonoBehaviour
         if (!nowSettingViewShow)
         {
             // Time is paused only after the 0.4 s show animation. Invoke still fires here because
-            // timeScale is still 1 when it is scheduled.
+            // timeScale is still 1 when it is scheduled. A hide still pending from a close just before
+            // is dropped, so it can't shut the view that opens now.
+            CancelInvoke("deactiveView");
             Invoke("pause", 0.4f);
             SettingView.gameObject.SetActive(true);
             SettingView.SetTrigger("ShowSettingView");
@@ -138,8 +140,8 @@ public class SettingControl : MonoBehaviour
         }
         else
         {
-            SettingView.SetTrigger("HideSettingView");
-            Invoke("deactiveView", 0.4f);
+            CloseBtn();
+            return;
         }
         nowSettingViewShow = !nowSettingViewShow;
     }
@@ -150,11 +152,12 @@ public class SettingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores timeScale and clears the back-button hook. The view is deactivated once the hide
-    /// animation has finished.
+    /// Restores timeScale, drops a pause still pending from the open, and clears the back-button
+    /// hook. The view is deactivated once the hide animation has finished.
     /// </summary>
     public void CloseBtn()
     {
+        CancelInvoke("pause");
         Time.timeScale = 1;
         GameControl.backBtnClicked = null;
         SettingView.SetTrigger("HideSettingView");
