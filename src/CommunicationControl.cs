@@ -207,11 +207,14 @@ public class CommunicationControl : MonoBehaviour
 	}
 
     /// <summary>
-    /// Player-driven advance. It cancels the pending auto timer so one line isn't skipped twice.
+    /// Player-driven advance. It cancels the pending auto timer so one line isn't skipped twice, and
+    /// a line already on its way, which this tap then asks for once more, so a quick second tap
+    /// skips no line.
     /// </summary>
     public void NextTalk()
     {
         CancelInvoke("NextTalkFire");
+        CancelInvoke("ShowCommnicationPanel");
         NextTalkFire();
     }
 

@@ -56,7 +56,8 @@ namespace Game.Tests
 			SaveData.data = null;
 		}
 
-		public const string FirstRunTalk = "wait 8\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\n";
+		// The first tap is a double tap: the talk still shows its next line, not the one after.
+		public const string FirstRunTalk = "wait 8\ntap CommunicationControl NextTalk\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\nwait 1\ntap CommunicationControl NextTalk\n";
 
 		[Fact]
 		public void FirstRunPlaysStagesAndTheNextRunGoesOnFromTheSave()
@@ -64,6 +65,7 @@ namespace Game.Tests
 			string save = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N"));
 			string first = Play(save, FirstRunTalk + "wait 45\nquit\n");
 			string[] lines = first.Split('\n');
+			Assert.DoesNotContain("I'll carry", PlayTests.Step(first, "wait 1"));
 			Assert.Contains("hero: Walk", first);
 			Assert.Contains("hero: Attack", first);
 			int[] hp = lines.Where(l => l.StartsWith("text HpLabel/OriginText:") && l.Contains("/ 1001"))
