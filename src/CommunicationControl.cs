@@ -220,8 +220,8 @@ public class CommunicationControl : MonoBehaviour
 
     /// <summary>
     /// The 0.2 second delay lets the hide animation start before the next line appears. After the
-    /// last line, talkEnd is cleared before the next waiting item starts, so it can't fire for a
-    /// later talk.
+    /// last line, talkEnd is cleared before it runs, so it can't fire for a later talk, and a talk
+    /// that it starts keeps its own talkEnd.
     /// </summary>
     void NextTalkFire()
     {
@@ -238,7 +238,7 @@ public class CommunicationControl : MonoBehaviour
             nowTalking = false;
             if (talkEnd != null)
             {
-                talkEnd(); talkEnd = null;
+                ConversationDelegate end = talkEnd; talkEnd = null; end();
             }
 
             ShowWaitedTalk();
