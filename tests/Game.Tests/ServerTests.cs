@@ -163,8 +163,10 @@ namespace Game.Tests
 		{
 			string save = HostTests.Save(() => LocalizedString.selectedLanguage = LocalizedString.SelectedLanguage.Korean);
 			string edit = "wait 7\ntap SettingControl SettingBtn\nwait 1\ntap SettingControl NickNameValueChanged a\n";
-			string shown = Play(save, "korean", edit + "tap PolicyControl policy true\ntap PolicyControl privacy true\ntap PolicyControl policy true\nquit\n");
-			// Only the last tap misses: both toggles took, and the second closed the panel.
+			// Unticking one while the other is ticked keeps it open.
+			string untick = "tap PolicyControl privacy false\ntap PolicyControl policy false\ntap PolicyControl privacy true\ntap PolicyControl policy false\n";
+			string shown = Play(save, "korean", edit + "tap PolicyControl policy true\n" + untick + "tap PolicyControl policy true\ntap PolicyControl policy true\nquit\n");
+			// Only the last tap misses: the toggles took, and the one that made both ticked closed the panel.
 			Assert.Single(Regex.Matches(shown, "no visible object"));
 			Assert.EndsWith("host: no visible object PolicyControl\n> quit\nhost: quit\n", shown);
 			Assert.EndsWith("host: no visible object PolicyControl\n> quit\nhost: quit\n", Play(save, "korean", edit + "tap PolicyControl policy true\nquit\n"));
