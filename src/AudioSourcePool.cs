@@ -61,6 +61,7 @@ public class AudioSourcePool : MonoBehaviour {
             effect.clip = clip;
             effect.volume = current.EffectVolume;
             effect.Play();
+            current.PooledItems.Add(effect);
             return;
         }
     }
