@@ -18,8 +18,8 @@ public class ScreenshotMode : MonoBehaviour {
 	}
 	public void DataValueChane(string val)
 	{
-		// Reads the field, not the val argument. Text that is not a number throws here.
-		currentScreen = int.Parse(DataInput.text);
+		// Reads the field, not the val argument. Text that is not a number, or none, selects screen 0.
+		int.TryParse(DataInput.text, out currentScreen);
 		Debug.Log("currentScreen : " + currentScreen);
 		LogLabel.text = "SELECTED SCREEN DATA " + currentScreen;
 	}
