@@ -117,12 +117,12 @@ public class AccessoryGetExplain : MonoBehaviour {
 		}else{
 			value = ItemData.TimeStoneAmount;
 		}
-		// The next count is allowed only when the balance is strictly greater than its cost. For
-		// example, BasicAmount 30, balance 90 and getCount 2 give 90 > 90, which fails, so the
-		// count stays at 2.
+		// The next count is allowed when the balance covers its cost, as OKBtnClicked checks. For
+		// example, BasicAmount 30, balance 90 and getCount 2 give 90 >= 90, so the count goes to
+		// 3.
 		int compareVal = BasicAmount * (getCount + 1);
 
-		if(value > compareVal && getCount < maxVal){
+		if(value >= compareVal && getCount < maxVal){
 			getCount++;
 			SetExplainText();
 		}
