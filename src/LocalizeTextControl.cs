@@ -34,8 +34,8 @@ public class LocalizeTextControl : MonoBehaviour {
 
 
     /// <summary>
-    /// Fills the labels once at load, because the subscription in OnEnable only reacts to later
-    /// language changes.
+    /// Fills the labels once at load; OnEnable fills them again each time the menu is enabled, and its
+    /// subscription reacts to later language changes.
     /// </summary>
     void Awake()
     {
@@ -46,8 +46,9 @@ public class LocalizeTextControl : MonoBehaviour {
 
     void OnEnable()
     {
-        // Subscribed only while enabled, so a disabled menu is not rewritten. It catches up on its
-        // next Awake or language change.
+        // Subscribed only while enabled, so a disabled menu is not rewritten. It catches up here,
+        // when it is enabled again, or on the next language change.
+        SetText();
         LanguageSelect.languageChangeEvent += SetText;
     }
     void OnDisable()
