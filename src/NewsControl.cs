@@ -42,11 +42,12 @@ public class NewsControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call schedules its own hide and never cancels an earlier one. A newer message can
-    /// therefore be hidden before its 14 seconds pass.
+    /// Each call drops the hide an earlier message scheduled and schedules its own, so a newer
+    /// message shows its full 14 seconds.
     /// </summary>
     void Deactive()
     {
+        CancelInvoke("DeactiveNotification");
         Invoke("DeactiveNotification", 14f);
     }
 
