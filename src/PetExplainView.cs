@@ -35,12 +35,13 @@ public class PetExplainView : MonoBehaviour
 		Vector3 targetScale = Vector3.zero;
 		if(show == true)
 		{
+			CancelInvoke("Deactive");
 			ExplainObject.SetActive(true);
 			targetScale = Vector3.one;
 		}
 		iTween.Stop(ExplainObject);
 		// The popup scales to zero before the 0.3 s deactivate, which runs just after the 0.2 s
-		// tween.
+		// tween; a show before then drops that deactivate.
 		iTween.ScaleTo(ExplainObject,iTween.Hash("scale",targetScale,"time",0.2f,"easetype",iTween.EaseType.easeOutExpo));
 		if(show == false)
 			Invoke("Deactive",0.3f);
