@@ -236,12 +236,14 @@ public class SettingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The handlers are added again on every edit and never removed, so repeated edits stack up
-    /// calls.
+    /// The handlers added by an earlier edit are removed before they are added again, so each reply
+    /// calls them once.
     /// </summary>
     public void NickNameValueEditEnd(string val)
     {
         Debug.Log(val);
+        BackupData.nickNameOkEvent -= NickNameOk;
+        BackupData.nickNameExistEvent -= NickNameExist;
         BackupData.nickNameOkEvent += NickNameOk;
         BackupData.nickNameExistEvent += NickNameExist;
         BackupData.Instance.SendNickName(val);
