@@ -156,11 +156,13 @@ namespace Game.Tests
 			Assert.Contains("text SlaveTalkBalloon/Talk: ご主人様! 大丈夫?", Step(output, "wait 14"));
 			Assert.EndsWith("> tap PopUpControl OKBtnClicked\nhost: quit\n", output);
 			// The next start shows the three settings on and runs at 30 frames a second. Closed at once, or by its own
-			// button once time has paused, the view leaves the game running; opened again at once, it stays open.
+			// button once time has paused, the view leaves the game running; opened again at once, it stays open. English is chosen back.
 			output = Run(save, "tap SettingControl SettingBtn", "tap SettingControl CloseBtn", "wait 3", "tap SettingControl SettingBtn", "tap SettingControl CloseBtn",
-				"tap SettingControl SettingBtn", "wait 1", "show SettingControl", "tap SettingControl SettingBtn", "wait 2");
+				"tap SettingControl SettingBtn", "wait 1", "show SettingControl", "tap LanguageSelect LanquageSelectBtnClicked", "tap LanguageSelect EnglishBtnClicked",
+				"tap SettingControl SettingBtn", "wait 2");
 			Assert.Contains("hero: Attack", Step(output, "wait 3"));
 			Assert.Contains("  BatteryModeToggle: on\n  BgmOnBtn: on\n  EffectOnBtn: on\n", output);
+			Assert.Contains("text SettingView/MusicOff: Music off", Step(output, "tap LanguageSelect EnglishBtnClicked"));
 			Assert.Contains("hero: ", Step(output, "wait 2"));
 			HostTests.Open(save);
 			new GameObject("Logo").AddComponent<Logo>();
