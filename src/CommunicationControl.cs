@@ -207,18 +207,21 @@ public class CommunicationControl : MonoBehaviour
 	}
 
     /// <summary>
-    /// Player-driven advance. It cancels the pending auto timer so one line isn't skipped twice.
+    /// Player-driven advance. It cancels the pending auto timer so one line isn't skipped twice, and
+    /// a line already on its way, which this tap then asks for once more, so a quick second tap
+    /// skips no line.
     /// </summary>
     public void NextTalk()
     {
         CancelInvoke("NextTalkFire");
+        CancelInvoke("ShowCommnicationPanel");
         NextTalkFire();
     }
 
     /// <summary>
     /// The 0.2 second delay lets the hide animation start before the next line appears. After the
-    /// last line, talkEnd is cleared before the next waiting item starts, so it can't fire for a
-    /// later talk.
+    /// last line, talkEnd is cleared before it runs, so it can't fire for a later talk, and a talk
+    /// that it starts keeps its own talkEnd.
     /// </summary>
     void NextTalkFire()
     {
@@ -235,7 +238,7 @@ public class CommunicationControl : MonoBehaviour
             nowTalking = false;
             if (talkEnd != null)
             {
-                talkEnd(); talkEnd = null;
+                ConversationDelegate end = talkEnd; talkEnd = null; end();
             }
 
             ShowWaitedTalk();

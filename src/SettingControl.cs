@@ -119,7 +119,9 @@ public class SettingControl : MonoBehaviour
         if (!nowSettingViewShow)
         {
             // Time is paused only after the 0.4 s show animation. Invoke still fires here because
-            // timeScale is still 1 when it is scheduled.
+            // timeScale is still 1 when it is scheduled. A hide still pending from a close just before
+            // is dropped, so it can't shut the view that opens now.
+            CancelInvoke("deactiveView");
             Invoke("pause", 0.4f);
             SettingView.gameObject.SetActive(true);
             SettingView.SetTrigger("ShowSettingView");
@@ -143,8 +145,8 @@ public class SettingControl : MonoBehaviour
         }
         else
         {
-            SettingView.SetTrigger("HideSettingView");
-            Invoke("deactiveView", 0.4f);
+            CloseBtn();
+            return;
         }
         nowSettingViewShow = !nowSettingViewShow;
     }
@@ -155,11 +157,12 @@ public class SettingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores timeScale and clears the back-button hook. The view is deactivated once the hide
-    /// animation has finished.
+    /// Restores timeScale, drops a pause still pending from the open, and clears the back-button
+    /// hook. The view is deactivated once the hide animation has finished.
     /// </summary>
     public void CloseBtn()
     {
+        CancelInvoke("pause");
         Time.timeScale = 1;
         GameControl.backBtnClicked = null;
         SettingView.SetTrigger("HideSettingView");
@@ -238,12 +241,14 @@ public class SettingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The handlers are added again on every edit and never removed, so repeated edits stack up
-    /// calls.
+    /// The handlers added by an earlier edit are removed before they are added again, so each reply
+    /// calls them once.
     /// </summary>
     public void NickNameValueEditEnd(string val)
     {
         Debug.Log(val);
+        BackupData.nickNameOkEvent -= NickNameOk;
+        BackupData.nickNameExistEvent -= NickNameExist;
         BackupData.nickNameOkEvent += NickNameOk;
         BackupData.nickNameExistEvent += NickNameExist;
         BackupData.Instance.SendNickName(val);
