@@ -57,15 +57,11 @@ public class AccessoryViewController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saves before leaving and leaves as BackToGameView does: the game UI that GoAccessoryView hid
-	/// shows again, refreshed, and the time scale it set to 0 is 1 again.
+	/// Leaves through BackToGameView, which saves, restores the time scale that GoAccessoryView set
+	/// to 0, and shows the game UI that it hid again, refreshed.
 	/// </summary>
 	public void BackBtn(){
-		//save
-		SaveData.SaveActucal();
 		AccessoryManager.current.BackToGameView();
-
-		Time.timeScale = 1f;
 	}
 
 	IEnumerator LoadMainView(){
