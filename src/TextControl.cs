@@ -37,6 +37,8 @@ public class TextControl : MonoBehaviour {
         } else {
             thisTransform.localScale = nomalSize;
         }
+        damageTextLabel.font = isBuff ? buffFont : nomalFont;
+        damageRender.material = damageTextLabel.font.material;
         damageTextLabel.text = "" + damage;
         // Deactivating returns the label to its pool; the Invoke is called by name and breaks if
         // deactive is renamed.

@@ -6,7 +6,7 @@ namespace UnityEngine
 	public partial class Texture : Object {}
 	public partial class Texture2D : Texture {}
 	public partial class Material : Object {}
-	public partial class Font : Object {}
+	public partial class Font : Object { public Material material; }
 
 	public partial struct Bounds
 	{
@@ -26,6 +26,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public int sortingOrder, sortingLayerID;
 		public string sortingLayerName = "Default";
+		public Material material;
 		// World-space box: a point at the object for renderers without a shape.
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
@@ -46,5 +47,5 @@ namespace UnityEngine
 		}
 	}
 	public partial class MeshRenderer : Renderer {}
-	public partial class TextMesh : Component { public string text; }
+	public partial class TextMesh : Component { public string text; public Font font; }
 }
