@@ -75,7 +75,7 @@ public class EnemyData : MonoBehaviour
 		// Example: minHp 10, rate 1, lv 10 gives 10 + 100 * 10 = 1010.
 		long hp = (long)(minHp + lv * lv * hpIncreaseRate);
 
-		pack.Hp = (long)hp;
+		pack.Hp = hp;
 
 		if (boss) {
 			pack.Hp = (long)(hp * bossHp);
