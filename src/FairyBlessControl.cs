@@ -100,7 +100,7 @@ public class FairyBlessControl : MonoBehaviour
     {
         // Example: 125 remaining seconds shows "02:05"; minutes are not capped at 59, so 3600
         // shows "60:00".
-        roundedRestSeconds = Mathf.CeilToInt((float)displayRestSec);
+        roundedRestSeconds = Mathf.CeilToInt(displayRestSec);
         displaySeconds = roundedRestSeconds % 60;
         displayMinutes = roundedRestSeconds / 60;
         if (SubTextLabel != null)
