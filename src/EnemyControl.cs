@@ -387,8 +387,8 @@ public class EnemyControl : EnemyAttackControl {
                 newItem.itemType = type;
 
                 // Finger-protect may send an item straight to the bag, but never souls, tears or
-                // item sort 0.
-                if (ChanceCalculate.Chance(TimeStoneData.FingerProtectEffect) && !BagControl.BagIsFull && type != ItemData.ItemSort.RedSoul && type != ItemData.ItemSort.BlueSoul && type != ItemData.ItemSort.Tears && type != 0) {
+                // time stones.
+                if (ChanceCalculate.Chance(TimeStoneData.FingerProtectEffect) && !BagControl.BagIsFull && type != ItemData.ItemSort.RedSoul && type != ItemData.ItemSort.BlueSoul && type != ItemData.ItemSort.Tears && type != ItemData.ItemSort.TimeStone) {
                     newItem.ThrowIntoBag(bagTransform.position);
                 } else {
                     newItem.ThrowItem(startPos, endPos);
