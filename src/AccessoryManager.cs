@@ -64,12 +64,12 @@ public class AccessoryManager : MonoBehaviour {
 		for(int i = 1; i < values.Length; i++){
 			string value = values[i];
 
-			string[] value2 = value.Split(',');
+			string[] columns = value.Split(',');
 
-			string ename = value2[0];
+			string ename = columns[0];
 
 			if(ename == ability){
-				string overlap = value2[1];
+				string overlap = columns[1];
 
 				if(overlap == "1"){
 					return true;
@@ -155,16 +155,16 @@ public class AccessoryManager : MonoBehaviour {
 		// sum.
 		if(sort != PetData.PetSort.Nopet){
 			if(effect == AccessoryData.Ability.petSkill.ToString()){
-				int centValue = 0;
+				int currentPetValue = 0;
 				
 				if(accessoryPetJsonData[sort.ToString()] != null){
-					centValue = accessoryPetJsonData[sort.ToString()].AsInt;
+					currentPetValue = accessoryPetJsonData[sort.ToString()].AsInt;
 				}
 				
 				accessoryPetJsonData[sort.ToString()] = value.ToString();
 				
-				if(centValue > value){
-					accessoryPetJsonData[sort.ToString()] = centValue.ToString();
+				if(currentPetValue > value){
+					accessoryPetJsonData[sort.ToString()] = currentPetValue.ToString();
 				}
 			}
 		}
