@@ -28,15 +28,13 @@ public class EnemyControl : EnemyAttackControl {
     /// </summary>
     private Transform ItemThrowAreaStart {
         get {
-            GameObject Start = GameObject.FindGameObjectWithTag("StartPosition");
-            return Start.transform;
+            return GameObject.FindGameObjectWithTag("StartPosition").transform;
         }
     }
 
     private Transform ItemThrowAreaEnd {
         get {
-            GameObject End = GameObject.FindGameObjectWithTag("EndPosition");
-            return End.transform;
+            return GameObject.FindGameObjectWithTag("EndPosition").transform;
         }
     }
 
