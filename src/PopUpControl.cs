@@ -61,28 +61,28 @@ public class PopUpControl : MonoBehaviour {
     /// </summary>
     public static void Show(string title, string context, string cancelBtn, System.Action cancel)
     {
-        PopUpControl.PopUpEvent threParam = null;
+        PopUpControl.PopUpEvent cancelHandler = null;
         if (cancel != null)
         {
-            threParam = new PopUpEvent(cancel);
+            cancelHandler = new PopUpEvent(cancel);
         }
-        Instance.ShowPopUp(title, context, cancelBtn, threParam);
+        Instance.ShowPopUp(title, context, cancelBtn, cancelHandler);
     }
 
     public static void Show(string title, string context, string cancelBtn, string okBtn,
         System.Action cancel, System.Action ok)
     {
-        PopUpControl.PopUpEvent threParam = null;
+        PopUpControl.PopUpEvent cancelHandler = null;
         if (cancel != null)
         {
-            threParam = new PopUpEvent(cancel);
+            cancelHandler = new PopUpEvent(cancel);
         }
-        PopUpControl.PopUpEvent foureParam = null;
+        PopUpControl.PopUpEvent okHandler = null;
         if (ok != null)
         {
-            foureParam = new PopUpEvent(ok);
+            okHandler = new PopUpEvent(ok);
         }
-        Instance.ShowPopUp(title, context, cancelBtn, okBtn, threParam, foureParam);
+        Instance.ShowPopUp(title, context, cancelBtn, okBtn, cancelHandler, okHandler);
     }
 
     /// <summary>
