@@ -267,7 +267,7 @@ public class SlaveControl : MoveControl {
 			int currentStage = (int)GameData.CurrentStage;
 			// Stage 1000 starts the ending only once. Multiples of 10 that are not multiples of
 			// 100 give a fairy reward first, and stage 10 opens with the tutorial talk.
-			if(currentStage == 1000 
+			if(currentStage == Stage2.TUTORIAL 
 				&& !TutorialChat.EndingShowed
 				&& !stageControl.NowEnding) {
 				stageControl.EndingFire();
