@@ -146,11 +146,11 @@ public class EquipUpgradeCell : MonoBehaviour
 		{
 
 			UpgradeBtnImg.gameObject.SetActive(true);
-			int changeLevk = currentVal + 1;
+			int nextLevel = currentVal + 1;
 
 			// Row index equals the current tier value: tier 0 reads row 0, which lists the cost of
 			// making tier 1.
-			int level = changeLevk - 1;
+			int level = nextLevel - 1;
 			JSONNode equipData = CSVParser.EquipUpgradeData;
 
 			if (equipData is JSONArray)
@@ -290,13 +290,13 @@ public class EquipUpgradeCell : MonoBehaviour
 
 			// Deal levels start at 1, so level L reads row L - 1; level 0 would read index -1.
 			int level = nowLevel - 1;
-			JSONNode equipData = CSVParser.DealUpgradeData;
+			JSONNode dealData = CSVParser.DealUpgradeData;
 
 
-			if (equipData is JSONArray)
+			if (dealData is JSONArray)
 			{
 
-				JSONNode lV = equipData[level];
+				JSONNode lV = dealData[level];
 				if (lV is JSONArray)
 				{
 
@@ -536,11 +536,11 @@ public class EquipUpgradeCell : MonoBehaviour
 						int currentVal = (int)equipType;
 						// The tier passed on is one above the current one; the current tier itself
 						// is saved later by HeroTypeSetting.
-						int changeLevk = currentVal + 1;
+						int nextLevel = currentVal + 1;
 						if (newEquipShow != null)
 						{
 
-							newEquipShow((EquipData.EquipType)changeLevk);
+							newEquipShow((EquipData.EquipType)nextLevel);
 
 						}
 						// Backup release after 8 seconds in case the newEquipMake callback does
