@@ -178,13 +178,13 @@ public class BackgroundScrollControl : MonoBehaviour {
 		int effectid = (int)effectType - 1; //enum first value is none... others are renmains!!
 		for(int i = 0; i < Effects.Length; i++)
 		{
-			GameObject object1 = Effects[i];
+			GameObject effect = Effects[i];
 			if(i == effectid)
 			{
-				object1.SetActive(true);
+				effect.SetActive(true);
 			}else
 			{
-				object1.SetActive(false);
+				effect.SetActive(false);
 			}
 		}
 	
