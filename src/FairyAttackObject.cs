@@ -77,7 +77,7 @@ public class FairyAttackObject : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called by name, probably from an explosion animation event.
+    /// Called by name from the explosion animation's event.
     /// </summary>
     void Deactive() {
 
