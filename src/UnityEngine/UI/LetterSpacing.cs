@@ -73,29 +73,29 @@ namespace UnityEngine.UI
                 for (int i = 0; i < line.Length; i++)
                 {
                     // Each character owns four consecutive vertices.
-                    int startIndex = currentChar * 4;
-                    int endIndex = startIndex + 1;
-                    int topRight = startIndex + 2;
-                    int bottomRight = startIndex + 3;
+                    int idx1 = currentChar * 4;
+                    int idx2 = idx1 + 1;
+                    int idx3 = idx1 + 2;
+                    int idx4 = idx1 + 3;
                     // Stop when the mesh has fewer quads than characters, so indexing never runs
                     // past the list.
-                    if (bottomRight > verts.Count - 1)
+                    if (idx4 > verts.Count - 1)
                         return;
-                    UIVertex character1 = verts[startIndex];
-                    UIVertex character2 = verts[endIndex];
-                    UIVertex character3 = verts[topRight];
-                    UIVertex character4 = verts[bottomRight];
+                    UIVertex vert1 = verts[idx1];
+                    UIVertex vert2 = verts[idx2];
+                    UIVertex vert3 = verts[idx3];
+                    UIVertex vert4 = verts[idx4];
                     pos = Vector3.right * (letterSpacing * i - lineOffset);
 
-                    character1.position += pos;
-                    character2.position += pos;
-                    character3.position += pos;
-                    character4.position += pos;
+                    vert1.position += pos;
+                    vert2.position += pos;
+                    vert3.position += pos;
+                    vert4.position += pos;
 
-                    verts[startIndex] = character1;
-                    verts[endIndex] = character2;
-                    verts[topRight] = character3;
-                    verts[bottomRight] = character4;
+                    verts[idx1] = vert1;
+                    verts[idx2] = vert2;
+                    verts[idx3] = vert3;
+                    verts[idx4] = vert4;
 
                     currentChar++;
                 }
