@@ -43,8 +43,7 @@ public class MoveControl : GageControl
             Vector3 destination = targetObject.position;
             // Clamps the destination to z=0 so movement stays on the play plane.
             destination.z = 0;
-            Vector3 temp = Vector3.MoveTowards(ThisTransform.position, destination, step);
-            ThisTransform.position = temp;
+            ThisTransform.position = Vector3.MoveTowards(ThisTransform.position, destination, step);
 
             // Compares against the unflattened target position, so a target off the z=0 plane
             // still faces correctly by x alone. Positive x difference means the target lies to the

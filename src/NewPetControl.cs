@@ -110,8 +110,7 @@ public class NewPetControl : MonoBehaviour {
 
 		for(int i = 0; i < ownedPet.Length; i++)
 		{
-			PetData.PetSort temp = ownedPet[i];
-			if(temp == sort)
+			if(ownedPet[i] == sort)
 			{
 				return false;
 			}

@@ -61,8 +61,7 @@ public class PetEquipCell : MonoBehaviour
 
 				for(int i = 0; i < equipedPet.Length; i++)
 				{
-					PetData.PetSort temp = equipedPet[i];
-					if(petSort == temp)
+					if(petSort == equipedPet[i])
 					{
 						btnStatus = PetBtnStatus.NowSummon;
 						BtnImage.color = NowSummmonBtnColor;
@@ -78,8 +77,7 @@ public class PetEquipCell : MonoBehaviour
 
 				for(int i = 0; i < equipedPet.Length; i++)
 				{
-					PetData.PetSort temp = equipedPet[i];
-					if(petSort == temp)
+					if(petSort == equipedPet[i])
 					{
 						btnStatus = PetBtnStatus.NowSummon;
 						BtnImage.color = NowSummmonBtnColor;
