@@ -91,16 +91,16 @@ public class DealUpgradeCell : MonoBehaviour {
 						
 						var key = elem["key"].Value;
 						
-						ItemData.ItemSort val = ItemData.ParseEnum<ItemData.ItemSort>(key);
+						ItemData.ItemSort itemType = ItemData.ParseEnum<ItemData.ItemSort>(key);
 						
 						// The ItemSort value is used as an index into ItemImages, so the enum
 						// order must match the sprite array.
-						Sprite sprite = ItemData.Instance.ItemImages[(int)val];
+						Sprite sprite = ItemData.Instance.ItemImages[(int)itemType];
 						
 						int amount = elem["value"].AsInt;
 						
 						UpgradeNeedItem item = new UpgradeNeedItem();
-						item.itemType = val;
+						item.itemType = itemType;
 						item.amount = amount;
 						needItems.Add(item);
 						
