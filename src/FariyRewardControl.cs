@@ -108,9 +108,7 @@ public class FariyRewardControl : MonoBehaviour {
 			// Gold per second is fairies × base amount × level, e.g. 3 × 10 × 2 = 60 added each
 			// second.
 			long addedAmount = (fairyCount * UpgradeData.FairyRewardGoldBaseAmount * GameData.FairyRewardLv);
-			long fairyamount = GameData.FairyRewardAmount;
-			long Added = addedAmount + fairyamount;
-			GameData.FairyRewardAmount = Added;
+			GameData.FairyRewardAmount += addedAmount;
 		}
 	}
 
