@@ -44,8 +44,7 @@ public class TextParser : MonoBehaviour
     /// </summary>
     private static string getCSVData(string fileName)
     {
-        string dataAsJson = FileSystem.ReadResourceOriginalFile(fileName);
-        return dataAsJson;
+        return FileSystem.ReadResourceOriginalFile(fileName);
     }
 
 
