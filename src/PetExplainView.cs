@@ -98,9 +98,9 @@ public class PetExplainView : MonoBehaviour
 			}
 
 			string[] texts = new string[]{text,"\n",nextEff};
-			string c = TextParser.AppendString(texts);
+			string format = TextParser.AppendString(texts);
 			// Both values are truncated to int before formatting.
-			string result = string.Format(c,(int)effectValue,(int)effectNextValue);
+			string result = string.Format(format,(int)effectValue,(int)effectNextValue);
 			PetEffectText.text = result;
 			
 			UpgradeCost = PetData.UpgradeAmount(sort);
