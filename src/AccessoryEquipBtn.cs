@@ -31,9 +31,7 @@ public class AccessoryEquipBtn : MonoBehaviour {
 			accessoryData = data;
 		
 			//저장된 타입으로 sprite설정
-			Sprite sprite = AccessoryControl.current.AcSprites[data.acType];
-
-			AccessoryImg.sprite = sprite;
+			AccessoryImg.sprite = AccessoryControl.current.AcSprites[data.acType];
 			BackImg.color = AccessoryExplain.current.GradeTextColor[data.lv-1];
 			Equiped = true;
 			EmptyText.SetActive(false);

@@ -33,10 +33,8 @@ public class AccessoryListViewCell : MonoBehaviour {
 			StarGrades[i].gameObject.SetActive(false);
 		}
 
-		Sprite currentSprite = AccessoryControl.current.AcSprites[data.acType];
-		Color spriteColor = AccessoryControl.current.AcColorType[data.colorType];
-		AccessoryImg.sprite = currentSprite;
-		AccessoryImg.color = spriteColor;
+		AccessoryImg.sprite = AccessoryControl.current.AcSprites[data.acType];
+		AccessoryImg.color = AccessoryControl.current.AcColorType[data.colorType];
 
 		AcName.text = currentData.name;
 		AcName.color = Gradecolor;

@@ -14,8 +14,7 @@ public class AccessoryMergeCell : MonoBehaviour {
 			AccessoryImg.gameObject.SetActive(true);
 			accessoryData = data;
 			//저장된 타입으로 sprite설정
-			Sprite sprite = AccessoryControl.current.AcSprites[accessoryData.acType];
-			AccessoryImg.sprite = sprite;
+			AccessoryImg.sprite = AccessoryControl.current.AcSprites[accessoryData.acType];
 		}
 	}
 

@@ -194,8 +194,7 @@ public class CommunicationControl : MonoBehaviour
         int spriteNum = (int)emotion;
         if (talker == Conversation.Talker.Hero || talker == Conversation.Talker.Slave)
         {
-            Sprite heroSprite = sprites[spriteNum];
-            TalkerImage.sprite = heroSprite;
+            TalkerImage.sprite = sprites[spriteNum];
         }
 		
         CommunicationAnim.SetTrigger("ShowComPanel");
