@@ -110,9 +110,7 @@ public class EquipData : MonoBehaviour
 
         // The cast does not check the range. A value outside the enum falls through the switch
         // below to nomalSprites.
-        EquipType type = (EquipType)index;
-
-        return type;
+        return (EquipType)index;
     }
 
     public void SetCurrentEquip(EquipType equip)
@@ -297,9 +295,7 @@ public class EquipData : MonoBehaviour
         // gives 0.05.
         int index = (int)et + 1;
 
-        float powerUpRate = UpgradeData.EquipPowerUpRate * index;
-
-        return powerUpRate;
+        return UpgradeData.EquipPowerUpRate * index;
     }
 
     public static float EquipCriticalUpRate(EquipType et)
@@ -308,9 +304,7 @@ public class EquipData : MonoBehaviour
         // Same scaling as EquipPowerUpRate: one step per enum position, starting at 1.
         int index = (int)et + 1;
 
-        float powerUpRate = UpgradeData.EquipCriticalUp * index;
-
-        return powerUpRate;
+        return UpgradeData.EquipCriticalUp * index;
 
     }
 
