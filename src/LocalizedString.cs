@@ -87,13 +87,11 @@ public class LocalizedString : MonoBehaviour {
     {
         get
         {
-            int select = PlayerPrefs.GetInt(selectedLanguage_key);
-            return (SelectedLanguage)select;
+            return (SelectedLanguage)PlayerPrefs.GetInt(selectedLanguage_key);
         }
         set
         {
-            int tmp = (int)value;
-            PlayerPrefs.SetInt(selectedLanguage_key, tmp);
+            PlayerPrefs.SetInt(selectedLanguage_key, (int)value);
             PlayerPrefs.Save();
         }
     }
@@ -106,13 +104,11 @@ public class LocalizedString : MonoBehaviour {
 	{
 		get
 		{
-			int language = PlayerPrefs.GetInt(currentLocale);
-			return (Language)language;
+			return (Language)PlayerPrefs.GetInt(currentLocale);
 		}
 		set
 		{
-			int tmp = (int)value;
-			PlayerPrefs.SetInt(currentLocale, tmp);
+			PlayerPrefs.SetInt(currentLocale, (int)value);
 		}
 	}
 
