@@ -230,8 +230,8 @@ public class UpgradeData : MonoBehaviour
 	{ 
 		get 
 		{
-			int heroAttackLV = GameData.HeroHpLv;
-			int val = 10 + heroAttackLV;
+			int heroHpLv = GameData.HeroHpLv;
+			int val = 10 + heroHpLv;
 			return val;
 		}
 
