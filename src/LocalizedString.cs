@@ -33,26 +33,25 @@ public class LocalizedString : MonoBehaviour {
 	{
 		get
 		{
-            SelectedLanguage selectLanguage = selectedLanguage;
-            Language tmp = Language.English;
-            if (selectLanguage == SelectedLanguage.NotSelected)
+            Language language = Language.English;
+            if (selectedLanguage == SelectedLanguage.NotSelected)
             {
                 SystemLanguage systemLanguage = Application.systemLanguage;
                 if (systemLanguage == SystemLanguage.Japanese)
                 {
-                    tmp = Language.Japaness;
+                    language = Language.Japaness;
                 }
                 else if (systemLanguage == SystemLanguage.Chinese)
                 {
-                    tmp = Language.Chiness;
+                    language = Language.Chiness;
                 }
                 else if (systemLanguage == SystemLanguage.Korean)
                 {
-                    tmp = Language.Korean;
+                    language = Language.Korean;
                 }
                 else
                 {
-                    tmp = Language.English;
+                    language = Language.English;
                 }
             }
             else
@@ -60,20 +59,20 @@ public class LocalizedString : MonoBehaviour {
                 switch (selectedLanguage)
                 {
                     case SelectedLanguage.Korean:
-                        tmp = Language.Korean;
+                        language = Language.Korean;
                         break;
                     case SelectedLanguage.Japaness:
-                        tmp = Language.Japaness;
+                        language = Language.Japaness;
                         break;
                     case SelectedLanguage.Chiness:
-                        tmp = Language.Chiness;
+                        language = Language.Chiness;
                         break;
                     default:
-                        tmp = Language.English;
+                        language = Language.English;
                         break;
                 }
             }
-            return tmp;
+            return language;
 		}
 	}
 
