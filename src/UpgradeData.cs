@@ -195,7 +195,7 @@ public class UpgradeData : MonoBehaviour
 
 	public static long PowerUp(long val)
 	{
-		return (long) ( val + PowerUpgrade - 1);
+		return val + PowerUpgrade - 1;
 	}
 
 	/// <summary>
@@ -239,7 +239,7 @@ public class UpgradeData : MonoBehaviour
 
 	public static long HeroMaxHp__(long val)
 	{
-		return (long) (val + HeroHpUpgrade - 1);
+		return val + HeroHpUpgrade - 1;
 	}
 
 	public static long HeroHpUpgradeCost__(long cost, int lv)
@@ -284,7 +284,7 @@ public class UpgradeData : MonoBehaviour
 	
 	public static long PotionUpgradeCost(long cost, int lv)
 	{
-		return (long)((cost + lv * lv));
+		return cost + lv * lv;
 	}
 
 	public static long PotionAmount(long val)
@@ -294,7 +294,7 @@ public class UpgradeData : MonoBehaviour
 	
 	public static long BagUpgradeCostRate(long val, int lv)
 	{
-		return (long) ((val + (lv * lv)));
+		return val + (lv * lv);
 	}
 	
 	public static long EquipUpgradeCost(long cost)
