@@ -23,14 +23,11 @@ public class AccessoryEquipControl : MonoBehaviour {
 		List<ACData> data = AccessorySaveData.EquipedAccessories();
 		
 		for(int i = 0; i < data.Count; i++){
-			ACData acData = data[i];
-			AccessoryEquipBtn btn = btns[i];
-			btn.SetData(acData);
+			btns[i].SetData(data[i]);
 		}
 		
 		for(int i = data.Count; i < btns.Length; i++){
-			AccessoryEquipBtn btn = btns[i];
-			btn.SetData(null);
+			btns[i].SetData(null);
 		}
 	}
 

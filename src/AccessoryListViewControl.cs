@@ -88,8 +88,7 @@ public class AccessoryListViewControl : MonoBehaviour {
 	void Renew(){
 		Debug.Log("Renew");
 		for(int i = 0; i<PooledItems.Count; ++i){
-			AccessoryListViewCell target = PooledItems[i];
-			target.gameObject.SetActive(false);
+			PooledItems[i].gameObject.SetActive(false);
 			if(i == PooledItems.Count - 1){
 				set_cell();
 				return;

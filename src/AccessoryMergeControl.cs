@@ -131,15 +131,11 @@ public class AccessoryMergeControl : MonoBehaviour {
 		// All cells are cleared before filling, so cells past the selection show empty.
 		// currentMergedData.Count must not exceed cells.Length.
 		for(int i = 0; i < cells.Length; i++){
-			AccessoryMergeCell cell = cells[i];
-			cell.SetData(null);
+			cells[i].SetData(null);
 		}
 		
 		for(int i = 0; i < currentMergedData.Count; i++){
-			ACData data = currentMergedData[i];
-			AccessoryMergeCell cell = cells[i];
-			
-			cell.SetData(data);
+			cells[i].SetData(currentMergedData[i]);
 		}
 		
 		// The merge button shows only when exactly MergeItemCount items are selected.
