@@ -65,11 +65,11 @@ namespace Host
 			Tagged(root.transform, "EndPosition", "EndPosition", 1f, -1f);
 
 			// The enemy's body is the trigger that the hero's sword enters on each swing.
-			BoxCollider2D body = (BoxCollider2D)enemy.eCollider;
+			BoxCollider2D body = enemy.eCollider;
 			body.size = new Vector2(1f, 2f);
 			body.isTrigger = true;
 			body.gameObject.AddComponent<EnemyCollider>();
-			((BoxCollider2D)hero.swordCollder).size = new Vector2(0.3f, 0.3f);
+			hero.swordCollder.size = new Vector2(0.3f, 0.3f);
 			hero.swordCollder.transform.localPosition = new Vector3(-5f, 0f, 0f);
 
 			// Pets[i] is pet i + 1, hidden until summoned; the dragon's object breathes fire while shown.
