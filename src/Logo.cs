@@ -54,8 +54,7 @@ public class Logo : MonoBehaviour
 	{
 		get
 		{
-			bool temp = PlayerPrefsX.GetBool(batteryMode_key);
-			return temp;
+			return PlayerPrefsX.GetBool(batteryMode_key);
 		}
 		set
 		{
