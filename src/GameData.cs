@@ -236,8 +236,7 @@ public class GameData : MonoBehaviour
 		{
 			// The getter ignores the stored attackPoint key and always derives the value from
 			// HeroAttackLV, so the setter only records a value that is never read back here.
-			long HeroAttackPointValue = UpgradeData.HeroAttackPoint(HeroAttackLV);
-			return HeroAttackPointValue;
+			return UpgradeData.HeroAttackPoint(HeroAttackLV);
 		}
 		set
 		{
@@ -274,8 +273,7 @@ public class GameData : MonoBehaviour
 		{
 			// Derived from HeroAttackLV on every read; the stored heroPowerUpgradeCost value is
 			// not consulted by this getter.
-			long HeroAttackPointUpgradeCostValue = UpgradeData.HeroAttackUpgradeCost(HeroAttackLV);
-			return HeroAttackPointUpgradeCostValue;
+			return UpgradeData.HeroAttackUpgradeCost(HeroAttackLV);
 		}
 		set
 		{
@@ -290,8 +288,7 @@ public class GameData : MonoBehaviour
 		{
 			// Max HP is always recomputed from HeroHpLv; the stored HeroMaxHP key is written but
 			// not read here.
-			long MaxHp = UpgradeData.HeroMaxHp(HeroHpLv);
-			return MaxHp;
+			return UpgradeData.HeroMaxHp(HeroHpLv);
 		}
 		set
 		{
@@ -352,8 +349,7 @@ public class GameData : MonoBehaviour
 	{
 		get
 		{
-			long HeroHpUpgradeCostValue = UpgradeData.HeroHpUpgradeCost(HeroHpLv);
-			return HeroHpUpgradeCostValue;
+			return UpgradeData.HeroHpUpgradeCost(HeroHpLv);
 		}
 		set
 		{
@@ -851,8 +847,7 @@ public class GameData : MonoBehaviour
 	{
 		get
 		{
-			string id = PlayerPrefs.GetString(gamecenter_id_key);
-			return id;
+			return PlayerPrefs.GetString(gamecenter_id_key);
 		}
 		set
 		{
@@ -864,8 +859,7 @@ public class GameData : MonoBehaviour
 	{
 		get
 		{
-			string name = PlayerPrefs.GetString(gamecenter_name_key);
-			return name;
+			return PlayerPrefs.GetString(gamecenter_name_key);
 		}
 		set
 		{
