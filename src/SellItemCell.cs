@@ -95,8 +95,7 @@ public class SellItemCell : MonoBehaviour {
         int dealLv = GameData.currentDealLv;
         if (dealLv > 1)
         {
-            long price = item_price;
-            item_price = (long)((float)price * GameData.DealRate);
+            item_price = (long)(item_price * GameData.DealRate);
         }
 
 		if(PetData.CheckEquipedPet(PetData.PetSort.Pig))
