@@ -245,9 +245,6 @@ public class ChatControl : MonoBehaviour
     /// </summary>
     public static void EquipChatFire(EquipData.EquipType eType)
     {
-        Queue<TalkItem> talks = TextParser.GetTalkItem(TextParser.EquipTalkFile, eType.ToString());
-
-            CommunicationControl.ChatStart(talks);
-
+        CommunicationControl.ChatStart(TextParser.GetTalkItem(TextParser.EquipTalkFile, eType.ToString()));
     }
 }
