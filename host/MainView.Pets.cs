@@ -11,13 +11,13 @@ namespace Host
 		static partial void Pets(GameObject root)
 		{
 			PetControl pets = Scenes.Get<PetControl>();
-			Transform hero = Scenes.Get<HeroControl>().PetPostions;
+			Transform petPositions = Scenes.Get<HeroControl>().PetPostions;
 			for (int i = 0; i < pets.PetPostion.Length; i++)
 			{
-				pets.PetPostion[i].SetParent(hero, false);
+				pets.PetPostion[i].SetParent(petPositions, false);
 				pets.PetPostion[i].localPosition = new Vector3(0.8f + 0.6f * i, i % 2 == 0 ? 0.6f : 0f, 0f);
 			}
-			pets.Pets[0].FollowTransform = Point("DragonPosition", hero, 0.5f, 2f);
+			pets.Pets[0].FollowTransform = Point("DragonPosition", petPositions, 0.5f, 2f);
 			Place(pets.PetStartPosition, -7f, -1f);
 			Place(pets.PetEndPosition, -7f, -1f);
 			foreach (PetEquipCell cell in pets.Cells) cell.gameObject.SetActive(false);
