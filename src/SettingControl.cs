@@ -83,16 +83,14 @@ public class SettingControl : MonoBehaviour
         {
             for (int i = 0; i < CloudBtns.Length; i++)
             {
-                GameObject cloudBtn = CloudBtns[i];
-                cloudBtn.SetActive(false);
+                CloudBtns[i].SetActive(false);
             }
         }
         else
         {
             for (int i = 0; i < CloudBtns.Length; i++)
             {
-                GameObject cloudBtn = CloudBtns[i];
-                cloudBtn.SetActive(true);
+                CloudBtns[i].SetActive(true);
             }
         }
     }
@@ -112,8 +110,7 @@ public class SettingControl : MonoBehaviour
     /// </summary>
     public void SettingBtn()
     {
-        SettingControl component = this.gameObject.GetComponent<SettingControl>();
-        component.enabled = true;
+        this.gameObject.GetComponent<SettingControl>().enabled = true;
         if (Loading.activeInHierarchy)
             return;
         if (!nowSettingViewShow)
