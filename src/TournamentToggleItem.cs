@@ -25,8 +25,7 @@ public class TournamentToggleItem : MonoBehaviour {
 	/// </summary>
 	void OnEnable () {
 		LanguageChange ();
-		Toggle togi = gameObject.GetComponent<Toggle> ();
-		SetOn (togi.isOn);
+		SetOn (gameObject.GetComponent<Toggle> ().isOn);
 		// Subscribed in OnEnable and removed in OnDisable, so a hidden tab neither updates nor
 		// stays registered.
 		LanguageSelect.languageChangeEvent += LanguageChange;
