@@ -673,12 +673,12 @@ public class GameData : MonoBehaviour
 	{
 		get
 		{
-			int coolTime = 0;
+			int level = 0;
 			if (SaveData.data[gameDataFileName][TimeStoneShow_key] != null)
 			{
-				coolTime = SaveData.data[gameDataFileName][TimeStoneShow_key].AsInt;
+				level = SaveData.data[gameDataFileName][TimeStoneShow_key].AsInt;
 			}
-			return coolTime;
+			return level;
 		}
 		set
 		{
