@@ -21,15 +21,15 @@ public class AccessoryListViewCell : MonoBehaviour {
 	/// </summary>
 	public void SetAccessoryData(ACData data){
 		currentData = data;
-		int colorIndex = currentData.lv;
+		int lv = currentData.lv;
 
-		Color Gradecolor = AccessoryExplain.current.GradeTextColor[colorIndex - 1];
+		Color Gradecolor = AccessoryExplain.current.GradeTextColor[lv - 1];
 
-		for(int i = 0; i < colorIndex; i++){
+		for(int i = 0; i < lv; i++){
 			StarGrades[i].gameObject.SetActive(true);
 		}
 
-		for(int i = colorIndex; i < StarGrades.Length; i++){
+		for(int i = lv; i < StarGrades.Length; i++){
 			StarGrades[i].gameObject.SetActive(false);
 		}
 
