@@ -12,8 +12,7 @@ public class BagControl : MonoBehaviour {
 	/// </summary>
 	public static bool BagIsFull {
 		get {
-			bool val = PlayerPrefsX.GetBool (bagIsFull_key);
-			return val;
+			return PlayerPrefsX.GetBool (bagIsFull_key);
 		} 
 		set {
 			if (value == true && bagIsFullEvent != null) {
