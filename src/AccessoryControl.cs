@@ -61,8 +61,8 @@ public class AccessoryControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// grade different abilities, each with its own roll; a petSkill ability picks the pet it
-	/// raises.
+	/// Gives the new accessory grade different abilities, each with its own roll; a petSkill
+	/// ability picks the pet it raises.
 	/// </summary>
 	void MakeAccessory(int grade){
 		ACData data = new ACData();
