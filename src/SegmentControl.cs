@@ -146,10 +146,9 @@ public class SegmentControl : MonoBehaviour {
             dealNeedItems = new List<UpgradeNeedItem>();
         if (currentLv < maxLV)
         {
-            int upgradeNum = currentLv;
             // The deal table is indexed from currentLv - 1, unlike the equip table, which uses
             // level.
-            int index = upgradeNum - 1;
+            int index = currentLv - 1;
             var upgradeDataArray = CSVParser.DealUpgradeData;
             if (upgradeDataArray is SimpleJSON.JSONArray)
             {
