@@ -274,7 +274,7 @@ public class TutorialChat : Conversation
 
     static void goReview()
     {
-        PopUpControl.Show(LocalizedString.val(LocalizedString.TextKey.ReviewTitle), LocalizedString.val(LocalizedString.TextKey.ReviewContext), LocalizedString.val(LocalizedString.TextKey.GoReview), LocalizedString.val(LocalizedString.TextKey.NextTime), reviewGo, (System.Action)null);
+        PopUpControl.Show(LocalizedString.val(LocalizedString.TextKey.ReviewTitle), LocalizedString.val(LocalizedString.TextKey.ReviewContext), LocalizedString.val(LocalizedString.TextKey.GoReview), LocalizedString.val(LocalizedString.TextKey.NextTime), reviewGo, null);
     }
 
     static void reviewGo()
