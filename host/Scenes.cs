@@ -62,9 +62,9 @@ namespace Host
 			{ "BossSprites2.BossKnights", 9 }, { "BackgroundScrollControl.Effects", 5 }, { "CommunicationControl.Hero", 4 },
 			{ "CommunicationControl.Slave", 4 }, { "CommunicationControl.NPC", 4 }, { "CommunicationControl.Enemy", 4 },
 			{ "TimeStoneControl.Icons", 8 }, { "PowerUpgradeCell.iconImages", 6 }, { "SoundControl.AttackAudioClips", 3 },
-			{ "EnemyData.EnemySpriteContainer", 3 }, { "AccessoryListViewCell.StarGrades", 5 },
-			{ "AccessoryEquipControl.btns", 3 }, { "AccessoryMergeControl.cells", 3 }, { "PetControl.Btns", 3 },
-			{ "PetControl.PetPostion", 3 }, { "PetDragonControl.tagets", 3 }, { "EnemyControl.HitEffects", 3 },
+			{ "EnemyData.EnemySpriteContainer", 3 }, { "AccessoryListViewCell.StarGrades", AccessoryData.MaxGrade },
+			{ "AccessoryEquipControl.btns", AccessorySaveData.MaxEquipCount }, { "AccessoryMergeControl.cells", AccessorySaveData.MergeItemCount },
+			{ "PetControl.Btns", PetData.MaxEquipedPet }, { "PetControl.PetPostion", 3 }, { "PetDragonControl.tagets", 3 }, { "EnemyControl.HitEffects", 3 },
 			{ "SettingControl.CloudBtns", 2 }, { "ItemData.ItemImages", ItemSorts },
 			{ "AccessoryControl.AcSprites", 4 }, { "AccessoryExplain.EffectTexts", AccessoryData.MaxGrade }, { "ItemData.ItemPopUpImages", ItemSorts },
 		};
