@@ -151,9 +151,8 @@ public class BackupData : WebAccess {
 
 				string backup = FileSystem.GetPlayerPrefsData();
 
-				string aesData = data;
 				// The server only ever gets the AES-encrypted form of the save JSON.
-				string encrypted = AES.Encrypt(aesData, AES.aesKey);
+				string encrypted = AES.Encrypt(data, AES.aesKey);
 
 				Dictionary<string, string> dic = new Dictionary<string, string>();
 				dic.Add(gamecenter_id, gc_id);
