@@ -41,8 +41,7 @@ public class FrameUI : MonoBehaviour
         {
             // display two fractional digits (f2 format)
             float fps = accum / frames;
-            string format = System.String.Format("{0:F2} FPS", fps);
-            frameText.text = format;
+            frameText.text = System.String.Format("{0:F2} FPS", fps);
 
             // Below 10 shows red, 10 to under 30 shows yellow, and 30 or more shows green.
             if (fps < 10)
