@@ -25,10 +25,10 @@ public class FairyAttackData : MonoBehaviour
         get
         {
             // Saved levels are AES-encrypted strings. An empty value means level 1.
-            string jsonData = SaveData.data[FairyDataKey][FairyAttackLv_key].Value;
+            string encryptedLv = SaveData.data[FairyDataKey][FairyAttackLv_key].Value;
             int level = 1;
 
-            if (string.IsNullOrEmpty(jsonData))
+            if (string.IsNullOrEmpty(encryptedLv))
             {
 
                 level = 1;
@@ -37,9 +37,9 @@ public class FairyAttackData : MonoBehaviour
             else
             {
 
-                string startLv = AES.Decrypt(jsonData, AES.aesKey);
+                string levelText = AES.Decrypt(encryptedLv, AES.aesKey);
                 // int.Parse throws if the decrypted text is not a number.
-                level = int.Parse(startLv);
+                level = int.Parse(levelText);
             }
 
 
@@ -49,8 +49,8 @@ public class FairyAttackData : MonoBehaviour
         set
         {
 
-            string jsonData = AES.Encrypt(value.ToString(), AES.aesKey);
-            SaveData.data[FairyDataKey][FairyAttackLv_key] = jsonData;
+            string encryptedLv = AES.Encrypt(value.ToString(), AES.aesKey);
+            SaveData.data[FairyDataKey][FairyAttackLv_key] = encryptedLv;
             SaveData.save();
 
             if (FairyAddedAttackLvChangeEvent != null)
@@ -128,10 +128,10 @@ public class FairyAttackData : MonoBehaviour
     {
         get
         {
-            string jsonData = SaveData.data[FairyDataKey][FairyAddedAttackLv_key].Value;
+            string encryptedLv = SaveData.data[FairyDataKey][FairyAddedAttackLv_key].Value;
             int level = 1;
 
-            if (string.IsNullOrEmpty(jsonData))
+            if (string.IsNullOrEmpty(encryptedLv))
             {
 
                 level = 1;
@@ -140,8 +140,8 @@ public class FairyAttackData : MonoBehaviour
             else
             {
 
-                string startLv = AES.Decrypt(jsonData, AES.aesKey);
-                level = int.Parse(startLv);
+                string levelText = AES.Decrypt(encryptedLv, AES.aesKey);
+                level = int.Parse(levelText);
             }
 
 
@@ -151,8 +151,8 @@ public class FairyAttackData : MonoBehaviour
         {
 
             // The value is encrypted and saved before listeners are notified.
-            string jsonData = AES.Encrypt(value.ToString(), AES.aesKey);
-            SaveData.data[FairyDataKey][FairyAddedAttackLv_key] = jsonData;
+            string encryptedLv = AES.Encrypt(value.ToString(), AES.aesKey);
+            SaveData.data[FairyDataKey][FairyAddedAttackLv_key] = encryptedLv;
             SaveData.save();
 
             if (FairyAddedAttackLvChangeEvent != null)
