@@ -42,8 +42,8 @@ public class FairyPanelControl : MonoBehaviour
     /// when OK is pressed, so dismissing it any other way makes it show again.
     /// </summary>
     void ShowTaxNotificate(){
-        bool show = PlayerPrefsX.GetBool(taxKey);
-        if (show == false)
+        bool shown = PlayerPrefsX.GetBool(taxKey);
+        if (shown == false)
         {
             if (LocalizedString.currentLanguage == LocalizedString.Language.Korean)
             {
