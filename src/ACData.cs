@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Serializable so Unity and its serializers can store equipment entries.
+/// Serializable so Unity and its serializers can store accessory entries.
 /// </summary>
 [Serializable]
 public class ACData{
