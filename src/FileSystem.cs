@@ -96,15 +96,12 @@ public class FileSystem
 		// If the resource is absent, reading text fails with a null reference.
 		TextAsset textAsset = (TextAsset)Resources.Load(fileName);
 		string encryptText = textAsset.text;
-		string dataText = encryptText.Decrypt(AES.aesKey);
-		
-		return dataText;
+		return encryptText.Decrypt(AES.aesKey);
 	}
 	public static string ReadResourceOriginalFile(string fileName)
 	{
 		TextAsset textAsset = (TextAsset)Resources.Load(fileName);
-		string dataText = textAsset.text;
-		return dataText;
+		return textAsset.text;
 	}
 
 	public static void EncryptFile(string fileName)
